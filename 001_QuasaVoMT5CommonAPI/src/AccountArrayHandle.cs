@@ -1,0 +1,40 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace QuasaVo.MT5CommonAPI
+{
+	public partial class AccountArrayHandle : IDisposable
+	{
+		/// <summary>
+		/// Raw native array pointer; the handle only stores it and never checks it for null.
+		/// </summary>
+		protected unsafe IMTAccountArray* m_this;
+
+		public unsafe AccountArrayHandle(IMTAccountArray* ptr)
+		{
+			this.m_this = ptr;
+		}
+
+		public unsafe IMTAccountArray* GetNative()
+		{
+			return this.m_this;
+		}
+
+		/// <summary>
+		/// Release runs only on explicit Dispose; finalization does not free native memory.
+		/// </summary>
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+		{
+			if (fDisposing)
+			{
+				this.Release();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,3808 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Runtime.CompilerServices;
+using System.Runtime.ConstrainedExecution;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Threading;
+using Elviria.MT4Net;
+
+internal partial class Module1
+{
+    [FixedAddressValueType]
+    internal static d.Progress.State InitStateA;
+
+    [FixedAddressValueType]
+    internal static bool IsInitialized;
+
+    [FixedAddressValueType]
+    internal static d.Progress.State InitStateB;
+
+    [FixedAddressValueType]
+    internal static d.Progress.State InitStateC;
+
+    [FixedAddressValueType]
+    internal static int ExitSignaled;
+
+    [FixedAddressValueType]
+    internal static int UnloadRequested;
+
+    [FixedAddressValueType]
+    internal static d.Progress.State InitStateD;
+
+    [FixedAddressValueType]
+    internal static ulong __exit_list_size_app_domain;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitbegin_app_domain;
+
+    [FixedAddressValueType]
+    internal unsafe static delegate*<void>* __onexitend_app_domain;
+
+    [FixedAddressValueType]
+    internal static int InitDepth;
+
+    [FixedAddressValueType]
+    internal unsafe static void* ValueHandle;
+
+    [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
+    [SecurityCritical]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    public unsafe static extern void* DecodePointer(void* Ptr);
+
+    [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
+    [SuppressUnmanagedCodeSecurity]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [SecurityCritical]
+    public unsafe static extern void* EncodePointer(void* Ptr);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern std.locale.id* AllocateLocaleId(std.locale.id* p0, ulong p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void RaiseAllocationFailure();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void WriteErrorText(sbyte* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int fflush(_iobuf* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern ulong fwrite(void* p0, ulong p1, ulong p2, _iobuf* p3);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int _fileno(_iobuf* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern int _filelength(int p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern _iobuf* fopen(sbyte* p0, sbyte* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int fclose(_iobuf* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void _ftime64(__timeb64* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void FreeNativeString(sbyte* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern sbyte* CreateNativeBuffer(int p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern sbyte* CreateZeroedNativeBuffer(int p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void* @new(ulong p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern int __CxxQueryExceptionSize();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int __CxxDetectRethrow(void* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern std.exception* ChainExceptions(std.exception* p0, std.exception* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void FreeMemory(void* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void* memmove(void* p0, void* p1, ulong p2);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void delete(void* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void DisposeException(std.exception* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern double _hypot(double p0, double p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern long _time64(long* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern tm* _gmtime64(long* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern sbyte* FindNativeChar(sbyte* p0, int p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern std._Container_base12* InitContainerBase(std._Container_base12* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void ResetContainerBase(std._Container_base12* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void ClearContainerBase(std._Container_base12* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int strncpy_s(sbyte* p0, ulong p1, sbyte* p2, ulong p3);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern uint GetCurrentThreadId();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern ulong fread(void* p0, ulong p1, ulong p2, _iobuf* p3);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int _gmtime32_s(tm* p0, int* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void* AllocateMemory(ulong p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern int WSACleanup();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int WSAStartup(ushort p0, WSAData* p1);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int FreeLibrary(HINSTANCE__* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int wcscpy_s(char* p0, ulong p1, char* p2);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int _time32(int* p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern void* _getFiberPtrId();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void _amsg_exit(int p0);
+
+    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void __security_init_cookie();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void Sleep(uint p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void _cexit();
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+
+    [DllImport("", CallingConvention = CallingConvention.Cdecl, EntryPoint = "", SetLastError = true)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern void terminate();
+
+    internal unsafe static sbyte* strrchr(sbyte* _Str, int _Ch)
+    {
+        sbyte* result = FindNativeChar(_Str, _Ch);
+
+        return result;
+    }
+
+    internal unsafe static tm* ConvertToUtcTm(long* _Time)
+    {
+        tm* result = _gmtime64(_Time);
+
+        return result;
+    }
+
+    internal unsafe static long GetTime64(long* _Time)
+    {
+        long result = _time64(_Time);
+
+        return result;
+    }
+
+    internal static double hypot(double __unnamed000, double __unnamed001)
+    {
+        double result = _hypot(__unnamed000, __unnamed001);
+
+        return result;
+    }
+
+    [SpecialName]
+    internal unsafe static std.exception_ptr* AssignExceptionPtr(std.exception_ptr* a, std.exception_ptr* _Rhs)
+    {
+        __ExceptionPtrCopy((void*) a, (void*) _Rhs);
+        return a;
+    }
+
+    internal unsafe static void* @new(ulong __unnamed000, void* _Where)
+    {
+
+        return _Where;
+    }
+
+    internal unsafe static void delete(void* A_0, void* A_1)
+    {
+
+    }
+
+    internal unsafe static sbyte* CopyCharRange(sbyte* _First1, sbyte* _First2, ulong _Count)
+    {
+        sbyte* result;
+
+        // A zero count returns the destination without calling memmove, whatever the source
+        // pointer is.
+        if (_Count == 0uL)
+        {
+            result = _First1;
+        }
+        else
+        {
+            result = (sbyte*) memmove((void*) _First1, (void*) _First2, _Count);
+        }
+
+        return result;
+    }
+
+    internal unsafe static void AssignChar(sbyte* _Left, sbyte* _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    internal unsafe static void CopyIteratorParent(std._Iterator_base12* a, std._Container_base12* _Parent)
+    {
+
+        // A null parent leaves the iterator unchanged rather than reading through null.
+        if (_Parent != null)
+        {
+            *(long*) a = *(long*) _Parent;
+        }
+    }
+
+    [SpecialName]
+    internal unsafe static std.TagBase* AssignBo(std.TagBase* a, std.TagBase* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DisposeRuntimeError(std.runtime_error* a)
+    {
+        DisposeException((std.exception*) a);
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AreErrorCategoriesEqual(std.error_category* a, std.error_category* _Right)
+    {
+        nint num = (nint) a;
+        // Categories compare by address only, so two distinct objects never compare equal.
+        byte result = (byte) ((num == (nint) _Right) ? 1 : 0);
+        return result != 0;
+    }
+
+    internal unsafe static int GetErrorCodeValue(std.error_code* a)
+    {
+        return *(int*) a;
+    }
+
+    internal unsafe static int GetErrorConditionValue(std.error_condition* a)
+    {
+        return *(int*) a;
+    }
+
+    internal unsafe static void DisposeSystemError(std._System_error* a)
+    {
+        DisposeException((std.exception*) a);
+    }
+
+    internal unsafe static void DisposeSystemErrorObject(std.system_error* a)
+    {
+        DisposeException((std.exception*) a);
+    }
+
+    internal unsafe static void DisposeIosFailure(std.ios_base.failure* a)
+    {
+        DisposeException((std.exception*) a);
+    }
+
+    internal unsafe static void ReleaseLoggerInfo(CLogger.CLoggerInfo* a)
+    {
+        TidyStringBuffer((std.NarrowString*) a, true, 0uL);
+    }
+
+    /// <summary>
+    /// Lazily creates the single logger. This is not synchronised, so two first calls on different
+    /// threads may each construct one.
+    /// </summary>
+    internal unsafe static CLogger* GetLoggerInstance()
+    {
+        ref CLogger* reference = ref LoggerInstance;
+        if (null == LoggerInstance)
+        {
+            // 152 bytes is the native logger object size the constructor expects.
+            CLogger* ptr = (CLogger*) (@new(152uL));
+            // The flag marks that construction finished. If the constructor throws, the finally
+            // block frees the raw memory so it does not leak.
+            bool flag = false;
+            CLogger* result;
+            try
+            {
+                if (ptr != null)
+                {
+                    result = ConstructLogger(ptr);
+                    flag = true;
+                }
+                else
+                {
+                    // A null allocation leaves the instance null, and the null is stored and
+                    // returned.
+                    result = null;
+                    flag = true;
+                }
+            }
+            finally
+            {
+                if (!flag)
+                {
+                    delete((void*) ptr);
+                }
+            }
+            reference = result;
+        }
+        return LoggerInstance;
+    }
+
+    internal unsafe static void ReleaseStringBuffer(std.NarrowString* a)
+    {
+        TidyStringBuffer(a, true, 0uL);
+    }
+
+    internal unsafe static std.NarrowString* AssignStringBuffer(std.NarrowString* a, std.NarrowString* _Right)
+    {
+        if (a != _Right)
+        {
+            CopyStringBuffer(a, _Right, 0uL, 18446744073709551615uL);
+        }
+
+        return a;
+    }
+
+    internal unsafe static std.NarrowString* CopyStringBuffer(std.NarrowString* a, std.NarrowString* _Right)
+    {
+        std.NarrowString* result = CopyStringBuffer(a, _Right, 0uL, 18446744073709551615uL);
+
+        return result;
+    }
+
+    internal unsafe static std.CharAllocator* GetDefaultAllocator(std.CharAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DisposeDgHandle(std.TraitsBlock* a, std.CharWrapAllocator* A_0)
+    {
+
+    }
+
+    internal unsafe static std.CharWrapAllocator* AssignDhFromDg(std.TraitsBlock* a, std.CharWrapAllocator* c)
+    {
+        return c;
+    }
+
+    internal unsafe static std.CharWrapAllocator* AssignDh(std.CharWrapAllocator* a, std.CharWrapAllocator* c)
+    {
+        return c;
+    }
+
+    internal unsafe static std.CharWrapAllocator* GetDhSelf(std.CharWrapAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.CharWrapAllocator* InitDhFromDf(std.CharWrapAllocator* a, std.CharAllocator* _Right)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateDhBuffer(std.CharWrapAllocator* a, sbyte* _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.CharAllocator* AssignDfAllocator(std.CharAllocator* a, std.CharAllocator* _Al)
+    {
+        return a;
+    }
+
+    internal unsafe static ulong GetMaxStringSize(std.NarrowString* a)
+    {
+        // One below the all-ones value, so a length plus the terminator still fits in 64 bits.
+        ulong result = 18446744073709551614uL;
+
+        return result;
+    }
+
+    internal unsafe static std.CharAllocator* CopyDfAllocator(std.CharAllocator* a, std.CharAllocator* c)
+    {
+        return c;
+    }
+
+    [SpecialName]
+    internal unsafe static std.CharAllocator* InitDfFromDf(std.CharAllocator* a, std.CharAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateDfBuffer(std.CharAllocator* a, sbyte* _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    [SpecialName]
+    internal unsafe static std.WideCharAllocator* AssignDnAllocator(std.WideCharAllocator* a, std.WideCharAllocator* A_0)
+    {
+        return a;
+    }
+
+    /// <summary>
+    /// Zero count returns null without allocating. Any failed allocation raises the allocation
+    /// failure instead of returning null to the caller.
+    /// </summary>
+    internal unsafe static sbyte* AllocateDhBuffer(std.CharWrapAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 18446744073709551615uL)
+            {
+                result = @new(_Count);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (sbyte*) result;
+    }
+
+    internal unsafe static ulong GetDhMaxSize(std.CharWrapAllocator* a)
+    {
+        ulong result = 18446744073709551615uL;
+
+        return result;
+    }
+
+    internal unsafe static sbyte* AllocateDfBuffer(std.CharAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 18446744073709551615uL)
+            {
+                result = @new(_Count);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (sbyte*) result;
+    }
+
+    internal unsafe static ulong GetDfMaxSize(std.CharAllocator* _Al)
+    {
+        ulong result = 18446744073709551615uL;
+
+        return result;
+    }
+
+    internal unsafe static ulong GetDfMaxCount(std.CharAllocator* a)
+    {
+        ulong result = 18446744073709551615uL;
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AreDhEqual(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
+    {
+        return false;
+    }
+
+    internal unsafe static void ConstructDhRange(std.CharWrapAllocator* a, sbyte** _Ptr, sbyte** c)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        // The flag marks that the write finished. The placement delete in the finally block runs
+        // only if copying the pointer throws.
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) c;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDhRange(std.CharWrapAllocator* a, sbyte** _Ptr)
+    {
+
+    }
+
+    internal unsafe static sbyte* ForwardCharPtr(sbyte* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static sbyte* AllocateCharRange(ulong _Count, sbyte* __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 18446744073709551615uL)
+            {
+                result = @new(_Count);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (sbyte*) result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualDh(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
+    {
+        return true;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualDf(std.CharAllocator* A_0, std.CharAllocator* A_1)
+    {
+        return true;
+    }
+
+    internal unsafe static sbyte** ForwardCharPtrPtr(sbyte** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static void ConstructDfRange(std.CharAllocator* _Al, sbyte** _Ptr, sbyte** a)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) a;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDfRange(std.CharAllocator* _Al, sbyte** _Ptr)
+    {
+
+    }
+
+    internal unsafe static void ConstructDfRangeCopy(std.CharAllocator* a, sbyte** _Ptr, sbyte** c)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) c;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDfRangeCopy(std.CharAllocator* a, sbyte** _Ptr)
+    {
+
+    }
+
+    internal unsafe static char* wmemmove(char* _S1, char* _S2, ulong _N)
+    {
+        // The count is in chars, so it is doubled for memmove. For example, 5 chars move 10 bytes.
+        return (char*) memmove((void*) _S1, (void*) _S2, _N * 2uL);
+    }
+
+    internal unsafe static char* CopyWideCharRange(char* _First1, char* _First2, ulong _Count)
+    {
+        char* result;
+
+        if (_Count == 0uL)
+        {
+            result = _First1;
+        }
+        else
+        {
+            result = (char*) memmove((void*) _First1, (void*) _First2, _Count * 2uL);
+        }
+
+        return result;
+    }
+
+    internal unsafe static void AssignWideChar(char* _Left, char* _Right)
+    {
+        *_Left = *_Right;
+    }
+
+    internal unsafe static void InitIteratorBase0(std._Iterator_base0* a, void* A_0)
+    {
+
+    }
+
+    internal unsafe static void InitIteratorBase12(std._Iterator_base12* a)
+    {
+
+    }
+
+    internal unsafe static MT4.CManagerFactory* InitManagerFactory(MT4.CManagerFactory* a, sbyte* lib_path)
+    {
+
+        *((long*) a) = 0L;
+        // The slot is zeroed before loading, so a failed load leaves a null rather than garbage.
+        LoadManagerFactory(a, lib_path);
+        return a;
+    }
+
+    internal unsafe static void CleanupManagerFactory(MT4.CManagerFactory* a)
+    {
+
+        // Only the socket library is released here. Anything else the factory loaded is not
+        // released by this method.
+        WSACleanup();
+    }
+
+    /// <summary>
+    /// Seconds since 1970-01-01, with the date's Kind ignored. For example, 1970-01-02 00:00 gives
+    /// 86400. Fractions are truncated by the int cast.
+    /// </summary>
+    internal static int ToUnixSeconds(DateTime dt)
+    {
+        DateTime t = new DateTime(1970, 1, 1);
+        TimeSpan ts = dt - t;
+        return (int)ts.TotalSeconds;
+    }
+
+    /// <summary>
+    /// Bit 0 of the flags selects whether the memory is freed as well as destroyed. Without it,
+    /// only the address is returned.
+    /// </summary>
+    internal unsafe static void* DeleteGyWithFlags(std.UserDequeIteratorBase* a, uint A_0)
+    {
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*) a);
+        }
+
+        return (void*) a;
+    }
+
+    internal unsafe static void DestroyIl(std.UserDequeIterator* a)
+    {
+
+    }
+
+    internal unsafe static void DestroyGy(std.UserDequeIteratorBase* a)
+    {
+
+    }
+
+    internal unsafe static void* DeleteHaWithFlags(std.TradeDequeIteratorBase* a, uint A_0)
+    {
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*) a);
+        }
+
+        return (void*) a;
+    }
+    internal unsafe static void DestroyIm(std.TradeDequeIterator* a)
+    {
+
+    }
+
+    internal unsafe static void DestroyHa(std.TradeDequeIteratorBase* a)
+    {
+
+    }
+
+    internal unsafe static void* DeleteManagerWithFlags(Elviria.MT4Net.CManager* a, uint A_0)
+    {
+        // The manager is always disposed. Memory is freed only when bit 0 is set.
+        DisposeManager(a);
+
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*) a);
+        }
+
+        return (void*) a;
+    }
+
+    internal unsafe static void* DeletePumpingHandlerWithFlags(Elviria.MT4Net.PumpingHandler* a, uint A_0)
+    {
+
+        // Releases the handle first, so the GC-held handler is no longer referenced before the
+        // memory goes away.
+        DisposeReferenceHandle((msclr.ReferenceHandle*) a);
+
+        if ((A_0 & 1u) != 0u)
+        {
+            delete((void*) a);
+        }
+
+        return (void*) a;
+    }
+
+    internal unsafe static void DisposePumpingHandler(Elviria.MT4Net.PumpingHandler* a)
+    {
+
+        DisposeReferenceHandle((msclr.ReferenceHandle*) a);
+    }
+
+    internal unsafe static CLogger* GetLogger()
+    {
+
+        CLogger* result = GetLoggerInstance();
+
+        return result;
+    }
+
+    internal unsafe static void DestroyCb(std.WideString* a)
+    {
+        TidyWideString(a, true, 0uL);
+    }
+
+    internal unsafe static msclr.interop.details.MarshalHandle* AllocateHandleBuffer(msclr.interop.details.MarshalHandle* a, ulong _size)
+    {
+        *((void**) a) = AllocateMemory(_size);
+        return a;
+    }
+
+    internal unsafe static void FreeHandleBuffer(msclr.interop.details.MarshalHandle* a)
+    {
+        FreeMemory(*((void**) a));
+    }
+
+    internal unsafe static sbyte* GetHandleBuffer(msclr.interop.details.MarshalHandle* a)
+    {
+        return (sbyte*) *((void**) a);
+    }
+
+    /// <summary>
+    /// Returns the buffer and clears the slot, so the caller must free it with the matching free
+    /// routine.
+    /// </summary>
+    internal unsafe static sbyte* ReleaseHandleBuffer(msclr.interop.details.MarshalHandle* a)
+    {
+        void* result = *((void**) a);
+
+        *((long*) a) = 0L;
+
+        return (sbyte*) result;
+    }
+
+    internal unsafe static std.TradeVectorPtr* AssignIuPtr(std.TradeVectorPtr* a, std.TradeVector* _Ptr)
+    {
+        *((std.TradeVector**) a) = _Ptr;
+        return a;
+    }
+
+    /// <summary>
+    /// Deletes through the deleter only when the pointer is non-null. The pointer is not cleared
+    /// afterwards.
+    /// </summary>
+    internal unsafe static void DisposeIu(std.TradeVectorPtr* a)
+    {
+
+        ulong num = (ulong) (*((std.TradeVector**) a));
+
+        if (num != 0uL)
+        {
+            DeleteTradeVector((std.TradeVectorDeleter*) a, num);
+        }
+    }
+
+    internal unsafe static std.TradeVector* GetIuPtr(std.TradeVectorPtr* a)
+    {
+        return *((std.TradeVector**) a);
+    }
+
+    /// <summary>
+    /// Gives up ownership: returns the pointer and zeroes the slot, so the later dispose does
+    /// nothing.
+    /// </summary>
+    internal unsafe static std.TradeVector* ReleaseIuPtr(std.TradeVectorPtr* a)
+    {
+        std.TradeVector* result = *((std.TradeVector**) a);
+
+        *((long*) a) = 0L;
+
+        return result;
+    }
+
+    internal unsafe static std.UserVectorPtr* AssignIvPtr(std.UserVectorPtr* a, std.UserVector* _Ptr)
+    {
+        *((std.UserVector**) a) = _Ptr;
+        return a;
+    }
+
+    internal unsafe static void DisposeIv(std.UserVectorPtr* a)
+    {
+
+        ulong num = (ulong) (*((std.UserVector**) a));
+
+        if (num != 0uL)
+        {
+            DeleteUserVector((std.UserVectorDeleter*) a, num);
+        }
+    }
+
+    internal unsafe static std.UserVector* GetIvPtr(std.UserVectorPtr* a)
+    {
+        return *((std.UserVector**) a);
+    }
+
+    internal unsafe static std.UserVector* ReleaseIvPtr(std.UserVectorPtr* a)
+    {
+        std.UserVector* result = *((std.UserVector**) a);
+
+        *((long*) a) = 0L;
+
+        return result;
+    }
+
+    internal unsafe static std.WideCharAllocator* GetDnSelf(std.WideCharAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.WideCharWrapAllocator* AssignDqFromDp(std.Block* a, std.WideCharWrapAllocator* c)
+    {
+        return c;
+    }
+
+    internal unsafe static void DestroyGx(std.UserVector* a)
+    {
+        ReleaseUserVector(a);
+    }
+
+    internal unsafe static std.UserAllocator* GetIwSelf(std.UserAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyIxIy(std.SequenceIterator* a, std.UserAllocatorWrap* A_0)
+    {
+
+    }
+
+    internal unsafe static std.UserAllocatorWrap* AssignIyFromIx(std.SequenceIterator* a, std.UserAllocatorWrap* c)
+    {
+        return c;
+    }
+
+    internal unsafe static std.UserAllocatorWrap* AssignIy(std.UserAllocatorWrap* a, std.UserAllocatorWrap* c)
+    {
+        return c;
+    }
+
+    internal unsafe static void AssignGy(std.UserDequeIteratorBase* a, std.UserDequeIteratorBase* A_0)
+    {
+
+    }
+
+    internal unsafe static MT4.UserRecord* GetUserRecordFromIl(std.UserDequeIterator* a)
+    {
+
+        MT4.UserRecord* result = GetUserRecordFromGy((std.UserDequeIteratorBase*) a);
+
+        return result;
+    }
+
+    internal unsafe static void DestroyGz(std.TradeVector* a)
+    {
+        ReleaseTradeVector(a);
+    }
+
+    internal unsafe static std.TradeAllocator* GetJdSelf(std.TradeAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyJeJf(std.SequenceNode* a, std.TradeAllocatorWrap* A_0)
+    {
+
+    }
+
+    internal unsafe static std.TradeAllocatorWrap* AssignJfFromJe(std.SequenceNode* a, std.TradeAllocatorWrap* c)
+    {
+        return c;
+    }
+
+    internal unsafe static std.TradeAllocatorWrap* AssignJf(std.TradeAllocatorWrap* a, std.TradeAllocatorWrap* c)
+    {
+        return c;
+    }
+
+    internal unsafe static void AssignHa(std.TradeDequeIteratorBase* a, std.TradeDequeIteratorBase* A_0)
+    {
+
+    }
+
+    internal unsafe static MT4.TradeRecord* GetTradeRecordFromIm(std.TradeDequeIterator* a)
+    {
+        MT4.TradeRecord* result = GetTradeRecordFromHa((std.TradeDequeIteratorBase*) a);
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool HasPumpingHandler(msclr.ReferenceHandle* a)
+    {
+        return GetPumpingHandler((PumpingHandlerRef*) a) != null;
+    }
+
+    /// <summary>
+    /// Frees the GCHandle stored in the slot and zeroes the slot. Calling this twice, or using the
+    /// slot afterwards, is invalid because the handle no longer exists.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static void FreeHandleRef(PumpingHandlerRef* a)
+    {
+
+        // The slot stores the GCHandle's IntPtr form, created with GCHandle.ToIntPtr by the init
+        // helpers.
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        val.Free();
+        *(long*) a = 0L;
+    }
+
+    [SecuritySafeCritical]
+    internal unsafe static IPumpingHandler GetPumpingHandler(PumpingHandlerRef* a)
+    {
+
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        // The cast throws if the handle target is some other type. A null target yields null.
+        return (IPumpingHandler) val.Target;
+
+    }
+
+    internal unsafe static std.TradeVector* GetIuPointerValue(std.TradeVectorPtr* a)
+    {
+        return *((std.TradeVector**) a);
+    }
+
+    internal unsafe static std.TradeVectorPtrPair* AssignJnPtr(std.TradeVectorPtrPair* a, std.TradeVector* _Ptr)
+    {
+        *((std.TradeVector**) a) = _Ptr;
+        return a;
+    }
+
+    internal unsafe static std.TradeVectorDeleter* CastJnToJm(std.TradeVectorPtrPair* a)
+    {
+        return (std.TradeVectorDeleter*) a;
+    }
+
+    internal unsafe static std.UserVector* GetIvPointerValue(std.UserVectorPtr* a)
+    {
+        return *((std.UserVector**) a);
+    }
+
+    internal unsafe static std.UserVectorPtrPair* AssignJpPtr(std.UserVectorPtrPair* a, std.UserVector* _Ptr)
+    {
+        *((std.UserVector**) a) = _Ptr;
+        return a;
+    }
+
+    internal unsafe static std.UserVectorDeleter* CastJpToJo(std.UserVectorPtrPair* a)
+    {
+        return (std.UserVectorDeleter*) a;
+    }
+
+    internal unsafe static std.TradeVector* ForwardGz(std.TradeVector* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static std.UserVector* ForwardGx(std.UserVector* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static void ResetJcContainer(std.Sentinel* a)
+    {
+        ResetContainerBase((std._Container_base12*) a);
+    }
+
+    internal unsafe static void ResetJjContainer(std.LockGuard* a)
+    {
+        ResetContainerBase((std._Container_base12*) a);
+    }
+
+    internal unsafe static std.WideCharWrapAllocator* GetDqSelf(std.WideCharWrapAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateDqBuffer(std.WideCharWrapAllocator* a, char* _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    /// <summary>
+    /// Clears the container bookkeeping before deleting the block, then zeroes the pointer so a
+    /// second call deletes null.
+    /// </summary>
+    internal unsafe static void DisposeIx(std.SequenceIterator* a)
+    {
+        ClearContainerBase((std._Container_base12*) a);
+        delete(*(void**) a);
+        *(long*) a = 0L;
+    }
+
+    internal unsafe static std.UserAllocatorWrap* GetIySelf(std.UserAllocatorWrap* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.UserAllocatorWrap* AssignIyFromIw(std.UserAllocatorWrap* a, std.UserAllocator* _Right)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateIyUsers(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.UserAllocator* GetIwAllocator(std.UserAllocator* a, std.UserAllocator* _Al)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateJtUsers(std.UserPtrAllocatorWrap* a, MT4.UserRecord** _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static void DisposeJe(std.SequenceNode* a)
+    {
+        ClearContainerBase((std._Container_base12*) a);
+        delete(*(void**) a);
+        *(long*) a = 0L;
+    }
+
+    internal unsafe static std.TradeAllocatorWrap* GetJfSelf(std.TradeAllocatorWrap* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.TradeAllocatorWrap* AssignJfFromJd(std.TradeAllocatorWrap* a, std.TradeAllocator* _Right)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateJfTrades(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.TradeAllocator* GetJdAllocator(std.TradeAllocator* a, std.TradeAllocator* _Al)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateJvTrades(std.TradePtrAllocatorWrap* a, MT4.TradeRecord** _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.TradeVectorDeleter* GetJmSelf(std.TradeVectorDeleter* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std.UserVectorDeleter* GetJoSelf(std.UserVectorDeleter* a)
+    {
+        return a;
+    }
+
+    internal unsafe static ulong GetCbMaxSize(std.WideString* a)
+    {
+        // Half of the narrow-string maximum, less one, because each wide char takes 2 bytes.
+        ulong result = 9223372036854775806uL;
+
+        return result;
+    }
+
+    internal unsafe static void DeallocateDnChars(std.WideCharAllocator* a, char* _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.UserAllocator* AssignIwFromIw(std.UserAllocator* a, std.UserAllocator* c)
+    {
+        return c;
+    }
+
+    [SpecialName]
+    internal unsafe static std.UserAllocator* AssignIwCopy(std.UserAllocator* a, std.UserAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateIwUsers(std.UserAllocator* a, MT4.UserRecord* _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static void DeallocateJwUsers(std.UserPtrAllocator* a, MT4.UserRecord** _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static void AssignGyFromJc(std.UserDequeIteratorBase* a, std.Sentinel* _Pdeque)
+    {
+
+        if (_Pdeque != null)
+        {
+            *(long*) a = *(long*) _Pdeque;
+        }
+    }
+
+    internal unsafe static std.TradeAllocator* AssignJdFromJd(std.TradeAllocator* a, std.TradeAllocator* c)
+    {
+        return c;
+    }
+
+    [SpecialName]
+    internal unsafe static std.TradeAllocator* AssignJdCopy(std.TradeAllocator* a, std.TradeAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateJdTrades(std.TradeAllocator* a, MT4.TradeRecord* _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static void DeallocateJxTrades(std.TradePtrAllocator* a, MT4.TradeRecord** _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static void AssignHaFromJj(std.TradeDequeIteratorBase* a, std.LockGuard* _Pdeque)
+    {
+
+        if (_Pdeque != null)
+        {
+            *(long*) a = *(long*) _Pdeque;
+        }
+    }
+
+    internal unsafe static std.ProxyAllocatorWrap* GetJySelf(std.ProxyAllocatorWrap* a)
+    {
+        return a;
+    }
+
+    internal unsafe static std._Container_proxy* AllocateJyProxies(std.ProxyAllocatorWrap* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            // The cap keeps count times 16 within 64 bits: 1152921504606846975 × 16 =
+            // 18446744073709551600, just under 2^64.
+            if (_Count <= 1152921504606846975uL)
+            {
+                result = @new(_Count * 16uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (std._Container_proxy*) result;
+    }
+
+    internal unsafe static void DeallocateJyProxies(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr, ulong _Count)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static char* AllocateDqChars(std.WideCharWrapAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            // A count of 9223372036854775807 times 2 equals 18446744073709551614, so the byte size
+            // cannot wrap.
+            if (_Count <= 9223372036854775807uL)
+            {
+                result = @new(_Count * 2uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (char*) result;
+    }
+
+    internal unsafe static ulong GetDqMaxSize(std.WideCharWrapAllocator* a)
+    {
+        ulong result = 9223372036854775807uL;
+
+        return result;
+    }
+
+    internal unsafe static std.ProxyAllocator* GetJzSelf(std.ProxyAllocator* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateJzProxies(std.ProxyAllocator* a, std._Container_proxy* _Ptr, ulong __unnamed001)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std._Container_proxy* AllocateJzProxies(std.ProxyAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 1152921504606846975uL)
+            {
+                result = @new(_Count * 16uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (std._Container_proxy*) result;
+    }
+
+    internal unsafe static char* AllocateDnChars(std.WideCharAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 9223372036854775807uL)
+            {
+                result = @new(_Count * 2uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (char*) result;
+    }
+
+    internal unsafe static ulong GetDnMaxSize(std.WideCharAllocator* _Al)
+    {
+        ulong result = 9223372036854775807uL;
+
+        return result;
+    }
+
+    internal unsafe static std.SlotPair* InitDzString(std.SlotPair* a, char* _Parg, std._Container_base0* _Pstring)
+    {
+        *(char**) a = _Parg;
+        return a;
+    }
+
+    internal unsafe static ulong GetDnMaxCount(std.WideCharAllocator* a)
+    {
+        ulong result = 9223372036854775807uL;
+
+        return result;
+    }
+
+    internal unsafe static std.ReverseCursor* InitArString(std.ReverseCursor* a, char* _Parg, std._Container_base0* _Pstring)
+    {
+        *(char**) a = _Parg;
+        return a;
+    }
+
+    internal unsafe static long DiffArPointers(std.ReverseCursor* a, std.ReverseCursor* _Right)
+    {
+        long num = *(long*) a;
+        long num2 = *(long*) _Right;
+        // The byte distance is halved because the cursors point at 2-byte chars. For example,
+        // addresses 0x10 and 0x04 give 12 bytes, which is 6 chars.
+        return num - num2 >> 1;
+    }
+
+    internal unsafe static void AssignArNoop(std.ReverseCursor* a, std.ReverseCursor* A_0)
+    {
+
+    }
+
+    internal unsafe static int CopyToRecord256(b.Chars256* _Dest, sbyte* _Source)
+    {
+
+        // strcpy_s needs the whole source, including its terminator, to fit in the 256 bytes.
+        // Longer input is treated as an error by the runtime.
+        int result = strcpy_s((sbyte*) _Dest, 256uL, _Source);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord12(b.Chars12* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        // Copies at most the given count and always terminates within the 12-byte field, so input
+        // of up to 11 chars fits.
+        int result = strncpy_s((sbyte*) _Dest, 12uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord16(b.Chars16* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 16uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord64(b.Chars64* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 64uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord32(b.Chars32* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 32uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord128(b.Chars128* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 128uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord96(b.Chars96* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 96uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord48(b.Chars48* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 48uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord256Bounded(b.Chars256* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 256uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord4(b.Chars4* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 4uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord24(b.Chars24* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 24uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord512(b.Chars512* _Dest, sbyte* _Source, ulong _Count)
+    {
+
+        int result = strncpy_s((sbyte*) _Dest, 512uL, _Source, _Count);
+
+        return result;
+    }
+
+    internal unsafe static std.NarrowString* ForwardStringBuffer(std.NarrowString* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static std.WideString* ForwardCb(std.WideString* _Arg)
+    {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysFalseIy(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
+    {
+        return false;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysFalseJf(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
+    {
+        return false;
+    }
+
+    internal unsafe static void ConstructDqRange(std.WideCharWrapAllocator* a, char** _Ptr, char** c)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) c;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDqRange(std.WideCharWrapAllocator* a, char** _Ptr)
+    {
+
+    }
+
+    internal unsafe static char* ForwardWideChar(char* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static std.UserPtrAllocatorWrap* AssignJtFromIy(std.UserPtrAllocatorWrap* a, std.UserAllocatorWrap* _Right)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyIyUserRange(std.UserAllocatorWrap* a, MT4.UserRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static std.TradePtrAllocatorWrap* AssignJvFromJf(std.TradePtrAllocatorWrap* a, std.TradeAllocatorWrap* _Right)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyJfTradeRange(std.TradeAllocatorWrap* a, MT4.TradeRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static std.TradeVector* ForwardGzValue(std.TradeVector* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static std.UserVector* ForwardGxValue(std.UserVector* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static void DestroyIyUser(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJyProxy(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJfTrade(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static std._Container_proxy* AllocateProxyArray(ulong _Count, std._Container_proxy* __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 1152921504606846975uL)
+            {
+                result = @new(_Count * 16uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (std._Container_proxy*) result;
+    }
+
+    internal unsafe static char* AllocateWideCharArray(ulong _Count, char* __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 9223372036854775807uL)
+            {
+                result = @new(_Count * 2uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (char*) result;
+    }
+
+    internal unsafe static MT4.UserRecord* AllocateIyUsers(std.UserAllocatorWrap* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            // Records are 1120 bytes: 16470307208669242 × 1120 = 18446744073709551040, which stays
+            // below 2^64.
+            if (_Count <= 16470307208669242uL)
+            {
+                result = @new(_Count * 1120uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord*) result;
+    }
+
+    internal unsafe static MT4.TradeRecord* AllocateJfTrades(std.TradeAllocatorWrap* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            // Trade records are 228 bytes: 80906772253112068 × 228 = 18446744073709551504, which
+            // does not overflow.
+            if (_Count <= 80906772253112068uL)
+            {
+                result = @new(_Count * 228uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord*) result;
+    }
+
+    internal unsafe static ulong GetGxMaxSize(std.UserVector* a)
+    {
+        // Maximum element count for user vectors, tied to the 1120-byte record size.
+        ulong result = 16470307208669242uL;
+
+        return result;
+    }
+
+    internal unsafe static MT4.UserRecord* AllocateIwUsers(std.UserAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 16470307208669242uL)
+            {
+                result = @new(_Count * 1120uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord*) result;
+    }
+
+    internal unsafe static MT4.UserRecord** AllocateJtUserPtrs(std.UserPtrAllocatorWrap* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            // Pointer arrays use 8 bytes per entry: 2305843009213693951 × 8 =
+            // 18446744073709551608.
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord**) result;
+    }
+
+    internal unsafe static ulong GetGzMaxSize(std.TradeVector* a)
+    {
+        // Maximum element count for trade vectors, tied to the 228-byte record size.
+        ulong result = 80906772253112068uL;
+
+        return result;
+    }
+
+    internal unsafe static MT4.TradeRecord* AllocateJdTrades(std.TradeAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 80906772253112068uL)
+            {
+                result = @new(_Count * 228uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord*) result;
+    }
+
+    internal unsafe static MT4.TradeRecord** AllocateJvTradePtrs(std.TradePtrAllocatorWrap* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord**) result;
+    }
+
+    internal unsafe static ulong GetIyMaxSize(std.UserAllocatorWrap* a)
+    {
+        ulong result = 16470307208669242uL;
+
+        return result;
+    }
+
+    internal unsafe static MT4.UserRecord** AllocateJwUserPtrs(std.UserPtrAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord**) result;
+    }
+
+    internal unsafe static ulong GetJfMaxSize(std.TradeAllocatorWrap* a)
+    {
+        ulong result = 80906772253112068uL;
+
+        return result;
+    }
+
+    internal unsafe static MT4.TradeRecord** AllocateJxTradePtrs(std.TradePtrAllocator* a, ulong _Count)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord**) result;
+    }
+
+    internal unsafe static ulong GetIwMaxCount(std.UserAllocator* _Al)
+    {
+        ulong result = 16470307208669242uL;
+
+        return result;
+    }
+
+    internal unsafe static ulong GetJdMaxCount(std.TradeAllocator* _Al)
+    {
+        ulong result = 80906772253112068uL;
+
+        return result;
+    }
+
+    internal unsafe static ulong GetIwMaxSize(std.UserAllocator* a)
+    {
+        ulong result = 16470307208669242uL;
+
+        return result;
+    }
+
+    internal unsafe static ulong GetJdMaxSize(std.TradeAllocator* a)
+    {
+        ulong result = 80906772253112068uL;
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualIy(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
+    {
+        return true;
+    }
+
+    internal unsafe static std.StreamHandle* CopyIgRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest)
+    {
+        std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
+        CopyIgRange(a, _First, _Last, _Dest, s);
+
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualJf(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
+    {
+        return true;
+    }
+
+    internal unsafe static std.WeakHandle* CopyIiRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest)
+    {
+        std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
+        CopyIiRange(a, _First, _Last, _Dest, s);
+
+        return a;
+    }
+
+    internal unsafe static char** ForwardWideCharPtr(char** _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static void ConstructDnRange(std.WideCharAllocator* _Al, char** _Ptr, char** a)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) a;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDnRange(std.WideCharAllocator* _Al, char** _Ptr)
+    {
+
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIlIteratorTag(std.UserDequeIterator* A_0, std.UserDequeIterator* A_1)
+    {
+        std._Nonscalar_ptr_iterator_tag result;
+
+        return result;
+    }
+
+    internal unsafe static std.UserPtrAllocator* ForwardJw(std.UserPtrAllocator* a, std.UserAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyIwUserRange(std.UserAllocator* _Al, MT4.UserRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeImIteratorTag(std.TradeDequeIterator* A_0, std.TradeDequeIterator* A_1)
+    {
+        std._Nonscalar_ptr_iterator_tag result;
+
+        return result;
+    }
+
+    internal unsafe static std.TradePtrAllocator* ForwardJx(std.TradePtrAllocator* a, std.TradeAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyJdTradeRange(std.TradeAllocator* _Al, MT4.TradeRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyIwUser(std.UserAllocator* _Al, MT4.UserRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static std._Container_proxy* ForwardProxy(std._Container_proxy* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static void DestroyJzProxy(std.ProxyAllocator* _Al, std._Container_proxy* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJdTrade(std.TradeAllocator* _Al, MT4.TradeRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJtUserRange(MT4.UserRecord** _First, MT4.UserRecord** _Last, std.UserPtrAllocatorWrap* _Al)
+    {
+
+    }
+
+    internal unsafe static void DestroyJvTradeRange(MT4.TradeRecord** _First, MT4.TradeRecord** _Last, std.TradePtrAllocatorWrap* _Al)
+    {
+
+    }
+
+    internal unsafe static MT4.UserRecord* AllocateUserRecords(ulong _Count, MT4.UserRecord* __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 16470307208669242uL)
+            {
+                result = @new(_Count * 1120uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord*) result;
+    }
+
+    internal unsafe static MT4.TradeRecord* AllocateTradeRecords(ulong _Count, MT4.TradeRecord* __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 80906772253112068uL)
+            {
+                result = @new(_Count * 228uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord*) result;
+    }
+
+    internal unsafe static MT4.UserRecord** AllocateUserRecordPtrs(ulong _Count, MT4.UserRecord** __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.UserRecord**) result;
+    }
+
+    internal unsafe static MT4.TradeRecord** AllocateTradeRecordPtrs(ulong _Count, MT4.TradeRecord** __unnamed001)
+    {
+        void* result = null;
+
+        if (_Count != 0uL)
+        {
+            if (_Count <= 2305843009213693951uL)
+            {
+                result = @new(_Count * 8uL);
+            }
+
+            if (result == null)
+            {
+                RaiseAllocationFailure();
+
+                return null;
+            }
+        }
+
+        return (MT4.TradeRecord**) result;
+    }
+
+    internal unsafe static std.WideString* CopyCbRange(std.WideString* a, ulong _Off, ulong _N0, std.WideString* _Right)
+    {
+        std.WideString* result = CopyCbRange(a, _Off, _N0, _Right, 0uL, 18446744073709551615uL);
+
+        return result;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTag(std.random_access_iterator_tag* a, std.TradeDequeIterator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void RotateIiRange(std.WeakHandle _First, std.WeakHandle _Mid, std.WeakHandle _Last, std.random_access_iterator_tag __unnamed003)
+    {
+
+        long* a = null;
+        MT4.TradeRecord* a2 = null;
+        RotateTradeRecords(_First, _Mid, _Last, a, a2);
+    }
+
+    internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTagIl(std.random_access_iterator_tag* a, std.UserDequeIterator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void RotateIgRange(std.StreamHandle _First, std.StreamHandle _Mid, std.StreamHandle _Last, std.random_access_iterator_tag __unnamed003)
+    {
+
+        long* a = null;
+        MT4.UserRecord* a2 = null;
+        RotateUserRecords(_First, _Mid, _Last, a, a2);
+    }
+
+    internal unsafe static MT4.UserRecord* ForwardUserRecord(MT4.UserRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualIw(std.UserAllocator* A_0, std.UserAllocator* A_1)
+    {
+        return true;
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIgIteratorTag(std.CountedHandle* A_0, std.StreamHandle* A_1)
+    {
+        std._Nonscalar_ptr_iterator_tag result;
+
+        return result;
+    }
+
+    internal unsafe static MT4.TradeRecord* ForwardTradeRecord(MT4.TradeRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool AlwaysEqualJd(std.TradeAllocator* A_0, std.TradeAllocator* A_1)
+    {
+        return true;
+    }
+
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIiIteratorTag(std.BufferHandle* A_0, std.WeakHandle* A_1)
+    {
+        std._Nonscalar_ptr_iterator_tag result;
+        return result;
+    }
+
+    internal unsafe static void ConstructDnRangeCopy(std.WideCharAllocator* a, char** _Ptr, char** c)
+    {
+
+        void* ptr = (void*) _Ptr;
+        bool flag = false;
+        try
+        {
+            if (_Ptr == null)
+            {
+                flag = true;
+            }
+            else
+            {
+                *(long*) _Ptr = *(long*) c;
+                flag = true;
+            }
+        }
+        finally
+        {
+            if (!flag)
+            {
+
+                delete((void*) ptr, (void*) _Ptr);
+            }
+        }
+    }
+
+    internal unsafe static void DestroyDnRangeCopy(std.WideCharAllocator* a, char** _Ptr)
+    {
+
+    }
+
+    internal unsafe static MT4.UserRecord* ForwardUserRecordPtr(MT4.UserRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static void DestroyIwUserPtrRange(std.UserAllocator* a, MT4.UserRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static MT4.TradeRecord* ForwardTradeRecordPtr(MT4.TradeRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static void DestroyJdTradePtrRange(std.TradeAllocator* a, MT4.TradeRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyIwUserSingle(std.UserAllocator* a, MT4.UserRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJzProxySingle(std.ProxyAllocator* a, std._Container_proxy* _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyJdTradeSingle(std.TradeAllocator* a, MT4.TradeRecord* _Ptr)
+    {
+
+    }
+
+    internal unsafe static MT4.UserRecord** ForwardUserRecordPtrPtr(MT4.UserRecord** _Src)
+    {
+        return _Src;
+    }
+
+    internal unsafe static MT4.UserRecord*** AssignUserRecordPtrRef(MT4.UserRecord*** _Dest, MT4.UserRecord** _Src)
+    {
+
+        *((MT4.UserRecord***) _Dest) = _Src;
+        return _Dest;
+    }
+
+    internal unsafe static MT4.UserRecord** GetNullUserRecordPtr(MT4.UserRecord** A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag MakeUserRecordPtrTag(MT4.UserRecord** A_0, MT4.UserRecord** A_1)
+    {
+        std._Scalar_ptr_iterator_tag result;
+
+        return result;
+    }
+
+    internal unsafe static void DestroyUserRecordRangeTagged(MT4.UserRecord** _First, MT4.UserRecord** _Last, std.UserPtrAllocatorWrap* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    {
+
+    }
+
+    internal unsafe static MT4.TradeRecord** ForwardTradeRecordPtrPtr(MT4.TradeRecord** _Src)
+    {
+        return _Src;
+    }
+
+    internal unsafe static MT4.TradeRecord*** AssignTradeRecordPtrRef(MT4.TradeRecord*** _Dest, MT4.TradeRecord** _Src)
+    {
+
+        *((MT4.TradeRecord***) _Dest) = _Src;
+        return _Dest;
+    }
+
+    internal unsafe static MT4.TradeRecord** GetNullTradeRecordPtr(MT4.TradeRecord** A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static std._Scalar_ptr_iterator_tag MakeTradeRecordPtrTag(MT4.TradeRecord** A_0, MT4.TradeRecord** A_1)
+    {
+        std._Scalar_ptr_iterator_tag result;
+        return result;
+    }
+
+    internal unsafe static void DestroyTradeRecordRangeTagged(MT4.TradeRecord** _First, MT4.TradeRecord** _Last, std.TradePtrAllocatorWrap* _Al, std._Scalar_ptr_iterator_tag __unnamed003)
+    {
+
+    }
+
+    internal unsafe static MT4.UserRecord* GetUserRecordFromIg(std.StreamHandle* a)
+    {
+        MT4.UserRecord* result = GetUserRecordFromCountedHandle((std.CountedHandle*) a);
+
+        return result;
+    }
+
+    internal unsafe static MT4.TradeRecord* GetTradeRecordFromIi(std.WeakHandle* a)
+    {
+        MT4.TradeRecord* result = GetTradeRecordFromBufferHandle((std.BufferHandle*) a);
+
+        return result;
+    }
+
+    internal unsafe static MT4.UserRecord* ForwardUserRecordValue(MT4.UserRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static MT4.TradeRecord* ForwardTradeRecordValue(MT4.TradeRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTagChars(std.random_access_iterator_tag* a, sbyte** A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static long* GetNullLongPtr(std.WeakHandle A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static MT4.TradeRecord* GetNullTradeRecordFromIi(std.WeakHandle A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static long* GetNullLongPtrFromIg(std.StreamHandle A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static MT4.UserRecord* GetNullUserRecordFromIg(std.StreamHandle A_0)
+    {
+        return null;
+    }
+
+    internal unsafe static MT4.TradeRecord* ForwardTradeRecordOut(MT4.TradeRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal unsafe static MT4.UserRecord* ForwardUserRecordOut(MT4.UserRecord* _Arg)
+    {
+        return _Arg;
+    }
+
+    internal static int ToUnixSecondsA(DateTime dt)
+    {
+        DateTime t = new DateTime(1970, 1, 1);
+        TimeSpan ts = dt - t;
+        return (int)ts.TotalSeconds;
+    }
+
+    internal static int ToUnixSecondsB(DateTime dt)
+    {
+        // Delegates to ToUnixSecondsA, with the same epoch and truncation.
+        int result = ToUnixSecondsA(dt);
+
+        return result;
+    }
+
+    /// <summary>
+    /// The handle is allocated with a null target, so the slot is valid but empty until a handler
+    /// is set through SetPumpingHandlerTarget.
+    /// </summary>
+    internal unsafe static Elviria.MT4Net.PumpingHandler* InitPumpingHandler(Elviria.MT4Net.PumpingHandler* a)
+    {
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
+        return a;
+    }
+
+    internal unsafe static Elviria.MT4Net.PumpingDelegateHander* InitPumpingDelegateHandler(Elviria.MT4Net.PumpingDelegateHander* a)
+    {
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
+        return a;
+    }
+
+    /// <summary>
+    /// Native pumping callback for interface-based handlers. The param pointer must point to a live
+    /// GCHandle slot holding an IPumpingHandler. A null param ignores the event. Unknown codes are
+    /// dropped silently.
+    /// </summary>
+    internal unsafe static void DispatchPumpingEvent(int code, int type, void* data, void* param)
+    {
+        if (param != null)
+        {
+            switch (code)
+            {
+                case 0:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingStart();
+                    break;
+                case 1:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateSymbols();
+                    break;
+                case 2:
+                    // Codes 2 and 4 both map to the groups callback. There is no separate online
+                    // callback on this path.
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateGroups();
+                    break;
+                case 3:
+                    // User data may be null. The handler then receives null rather than a wrapper,
+                    // so handlers must accept null.
+                    UserRecord userRecord2 = null;
+                    if (data != null)
+                    {
+                        // The wrapper is built over the native record pointer, which is only
+                        // guaranteed for the duration of this callback.
+                        userRecord2 = new UserRecord((MT4.UserRecord*)data);
+                    }
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateUsers(userRecord2);
+                    break;
+                case 4:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateGroups();
+                    break;
+                case 5:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateBidask();
+                    break;
+                case 6:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateNews();
+                    break;
+                case 7:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateNewsBody();
+                    break;
+                case 8:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateMail();
+                    break;
+                case 9:
+                    // The trade record may be null. The type value is cast unchecked to
+                    // TransactionType, so values outside the enum pass through.
+                    TradeRecord tradeRecord = null;
+                    if (data != null)
+                    {
+                        tradeRecord = new TradeRecord((MT4.TradeRecord*)data);
+                    }
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateTrades(tradeRecord, (TransactionType)type);
+                    break;
+                case 10:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateRequests();
+                    break;
+                case 11:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdatePlugins();
+                    break;
+                case 12:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateActivation();
+                    break;
+                case 13:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateMargincall();
+                    break;
+                case 14:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingStop();
+                    break;
+                case 15:
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingPing();
+                    break;
+                case 16:
+                    // Codes 16 and 6 both reach the news callback.
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateNews();
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Delegate-based counterpart of DispatchPumpingEvent. Each event fires only if its delegate is
+    /// set, so unset events cost nothing. Codes above 15 are ignored.
+    /// </summary>
+    internal unsafe static void RaisePumpingEvent(int code, int type, void* data, void* param)
+    {
+        if (param != null)
+        {
+            switch (code)
+            {
+                case 0:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).StartHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).StartHandler();
+                    }
+                    break;
+                case 1:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).SymbolHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).SymbolHandler();
+                    }
+                    break;
+                case 2:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).GroupsHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).GroupsHandler();
+                    }
+                    break;
+                case 3:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).UsersHandler != null)
+                    {
+                        UserRecord userRecord2 = null;
+                        if (data != null)
+                        {
+                            userRecord2 = new UserRecord((MT4.UserRecord*)data);
+                        }
+                        GetDelegatesRef((PumpingDelegatesRef*) param).UsersHandler(userRecord2);
+                    }
+                    break;
+                case 4:
+                    // The online event fires only when native data is present. The data itself is
+                    // not passed on.
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).OnlineHandler != null && data != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).OnlineHandler();
+                    }
+                    break;
+                case 5:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).BidaskHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).BidaskHandler();
+                    }
+                    break;
+                case 6:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).NewsHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).NewsHandler();
+                    }
+                    break;
+                case 7:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).NewsBodyHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).NewsBodyHandler();
+                    }
+                    break;
+                case 8:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).MailHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).MailHandler();
+                    }
+                    break;
+                case 9:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).TradesHandler != null)
+                    {
+                        TradeRecord tradeRecord = null;
+                        if (data != null)
+                        {
+                            tradeRecord = new TradeRecord((MT4.TradeRecord*)data);
+                        }
+                        // Same null and unchecked cast rules as the interface path.
+                        GetDelegatesRef((PumpingDelegatesRef*) param).TradesHandler(tradeRecord, (TransactionType)type);
+                    }
+                    break;
+                case 10:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).RequestsHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).RequestsHandler();
+                    }
+                    break;
+                case 11:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).PluginsHandler != null)
+                    {
+                        // The plugins delegate always receives the event code, 11, as its
+                        // argument.
+                        GetDelegatesRef((PumpingDelegatesRef*) param).PluginsHandler(11);
+                    }
+                    break;
+                case 12:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).ActivationHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).ActivationHandler();
+                    }
+                    break;
+                case 13:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).MargincallHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).MargincallHandler();
+                    }
+                    break;
+                case 14:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).StopHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).StopHandler();
+                    }
+                    break;
+                case 15:
+                    if (GetDelegatesRef((PumpingDelegatesRef*) param).PingHandler != null)
+                    {
+                        GetDelegatesRef((PumpingDelegatesRef*) param).PingHandler();
+                    }
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Allocates a normal, non-pinned handle that keeps the handler alive while native code holds
+    /// only the raw slot pointer.
+    /// </summary>
+    internal unsafe static msclr.ReferenceHandle* InitHandleFromPumping(msclr.ReferenceHandle* a, IPumpingHandler _ptr)
+    {
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(_ptr)).ToPointer();
+        return a;
+    }
+
+    /// <summary>
+    /// Move semantics: the source slot is emptied before the target takes the object. This keeps
+    /// one object from being owned, and later disposed, by two slots.
+    /// </summary>
+    internal unsafe static msclr.ReferenceHandle* MoveHandleFromPumping(msclr.ReferenceHandle* a, msclr.ReferenceHandle* _right)
+    {
+        // The source handle is read, then cleared, then the value is installed in the target.
+        IPumpingHandler pumpingHandler = GetPumpingHandler((PumpingHandlerRef*)_right);
+        SetPumpingHandlerTarget((PumpingHandlerRef*)_right, null);
+        ReplacePumpingHandler(a, pumpingHandler);
+
+        return a;
+    }
+
+    internal unsafe static IPumpingHandler GetPumpingHandlerFromHandle(msclr.ReferenceHandle* a)
+    {
+        return GetPumpingHandler((PumpingHandlerRef*)a);
+    }
+
+    internal unsafe static msclr.ReferenceCounter* InitHandleFromDelegates(msclr.ReferenceCounter* a, PumpingDelegates _ptr)
+    {
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(_ptr)).ToPointer();
+        return a;
+    }
+
+    /// <summary>
+    /// Move semantics for delegates: the source slot is emptied and the target slot disposes
+    /// whatever it held before taking the value.
+    /// </summary>
+    internal unsafe static msclr.ReferenceCounter* MoveHandleFromDelegates(msclr.ReferenceCounter* a, msclr.ReferenceCounter* _right)
+    {
+        PumpingDelegates pumpingDelegates = GetDelegatesRef((PumpingDelegatesRef*)_right);
+        SetDelegatesTarget((PumpingDelegatesRef*)_right, null);
+        ReplaceDelegates(a, pumpingDelegates);
+        return a;
+    }
+
+    internal unsafe static PumpingDelegates GetDelegatesFromHandle(msclr.ReferenceCounter* a)
+    {
+        return GetDelegatesRef((PumpingDelegatesRef*)a);
+    }
+
+    internal unsafe static std.SymbolInfoPtr* AssignKvPtr(std.SymbolInfoPtr* a, MT4.SymbolInfo* _Ptr)
+    {
+        *(MT4.SymbolInfo**) a = _Ptr;
+        return a;
+    }
+
+    /// <summary>
+    /// This slot is freed with FreeMemory, not delete. Storing memory from another allocator here
+    /// breaks that pairing.
+    /// </summary>
+    internal unsafe static void DisposeKv(std.SymbolInfoPtr* a)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            FreeMemory((void*) num);
+        }
+    }
+
+    internal unsafe static MT4.SymbolInfo* GetKvPtr(std.SymbolInfoPtr* a)
+    {
+        return *(MT4.SymbolInfo**) a;
+    }
+
+    internal unsafe static std.IntArrayPtr* AssignKwPtr(std.IntArrayPtr* a, int* _Ptr)
+    {
+        *(int**) a = _Ptr;
+        return a;
+    }
+
+    internal unsafe static void DisposeKw(std.IntArrayPtr* a)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            FreeMemory((void*) num);
+        }
+    }
+
+    internal unsafe static int* GetKwElementAt(std.IntArrayPtr* a, ulong _Idx)
+    {
+        // Indexes 4-byte ints. Index 3 gives base + 12. There is no bounds check.
+        return (int*) ((long) (_Idx * 4uL) + *(long*) a);
+    }
+
+    internal unsafe static int* GetKwPtr(std.IntArrayPtr* a)
+    {
+        return *(int**) a;
+    }
+
+    internal unsafe static std.TradeRecordPtr* AssignKxPtr(std.TradeRecordPtr* a, MT4.TradeRecord* _Ptr)
+    {
+        *(MT4.TradeRecord**) a = _Ptr;
+        return a;
+    }
+
+    /// <summary>
+    /// Trade record slots use delete, unlike the symbol and int slots, which use FreeMemory.
+    /// </summary>
+    internal unsafe static void DisposeKx(std.TradeRecordPtr* a)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            delete((void*) num);
+        }
+    }
+
+    internal unsafe static MT4.TradeRecord* GetKxPtr(std.TradeRecordPtr* a)
+    {
+        return *(MT4.TradeRecord**) a;
+    }
+
+    /// <summary>
+    /// Same move as MoveHandleFromPumping.
+    /// </summary>
+    internal unsafe static msclr.ReferenceHandle* MoveHandleFromPumpingB(msclr.ReferenceHandle* a, msclr.ReferenceHandle* _right)
+    {
+        IPumpingHandler pumpingHandler = GetPumpingHandler((PumpingHandlerRef*)_right);
+        SetPumpingHandlerTarget((PumpingHandlerRef*)_right, null);
+        ReplacePumpingHandler(a, pumpingHandler);
+        return a;
+    }
+
+    internal unsafe static PumpingHandlerRef* InitPumpingRef(PumpingHandlerRef* a, IPumpingHandler t)
+    {
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
+        return a;
+    }
+
+    internal unsafe static msclr.ReferenceCounter* MoveHandleFromDelegatesB(msclr.ReferenceCounter* a, msclr.ReferenceCounter* _right)
+    {
+        PumpingDelegates pumpingDelegates = GetDelegatesRef((PumpingDelegatesRef*)_right);
+        SetDelegatesTarget((PumpingDelegatesRef*)_right, null);
+        ReplaceDelegates(a, pumpingDelegates);
+
+        return a;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal unsafe static bool HasDelegates(msclr.ReferenceCounter* a)
+    {
+        return GetDelegatesRef((PumpingDelegatesRef*)a) != null;
+    }
+
+    internal unsafe static PumpingDelegatesRef* InitDelegatesRef(PumpingDelegatesRef* a, PumpingDelegates t)
+    {
+
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(t)).ToPointer();
+        return a;
+    }
+
+    /// <summary>
+    /// Same free-and-zero rule as FreeHandleRef.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static void FreeDelegatesRef(PumpingDelegatesRef* a)
+    {
+
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        val.Free();
+        *(long*) a = 0L;
+    }
+
+    [SecuritySafeCritical]
+    internal unsafe static PumpingDelegates GetDelegatesRef(PumpingDelegatesRef* a)
+    {
+
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        // Throws on a target of another type and returns null for an empty handle.
+        return (PumpingDelegates) val.Target;
+
+    }
+
+    internal unsafe static void DisposeKvB(std.SymbolInfoPtr* a)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            FreeMemory((void*) num);
+        }
+    }
+
+    internal unsafe static std.SymbolInfoPtrPair* AssignKyPtr(std.SymbolInfoPtrPair* a, MT4.SymbolInfo* _Ptr)
+    {
+        *(MT4.SymbolInfo**) a = _Ptr;
+        return a;
+    }
+
+    internal unsafe static void DisposeKwB(std.IntArrayPtr* a)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            FreeMemory((void*) num);
+        }
+    }
+
+    internal unsafe static std.IntArrayPtrPair* AssignKzPtr(std.IntArrayPtrPair* a, int* _Ptr)
+    {
+        *(int**) a = _Ptr;
+        return a;
+    }
+
+    internal unsafe static void DeallocateLaTrade(std.TradeRecordDeleter* a, MT4.TradeRecord* _Ptr)
+    {
+
+        delete((void*) _Ptr);
+    }
+
+    internal unsafe static std.TradeRecordPtrPair* AssignLbPtr(std.TradeRecordPtrPair* a, MT4.TradeRecord* _Ptr)
+    {
+        *(MT4.TradeRecord**) a = _Ptr;
+        return a;
+    }
+
+    internal unsafe static std.TradeRecordDeleter* CastLbToLa(std.TradeRecordPtrPair* a)
+    {
+        return (std.TradeRecordDeleter*) a;
+    }
+
+    /// <summary>
+    /// Assigning the object already held is a no-op, so it is not disposed while still in use.
+    /// Otherwise the old object is disposed, if it implements IDisposable, before the new one is
+    /// stored.
+    /// </summary>
+    internal unsafe static void ReplacePumpingHandler(msclr.ReferenceHandle* a, IPumpingHandler _new_ptr)
+    {
+        if (GetPumpingHandler((PumpingHandlerRef*)a) != _new_ptr)
+        {
+            if (GetPumpingHandler((PumpingHandlerRef*)a) != null)
+            {
+                IDisposable disposable = GetPumpingHandler((PumpingHandlerRef*)a) as IDisposable;
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            SetPumpingHandlerTarget((PumpingHandlerRef*)a, _new_ptr);
+        }
+    }
+
+    /// <summary>
+    /// Hands ownership back to the caller. The slot is left holding null, and nothing is disposed.
+    /// </summary>
+    internal unsafe static IPumpingHandler ReleasePumpingHandler(msclr.ReferenceHandle* a)
+    {
+        IPumpingHandler pumpingHandler = GetPumpingHandler((PumpingHandlerRef*)a);
+        SetPumpingHandlerTarget((PumpingHandlerRef*)a, null);
+        return pumpingHandler;
+    }
+
+    /// <summary>
+    /// Same replace rule as ReplacePumpingHandler, applied to the delegates slot.
+    /// </summary>
+    internal unsafe static void ReplaceDelegates(msclr.ReferenceCounter* a, PumpingDelegates _new_ptr)
+    {
+        if (GetDelegatesRef((PumpingDelegatesRef*)a) != _new_ptr)
+        {
+            if (GetDelegatesRef((PumpingDelegatesRef*)a) != null)
+            {
+                IDisposable disposable = (GetDelegatesRef((PumpingDelegatesRef*)a) as IDisposable);
+                if (disposable != null)
+                {
+                    disposable.Dispose();
+                }
+            }
+            SetDelegatesTarget((PumpingDelegatesRef*)a, _new_ptr);
+        }
+    }
+
+    /// <summary>
+    /// Hands ownership back to the caller without disposing, and leaves the slot null.
+    /// </summary>
+    internal unsafe static PumpingDelegates ReleaseDelegates(msclr.ReferenceCounter* a)
+    {
+        PumpingDelegates pumpingDelegates = GetDelegatesRef((PumpingDelegatesRef*)a);
+        SetDelegatesTarget((PumpingDelegatesRef*)a, null);
+        return pumpingDelegates;
+    }
+
+    internal unsafe static std.SymbolInfoDeleter* ForwardLc(std.SymbolInfoDeleter* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateLcSymbol(std.SymbolInfoDeleter* a, MT4.SymbolInfo* _Ptr)
+    {
+
+        FreeMemory(_Ptr);
+    }
+
+    internal unsafe static std.SymbolInfoDeleter* CastKyToLc(std.SymbolInfoPtrPair* a)
+    {
+        return (std.SymbolInfoDeleter*) a;
+    }
+
+    internal unsafe static std.IntArrayDeleter* ForwardLd(std.IntArrayDeleter* a)
+    {
+        return a;
+    }
+
+    internal unsafe static void DeallocateLdInt(std.IntArrayDeleter* a, int* _Ptr)
+    {
+
+        FreeMemory(_Ptr);
+    }
+
+    internal unsafe static std.IntArrayDeleter* CastKzToLd(std.IntArrayPtrPair* a)
+    {
+        return (std.IntArrayDeleter*) a;
+    }
+
+    internal unsafe static std.TradeRecordDeleter* ForwardLa(std.TradeRecordDeleter* a)
+    {
+        return a;
+    }
+    /// <summary>
+    /// Changes the target in place. The handle value in the slot stays the same, so native code
+    /// holding the slot sees the new object.
+    /// </summary>
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static PumpingHandlerRef* SetPumpingHandlerTarget(PumpingHandlerRef* a, IPumpingHandler t)
+    {
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        val.Target = t;
+        return a;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static PumpingDelegatesRef* SetDelegatesTarget(PumpingDelegatesRef* a, PumpingDelegates t)
+    {
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        val.Target = t;
+        return a;
+    }
+
+    /// <summary>
+    /// Same conversion as ToUnixSeconds.
+    /// </summary>
+    internal static int ToUnixSecondsC(DateTime dt)
+    {
+        DateTime t = new DateTime(1970, 1, 1);
+        TimeSpan ts = dt - t;
+        return (int)ts.TotalSeconds;
+    }
+
+    /// <summary>
+    /// Connects, logs in, then prints every group with its security entries and margin entries.
+    /// Nothing is printed when the connection fails.
+    /// </summary>
+    internal static void UseWrapper()
+    {
+        MT4Manager val = new MT4Manager();
+        if (val.Connect("203.0.113.4:1443"))
+        {
+            if (val.Login(1, "MANAGER_PASSWORD"))
+            {
+                Console.WriteLine("Logged in OK");
+                ConGroupArray val2 = val.GroupsGet();
+                IEnumerator<ConGroup> enumerator = val2.GetEnumerator();
+                while (enumerator.MoveNext())
+                {
+                    ConGroup current = enumerator.Current;
+                    Console.WriteLine(current);
+                    Console.WriteLine("Begin Security Group Info");
+                    IEnumerator<GroupSecurity> enumerator2 = current.SecGroups.GetEnumerator();
+                    while (enumerator2.MoveNext())
+                    {
+                        GroupSecurity current2 = enumerator2.Current;
+                        Console.WriteLine(current2);
+                    }
+                    Console.WriteLine("End Security Group Info\n");
+                    IEnumerator<GroupMargin> enumerator3 = current.SecMargins.GetEnumerator();
+                    while (enumerator3.MoveNext())
+                    {
+                        GroupMargin current3 = enumerator3.Current;
+                        Console.WriteLine(current3);
+                    }
+                    // The margin section closes with the same marker text as the security section.
+                    Console.WriteLine("End Security Group Info\n");
+                }
+                // The count is printed after the loop, so it appears only when login succeeded.
+                Console.WriteLine("Got " + val2.Length + " groups");
+            }
+            else
+            {
+                Console.WriteLine("Could not login");
+            }
+        }
+    }
+
+    /// <summary>
+    /// Stores the int in the first field and returns the same pointer.
+    /// </summary>
+    internal unsafe static Param* InitParam(Param* c, int a)
+    {
+        *(int*) c = a;
+        return c;
+    }
+
+    /// <summary>
+    /// Prints a label per event code and ignores the other arguments. Codes outside 0 to 15 print
+    /// nothing.
+    /// </summary>
+    internal unsafe static void PumpingNotify(int code, int __unnamed001, void* __unnamed002, void* param)
+    {
+        switch (code)
+        {
+            case 0:
+                Console.WriteLine("START PUMPING");
+                break;
+            case 1:
+                Console.WriteLine("SYMBOLS");
+                break;
+            case 2:
+                Console.WriteLine("GROUPS");
+                break;
+            case 3:
+                Console.WriteLine("USERS");
+                break;
+            case 4:
+                Console.WriteLine("ONLINE");
+                break;
+            case 5:
+                Console.WriteLine("BIDASK");
+                break;
+            case 6:
+                Console.WriteLine("NEWS");
+                break;
+            case 7:
+                Console.WriteLine("NEWS_BODY");
+                break;
+            case 8:
+                Console.WriteLine("MAIL");
+                break;
+            case 9:
+                Console.WriteLine("TRADES");
+                break;
+            case 10:
+                Console.WriteLine("REQUESTS");
+                break;
+            case 11:
+                Console.WriteLine("PLUGINS");
+                break;
+            case 12:
+                Console.WriteLine("ACTIVATION");
+                break;
+            case 13:
+                Console.WriteLine("MARGINCALL");
+                break;
+            case 14:
+                Console.WriteLine("STOP PUMPING");
+                break;
+            case 15:
+                Console.WriteLine("PING");
+                break;
+        }
+    }
+
+    internal static void useManagerCommands()
+    {
+        Console.WriteLine("Going to run some manager commands");
+        MT4Manager val = new MT4Manager();
+        if (!val.Connect("203.0.113.33:443"))
+        {
+            Console.WriteLine("Connection failed!");
+        }
+        else if (!val.Login(1, "MANAGER_PASSWORD"))
+        {
+            Console.WriteLine("Login failed!");
+        }
+        else
+        {
+            Console.WriteLine("Good to go!");
+            // Loads margin levels for one named group and prints how many came back.
+            MarginLevelArray val2 = MT4ManagerExtensions.LoadGroupMargin(val, "demoforex");
+            Console.WriteLine("Got data: {0}", (object)val2.Length);
+            string text = "<St><Ver>1</Ver><Cmd>MLOGIN_REQ</Cmd><Own>LogonDataManager</Own><UID>UID_PLACEHOLDER</UID>" + "<MLog>17894</MLog><Pwd>MANAGER_PASSWORD</Pwd></St>";
+            // Sends the raw command string through the extension method and prints the reply as
+            // text.
+            Console.WriteLine(MT4ManagerExtensions.GenericExternalStringCommand(val, text));
+        }
+    }
+
+    internal static int Main(string[] args)
+    {
+        // The worker thread runs the checks while the main thread blocks on a key press. Returning
+        // 0 does not wait for the worker to finish.
+        new Thread(CheckerThread.ThreadProc).Start();
+        Console.ReadKey();
+        return 0;
+    }
+
+    internal unsafe static std.IntArrayPtr* ResetKw(std.IntArrayPtr* a)
+    {
+
+        *((long*) a) = 0L;
+        return a;
+    }
+
+    /// <summary>
+    /// Frees the old block before storing the new pointer. Passing the pointer already held frees
+    /// it and then stores a dangling pointer.
+    /// </summary>
+    internal unsafe static void ReplaceKwPtr(std.IntArrayPtr* a, int* _Ptr)
+    {
+
+        ulong num = (ulong) (*(long*) a);
+
+        if (num != 0uL)
+        {
+            FreeMemory((void*) num);
+        }
+
+        *(int**) a = _Ptr;
+    }
+
+    internal unsafe static int CopyToRecord12Plain(b.Chars12* _Dest, sbyte* _Source)
+    {
+
+        // The whole source must fit in 12 bytes, including the terminator.
+        int result = strcpy_s((sbyte*) _Dest, 12uL, _Source);
+
+        return result;
+    }
+
+    internal unsafe static int CopyToRecord32Plain(b.Chars32* _Dest, sbyte* _Source)
+    {
+
+        int result = strcpy_s((sbyte*) _Dest, 32uL, _Source);
+
+        return result;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNativeDllMainAttached()
+    {
+        // The reason value uint.MaxValue marks "not set". The checks below compare against 1 for
+        // process attach and 0 for process detach.
+        return __native_dllmain_reason != uint.MaxValue;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNativeDllMainProcessAttach()
+    {
+        return __native_dllmain_reason == 1u;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNativeDllMainProcessDetach()
+    {
+        return __native_dllmain_reason == 0u;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsNativeDllMainValid()
+    {
+        // True when the reason is unset or is neither attach nor detach.
+        return __native_dllmain_reason == uint.MaxValue || (__native_dllmain_reason != 1u && __native_dllmain_reason != 0u);
+    }
+
+    internal static void ThrowNestedLoadException(Exception innerException, Exception nestedException)
+    {
+        throw new d.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+    }
+
+    internal static void ThrowModuleLoadException(string errorMessage)
+    {
+        throw new d.ModuleLoadException(errorMessage);
+    }
+
+    internal static void ThrowModuleLoadExceptionWithInner(string errorMessage, Exception innerException)
+    {
+        throw new d.ModuleLoadException(errorMessage, innerException);
+    }
+
+    internal static void RegisterUnloadHandler(EventHandler handler)
+    {
+        d.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+    }
+
+    [SecuritySafeCritical]
+    internal unsafe static int KeepAliveCookie(void* cookie)
+    {
+        // Only keeps a constant reachable. The cookie argument is ignored and the result is always
+        // 0.
+        GC.KeepAlive(2147483647);
+        return 0;
+    }
+
+    [SecuritySafeCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool ShouldRunExitCallbacks()
+    {
+        // Exit callbacks run either in the default domain with no domain exit pending, or when
+        // native startup has completed, no native exit is pending, and the startup state is back
+        // to uninitialized.
+        return IsDefaultDomain() && !AppDomainExitPending || IsNativeInitialized() && !NativeExitPending && __native_startup_state == __enative_startup_state.__uninitialized;
+    }
+
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool IsUnloadPending()
+    {
+        return UnloadPendingFlag;
+    }
+
+    internal static void ResetUnloadCounter()
+    {
+        UnloadRequested = 0;
+    }
+
+    internal static void ResetExitSignal()
+    {
+        ExitSignaled = 0;
+    }
+
+    internal static void ClearInitFlag()
+    {
+        IsInitialized = false;
+    }
+
+    internal static void ResetInitStateA()
+    {
+        InitStateA = d.Progress.State.NotStarted;
+    }
+
+    internal static void ResetInitStateC()
+    {
+        InitStateC = d.Progress.State.NotStarted;
+    }
+
+    internal static void ResetInitStateD()
+    {
+        InitStateD = d.Progress.State.NotStarted;
+    }
+
+    internal static void ResetInitStateB()
+    {
+        InitStateB = d.Progress.State.NotStarted;
+    }
+
+    [SecurityCritical]
+    internal unsafe static void FailAppDomainInit(d.LanguageSupport* a)
+    {
+        // Records the message first so that, if default-domain initialisation throws, the load
+        // failure reports this stage.
+        SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        InitializeDefaultDomain();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static void FailUnloadRegistration(d.LanguageSupport* a)
+    {
+        // Records the message before registering, so a failure during registration is reported
+        // against this stage.
+        SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterUnloadHandler(new EventHandler(OnDomainUnload));
+    }
+
+    [SecurityCritical]
+    internal static void RunAppExitCallback()
+    {
+        _app_exit_callback();
+    }
+
+    [SecurityCritical]
+    internal unsafe static int RunExitCleanup(void* cookie)
+    {
+        // The order matters: managed exit callbacks run first, then the C runtime is torn down
+        // only if this module started it. The startup state is reset so a later start is not
+        // skipped.
+        _exit_callback();
+        AppDomainExitPending = false;
+        if (CrtStarted)
+        {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            CrtStarted = false;
+        }
+        NativeExitPending = false;
+
+        return 0;
+    }
+
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [PrePrepareMethod]
+    internal static void OnDomainUnload(object source, EventArgs arguments)
+    {
+        // Runs the exit work at most once per domain. The exchange lets only the first caller past
+        // the flag, and it acts only when an unload was requested.
+        if (UnloadRequested != 0 && Interlocked.Exchange(ref ExitSignaled, 1) == 0)
+        {
+            // The counter is decremented before the app-domain callbacks run. Process-level exit
+            // runs only when this was the last loaded instance of the module, that is, when the
+            // count reaches zero.
+            bool flag = Interlocked.Decrement(ref ModuleRefCount) == 0;
+            RunAppExitCallback();
+            if (flag)
+            {
+                RunProcessExit();
+            }
+        }
+    }
+
+    [SecurityCritical]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    [DebuggerStepThrough]
+    internal unsafe static void HandleUnloadFailure(d.LanguageSupport* a, Exception innerException)
+    {
+        try
+        {
+            // Undoes the increment made in LoadNativeModule, so a failed load does not leave the
+            // module counted as loaded. Process-level exit runs only if the count drops to zero.
+            bool flag = Interlocked.Decrement(ref ModuleRefCount) == 0;
+            RunAppExitCallback();
+            if (flag)
+            {
+                RunProcessExit();
+            }
+        }
+        catch (Exception nestedException)
+        {
+            ThrowNestedLoadException(innerException, nestedException);
+        }
+    }
+
+    [SecurityCritical]
+    internal unsafe static d.LanguageSupport* InitLanguageSupportHandle(d.LanguageSupport* a)
+    {
+        AllocateLxHandle((ErrorMessageRef*) a);
+        return a;
+    }
+
+    [SecurityCritical]
+    internal unsafe static void FreeLanguageSupportHandle(d.LanguageSupport* a)
+    {
+        FreeLxHandle((ErrorMessageRef*) a);
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
+    internal unsafe static void LoadNativeModule(d.LanguageSupport* a)
+    {
+        bool flag = false;
+        // The increment sits in the finally block of a constrained region, so a thread abort
+        // cannot fall between the increment and setting the flag. The catch below relies on the
+        // flag to know whether a decrement is owed.
+        RuntimeHelpers.PrepareConstrainedRegions();
+        try
+        {
+            // The message is set before any work starts. If InitializeModule throws, the caught
+            // exception is reported with this text.
+            SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load.\n");
+            RuntimeHelpers.PrepareConstrainedRegions();
+            try
+            {
+            }
+            finally
+            {
+                Interlocked.Increment(ref ModuleRefCount);
+                flag = true;
+            }
+            InitializeModule(a);
+        }
+        catch (Exception innerException)
+        {
+            // Cleanup runs only when the reference count was actually raised. Otherwise the
+            // decrement would push the count below its true value.
+            if (flag)
+            {
+                HandleUnloadFailure(a, innerException);
+            }
+            // This always throws, so a failed load never returns normally to the caller.
+            ThrowModuleLoadExceptionWithInner(GetLxErrorMessage((ErrorMessageRef*) a), innerException);
+        }
+    }
+
+    /// <summary>
+    /// Creates an empty handle that later holds the load error text. It must be freed with
+    /// FreeLxHandle.
+    /// </summary>
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    internal unsafe static ErrorMessageRef* AllocateLxHandle(ErrorMessageRef* a)
+    {
+
+        *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
+        return a;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static void FreeLxHandle(ErrorMessageRef* a)
+    {
+
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        val.Free();
+        *(long*) a = 0L;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static ErrorMessageRef* SetLxErrorMessage(ErrorMessageRef* a, string t)
+    {
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        val.Target = t;
+        return a;
+    }
+
+    [SecuritySafeCritical]
+    internal unsafe static string GetLxErrorMessage(ErrorMessageRef* a)
+    {
+
+
+        IntPtr v = new IntPtr(*(void**) a);
+        GCHandle val = (GCHandle) v;
+        // Returns null if no message was ever set.
+        return (string) val.Target;
+
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static ValueType GetStoredValue()
+    {
+        // Returns null when no handle has been stored. Otherwise it wraps the raw pointer back
+        // into a GCHandle value.
+        if (ValueHandle != null)
+        {
+            IntPtr ptr = new IntPtr(ValueHandle);
+            return GCHandle.FromIntPtr(ptr);
+        }
+        return null;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static void SetStoredValue(object value)
+    {
+        // The old handle pointer is cleared without being freed before the new object is stored.
+        ValueHandle = null;
+        StoreLockObject(value);
+    }
+
+    [SecuritySafeCritical]
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool HasLockObject()
+    {
+        return GetLockObject() != null;
+    }
+
+    /// <summary>
+    /// Initialisation calls may nest. The lock object is created on the first entry, and the depth
+    /// is counted so only the outermost exit releases it.
+    /// </summary>
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void EnterInitDepth()
+    {
+        if (!HasLockObject())
+        {
+            SetStoredValue(new object());
+            // The depth is reset only when a fresh lock object is created, so a leftover count
+            // from an earlier cycle does not carry over.
+            InitDepth = 0;
+        }
+        InitDepth += 1;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void ExitInitDepth()
+    {
+        // Calls must pair one-to-one with EnterInitDepth. An extra exit releases the lock object
+        // while another caller still expects it.
+        InitDepth -= 1;
+        if (0 == InitDepth)
+        {
+            ReleaseLockObject();
+        }
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void EnterLock()
+    {
+        // GetLockObject must return an object here. Use TryEnterLock when it may be missing.
+        Monitor.Enter(GetLockObject());
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal static void ExitLock()
+    {
+        Monitor.Exit(GetLockObject());
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryEnterLock()
+    {
+        // Returns false, and takes no lock, when no lock object exists yet.
+        bool result = false;
+        if (HasLockObject())
+        {
+            EnterLock();
+            result = true;
+        }
+        return result;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool TryExitLock()
+    {
+        // Releases the lock only when a lock object exists, mirroring TryEnterLock.
+        bool result = false;
+        if (HasLockObject())
+        {
+            ExitLock();
+            result = true;
+        }
+        return result;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static bool EnterAndCheckLock()
+    {
+        EnterInitDepth();
+        return HasLockObject();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal static void LeaveInitDepth()
+    {
+        ExitInitDepth();
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static int _initatexit_m()
+    {
+        bool flag = true;
+        int result = 0;
+        // The exit list is set up only when the lock object is available after entering.
+        if (EnterAndCheckLock() == flag)
+        {
+            // 256 bytes hold 32 pointer-sized entries (256 / 8 = 32), which matches the size
+            // recorded below.
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            // The begin pointer is stored encoded. Readers must decode it before use, and the end
+            // pointer starts equal to it, meaning the list is empty.
+            OnExitBegin = (delegate*<void>*) (void*) EncodePointer(intPtr.ToPointer());
+            OnExitEnd = OnExitBegin;
+            ExitListSize = 32uL;
+            result = 1;
+        }
+
+        return result;
+    }
+
+    [SecurityCritical]
+    [DebuggerStepThrough]
+    internal unsafe static int _initatexit_app_domain()
+    {
+        bool flag = true;
+        // Same layout as _initatexit_m, but for the per-domain list. This version reports success
+        // even when the lock check fails.
+        if (EnterAndCheckLock() == flag)
+        {
+            IntPtr intPtr = Marshal.AllocHGlobal(256);
+            __onexitbegin_app_domain = (delegate*<void>*) (void*) EncodePointer(intPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32uL;
+        }
+
+        return 1;
+    }
+
+    [DebuggerStepThrough]
+    internal static ModuleHandle GetThisModuleHandle()
+    {
+        return typeof(d.ThisModule).Module.ModuleHandle;
+    }
+
+    [DebuggerStepThrough]
+    [SecurityCritical]
+    internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
+    {
+        delegate*<void*> result = default(delegate*<void*>);
+        // The token is read as a metadata method token of this module and resolved to a callable
+        // native entry point.
+        IntPtr functionPointer = GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
+        result = (delegate*<void*>) functionPointer.ToPointer();
+        return result;
+    }
+}

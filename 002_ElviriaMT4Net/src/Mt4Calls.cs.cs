@@ -1,0 +1,6 @@
+namespace Elviria.MT4Net
+{
+    #region Structs
+
+    #endregion
+}
