@@ -12,7 +12,7 @@ namespace QuasaVo.MT5CommonAPI
     /// Typed wrapper for subscription lists; every member forwards unchanged to
     /// SubscriptionArrayBase and returns its result code or element.
     /// </summary>
-    public class CIMTSubscriptionArray :SubscriptionArrayBase
+    public partial class CIMTSubscriptionArray :SubscriptionArrayBase
 	{
 		public MTRetCode Assign(_Mut_array_ source)
 		{

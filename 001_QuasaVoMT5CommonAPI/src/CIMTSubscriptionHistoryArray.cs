@@ -12,7 +12,7 @@ namespace QuasaVo.MT5CommonAPI
     /// Typed wrapper for subscription history lists; every member forwards unchanged to
     /// SubscriptionHistoryArrayBase and returns its result code or element.
     /// </summary>
-    public class CIMTSubscriptionHistoryArray :SubscriptionHistoryArrayBase
+    public partial class CIMTSubscriptionHistoryArray :SubscriptionHistoryArrayBase
 	{
 		public MTRetCode Assign(_Mut_array_ source)
 		{

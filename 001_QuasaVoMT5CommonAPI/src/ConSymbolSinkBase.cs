@@ -6,7 +6,7 @@ namespace QuasaVo.MT5CommonAPI
     /// Base for symbol configuration notifications; override the Native methods, whose default
     /// bodies ignore each event.
     /// </summary>
-    public class ConSymbolSinkBase : ConSymbolSinkHandle
+    public partial class ConSymbolSinkBase : ConSymbolSinkHandle
 	{
 		unsafe delegate void AddDelegate(IMTConSymbol* record);
 
