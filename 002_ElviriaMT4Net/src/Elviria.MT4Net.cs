@@ -131,7 +131,7 @@ namespace Elviria.MT4Net {
 	/// Owns one native ConGroupMargin. It exposes only Symbol and has no ToAPI, so the pointer
 	/// never leaves this object.
 	/// </summary>
-	public class GroupMargin : IDisposable {
+	public partial class GroupMargin : IDisposable {
 		private unsafe MT4.ConGroupMargin* m_group_margin;
 		/// <summary>
 		/// Reads from the start of the native record as a null-terminated 8-bit string, so the
@@ -253,7 +253,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class DailyReport : IDisposable {
+	public partial class DailyReport : IDisposable {
 		private unsafe MT4.DailyReport* m_daily_report;
 		/// <summary>
 		/// Reinterprets the first four bytes of the native record as the login, so the login must
@@ -383,7 +383,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class ConGroup : IDisposable {
+	public partial class ConGroup : IDisposable {
 		private unsafe MT4.ConGroup* m_con_group;
 		/// <summary>
 		/// Same layout rule as GroupMargin.Symbol: the group name must be the first field of the
@@ -506,7 +506,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class SymbolInfo : IDisposable {
+	public partial class SymbolInfo : IDisposable {
 		private unsafe MT4.SymbolInfo* m_symbol_info;
 		/// <summary>
 		/// Same layout rule: the symbol text must be the first field of the native struct.
@@ -628,7 +628,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class ConSymbol : IDisposable {
+	public partial class ConSymbol : IDisposable {
 		private unsafe MT4.ConSymbol* m_con_symbol;
 		/// <summary>
 		/// Same layout rule: the symbol text must be the first field of the native struct.
@@ -750,7 +750,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class MarginLevel : IDisposable {
+	public partial class MarginLevel : IDisposable {
 		private unsafe MT4.MarginLevel* m_margin_level;
 		/// <summary>
 		/// The login must be the first int-sized field of the native struct. Access after Dispose
@@ -876,7 +876,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class SymbolSummary : IDisposable {
+	public partial class SymbolSummary : IDisposable {
 		private unsafe MT4.SymbolSummary* m_symbol_summary;
 		/// <summary>
 		/// Same layout rule: the symbol text must be the first field of the native struct.
@@ -998,7 +998,7 @@ namespace Elviria.MT4Net {
 		}
 	}
 
-	public class OnlineRecord : IDisposable {
+	public partial class OnlineRecord : IDisposable {
 		private unsafe MT4.OnlineRecord* m_online_record;
 		/// <summary>
 		/// The counter must be the first int-sized field of the native struct. Access after Dispose

@@ -8,7 +8,7 @@ namespace Elviria.MT4Net
     /// Wraps one native exposure record. Its members are usable only until Dispose nulls the
     /// pointer.
     /// </summary>
-    public class ExposureValue : IDisposable
+    public partial class ExposureValue : IDisposable
     {
         unsafe private MT4.ExposureValue* m_exposure_value;
 

@@ -8,7 +8,7 @@ namespace Elviria.MT4Net
     /// Wraps one native rate record. Getters and setters act on it in place, so they are valid only
     /// until Dispose nulls the pointer.
     /// </summary>
-    public class RateInfo : IDisposable
+    public partial class RateInfo : IDisposable
     {
         unsafe private MT4.RateInfo* m_rate_info;
 

@@ -7,7 +7,7 @@ namespace Elviria.MT4Net
     /// <summary>
     /// Wraps one native request record. Id is usable only until Dispose nulls the pointer.
     /// </summary>
-    public class RequestInfo : IDisposable
+    public partial class RequestInfo : IDisposable
     {
         unsafe private MT4.RequestInfo* m_request_info;
 

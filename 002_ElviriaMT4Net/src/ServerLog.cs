@@ -8,7 +8,7 @@ namespace Elviria.MT4Net
     /// Wraps one native server log record. Code and ToAPI are usable only until Dispose nulls the
     /// pointer.
     /// </summary>
-    public class ServerLog : IDisposable
+    public partial class ServerLog : IDisposable
     {
         unsafe private MT4.ServerLog* m_server_log;
 

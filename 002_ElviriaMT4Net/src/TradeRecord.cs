@@ -7,7 +7,7 @@ namespace Elviria.MT4Net
     /// <summary>
     /// Owns one native trade record. Dispose deletes it and clears the pointer.
     /// </summary>
-    public class TradeRecord : IDisposable
+    public partial class TradeRecord : IDisposable
     {
         // Fields
         private unsafe MT4.TradeRecord* m_trade_record;

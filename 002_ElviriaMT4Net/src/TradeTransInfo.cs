@@ -16,7 +16,7 @@ namespace Elviria.MT4Net
         {
             // Read as an unsigned byte but written as a signed one, keeping the bits. For example,
             // 200 is stored as -56 and read back as 200, while 300 is cut to 44.
-            get { return (TradeTransactionType)*((byte*)m_trade_trans_info); }
+            get { return (TradeTransactionType)(*((byte*)m_trade_trans_info)); }
             set { *((sbyte*)m_trade_trans_info) = (sbyte)value; }
         }
 

@@ -9,7 +9,7 @@ namespace Elviria.MT4Net
 	/// <summary>
 	/// Owns one native group security record. Dispose deletes it and clears the pointer.
 	/// </summary>
-	public class GroupSecurity : IDisposable
+	public partial class GroupSecurity : IDisposable
 	{
 		// Fields
 		// CPP_NAME: m_group_security.

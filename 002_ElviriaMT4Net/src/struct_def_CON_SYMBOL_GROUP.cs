@@ -9,7 +9,7 @@ namespace Elviria.MT4Net
 	/// <summary>
 	/// Owns one native symbol group record. Dispose deletes it and clears the pointer.
 	/// </summary>
-	public class ConSymbolGroup : IDisposable
+	public partial class ConSymbolGroup : IDisposable
 	{
 		// Fields
 		private unsafe MT4.ConSymbolGroup* m_con_symbol_group;

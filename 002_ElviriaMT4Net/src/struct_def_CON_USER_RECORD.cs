@@ -9,7 +9,7 @@ namespace Elviria.MT4Net
     /// Owns one native client record. ToAPI exposes the raw pointer, but this object keeps
     /// ownership and deletes the record on Dispose.
     /// </summary>
-    public class UserRecord : IDisposable
+    public partial class UserRecord : IDisposable
     {
         // Fields
         private unsafe MT4.UserRecord* m_user_record;

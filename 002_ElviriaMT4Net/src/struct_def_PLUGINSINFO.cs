@@ -64,7 +64,7 @@ namespace Elviria.MT4Net
     /// <summary>
     /// Owns one native plugin record. Dispose deletes it and clears the pointer.
     /// </summary>
-    public class ConPlugin : IDisposable
+    public partial class ConPlugin : IDisposable
     {
         // Fields
         private unsafe MT4.ConPlugin* m_con_plugin;
@@ -120,7 +120,7 @@ namespace Elviria.MT4Net
     /// <summary>
     /// Owns one native plugin setting. Dispose deletes it and clears the pointer.
     /// </summary>
-    public class PluginCfg : IDisposable
+    public partial class PluginCfg : IDisposable
     {
         private unsafe MT4.PluginCfg* m_plugin;
 
@@ -499,7 +499,7 @@ namespace Elviria.MT4Net
     /// <summary>
     /// Owns one native plugin parameter record, which embeds a plugin record inside it.
     /// </summary>
-    public class ConPluginParam : IDisposable
+    public partial class ConPluginParam : IDisposable
     {
         // Fields
         // CPP_NAME: m_con_plugin_param.

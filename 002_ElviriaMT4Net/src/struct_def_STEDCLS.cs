@@ -10,7 +10,7 @@ namespace Elviria.MT4Net
 	/// Owns one native tick record. Dispose deletes it and then clears the pointer, so the object
 	/// no longer refers to the freed record.
 	/// </summary>
-	public class TickInfo : IDisposable
+	public partial class TickInfo : IDisposable
 	{
 		// Fields
 		private unsafe MT4.TickInfo* m_tick_info;
