@@ -76,8 +76,8 @@ namespace Elviria.Models
         }
 
         /// <summary>
-        /// Compared elsewhere against Utils.MTVersion_MT4 and MTVersion_MT5; its starting value
-        /// "en" matches neither.
+        /// Compared elsewhere against Utils.MTVersion_MT4 and MTVersion_MT5; it starts empty and
+        /// is set from the login form on each login attempt.
         /// </summary>
         public string SelectedMTVersion
         {
@@ -251,7 +251,7 @@ namespace Elviria.Models
         private string _SelectedLanguage = "en";
         private UserControl _SelectedControl;
         private ObservableCollection<string> _MTVersions = new ObservableCollection<string>();
-        private string _SelectedMTVersion = "en";
+        private string _SelectedMTVersion = "";
         private string _ServerName = "";
         private string _ServerIPAddress = "";
         private int _ServerPort;

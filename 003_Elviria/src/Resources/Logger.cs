@@ -48,7 +48,7 @@ namespace Elviria.Resources
                 {
                     // An empty or missing path falls back to the application's .config file.
                     if (file == "" || !File.Exists(file))
-                        file = AppDomain.CurrentDomain.SetupInformation.ConfigurationFile;
+                        file = System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).FilePath;
 
                     // Watches the file, so logging changes apply while the program runs.
                     XmlConfigurator.ConfigureAndWatch(new FileInfo(file));

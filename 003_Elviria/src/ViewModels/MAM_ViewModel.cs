@@ -156,6 +156,7 @@ namespace Elviria.ViewModels
         private void Main_VM_DemoButton(object sender, EventArgs e)
         {
             timer.Interval = TimeSpan.FromSeconds(10);
+            timer.Tick -= timer_Tick;
             timer.Tick += timer_Tick;
 
             timer.Start();
@@ -266,12 +267,12 @@ namespace Elviria.ViewModels
                         {
                             if (lineBeforeLightTheme)
                             {
-                                primaryColourLight = line;
+                                accentColourLight = line;
                                 lineBeforeLightTheme = false;
                             }
                             else if (lineBeforeDarkTheme)
                             {
-                                primaryColourDark = line;
+                                accentColourDark = line;
                                 break;
                             }
                         }
@@ -327,12 +328,12 @@ namespace Elviria.ViewModels
                         {
                             if (lineBeforeLightTheme)
                             {
-                                accentColourLight = line;
+                                primaryColourLight = line;
                                 lineBeforeLightTheme = false;
                             }
                             else if (lineBeforeDarkTheme)
                             {
-                                accentColourDark = line;
+                                primaryColourDark = line;
                                 break;
                             }
                         }
@@ -458,8 +459,8 @@ namespace Elviria.ViewModels
                 FileInfo logfileName = Elviria.Resources.Logger.GetLogFileName();
                 if (File.Exists(logfileName.FullName))
                 {
-                    Process.Start(logfileName.Directory.FullName);
-                    Process.Start(logfileName.FullName);
+                    Process.Start(new ProcessStartInfo(logfileName.Directory.FullName) { UseShellExecute = true });
+                    Process.Start(new ProcessStartInfo(logfileName.FullName) { UseShellExecute = true });
                 }
                 else
                 {
@@ -712,7 +713,7 @@ namespace Elviria.ViewModels
                 string settingsFolder = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Multiple Allocation Manager");
                 if (Directory.Exists(settingsFolder))
                 {
-                    Process.Start(settingsFolder);
+                    Process.Start(new ProcessStartInfo(settingsFolder) { UseShellExecute = true });
                 }
             }
             catch (Exception ex)
@@ -1009,8 +1010,8 @@ namespace Elviria.ViewModels
                     }
                     else // dark theme
                     {
-                        Application.Current.Resources["SecondaryAccentBrush"] = TranslateColour(accentColourDark, out secondaryAccentForegroundBrush, true);
-                        Application.Current.Resources["PrimaryHueMidBrush"] = TranslateColour(primaryColourDark, out primaryHueMidForegroundBrush, false);
+                        Application.Current.Resources["SecondaryAccentBrush"] = TranslateColour(accentColourDark, out secondaryAccentForegroundBrush, false);
+                        Application.Current.Resources["PrimaryHueMidBrush"] = TranslateColour(primaryColourDark, out primaryHueMidForegroundBrush);
                         Application.Current.Resources["Button_Green"] = Application.Current.Resources["Button_Green_Dark"];
                         Application.Current.Resources["Button_Red"] = Application.Current.Resources["Button_Red_Dark"];
                     }
@@ -1220,6 +1221,7 @@ namespace Elviria.ViewModels
                     MAM_M.SettingsXML.DocumentElement.PrependChild(newElement);
                 }
 
+                Directory.CreateDirectory(System.IO.Path.GetDirectoryName(fileName));
                 MAM_M.SettingsXML.Save(fileName);
 
                 bool ans2 = AddNewSetting("MultiMAMConfigurationTool.LogonDataManager", "DefaultUserName", "1000", true);
@@ -1931,10 +1933,8 @@ namespace Elviria.ViewModels
                             // TryParse.
                             MAM_M.Main_UserControl.Main_VM.Main_M.MasterBalance = Convert.ToDecimal(GetTag(response, "MBal", string.Empty), CultureInfo.InvariantCulture).ToString("#,##0.00", CultureInfo.InvariantCulture);
                             decimal mActBal = 0.0M;
-                            // This TryParse uses the current culture, while MBal uses the
-                            // invariant culture, so a decimal point may be read differently under
-                            // some cultures.
-                            if (decimal.TryParse(GetTag(response, "MActBal", string.Empty), out mActBal))
+                            // Read in the invariant culture, like MBal.
+                            if (decimal.TryParse(GetTag(response, "MActBal", string.Empty), NumberStyles.Number, CultureInfo.InvariantCulture, out mActBal))
                             {
                                 MAM_M.Main_UserControl.Main_VM.Main_M.ActiveBalance = mActBal.ToString("#,##0.00", CultureInfo.InvariantCulture);
                             }
@@ -3699,6 +3699,7 @@ namespace Elviria.ViewModels
             {
                 MAM_M.LogError(ex);
                 ErrorBeforeLoginTimeout();
+                return false;
             }
 
             return true;
@@ -3728,10 +3729,10 @@ namespace Elviria.ViewModels
 
                 if (MAM_M.UseManagerProtocol)
                 {
-                    // The result is not checked. If the credentials file cannot be read, the login
-                    // state is reset, and the manager login then fails with whatever name and
-                    // password were set before.
-                    LoadManagerLoginDetailsFromSettings();
+                    // If the credentials file cannot be read, the error is logged, the login
+                    // state is reset and no manager login is tried.
+                    if (!LoadManagerLoginDetailsFromSettings())
+                        return;
                     TryManagerLogin.RunWorkerAsync();
                 }
                 else
@@ -3798,7 +3799,7 @@ namespace Elviria.ViewModels
                     {
                         return MTRetCode.MT_RET_ERR_NETWORK;
                     }
-                    return MAM_M.MT4Manager.Login(Convert.ToInt32(MAM_M.ManagerLoginName,CultureInfo.InvariantCulture), MAM_M.ManagerPassword) ? MTRetCode.MT_RET_OK : MTRetCode.MT_RET_AUTH_ACCOUNT_UNKNOWN;
+                    return MAM_M.MT4Manager.Login(Convert.ToInt32(MAM_M.ManagerLoginName,CultureInfo.InvariantCulture), MAM_M.ManagerPassword) ? MTRetCode.MT_RET_OK : MTRetCode.MT_RET_AUTH_ACCOUNT_INVALID;
                 }
                 else
                 {
@@ -3855,7 +3856,7 @@ namespace Elviria.ViewModels
                 {
                     strerror = TranslateMe.TM.Tr("DEA2", "Dealer: wrong Manager API version. Required version: ", null) + QuasaVo.MT5ManagerAPI.SMTManagerAPIFactory.ManagerAPIVersion;
                     MAM_M.LogError(strerror);
-                    return retCode;
+                    return MTRetCode.MT_RET_ERROR;
                 }
 
                 // create manager interface

@@ -58,6 +58,7 @@ namespace Elviria.ViewModels
                 Main_M = new Main();
                 Main_M.PropertyChanged += new System.ComponentModel.PropertyChangedEventHandler(Main_M_PropertyChanged);
                 Main_M.ActivateAllToggle += Main_M_ActivateAllToggle;
+                Main_M.NotifyError += new SingleStringEventHandler(NotifyErrorNow);
                 
                 //Populate master column risk multipliers
                 for (double i = 1; i < 50.1; i+=0.1)

@@ -31,6 +31,7 @@ namespace Elviria.Views
 
         private void Main_VM_SelectAllAllocations(object sender, EventArgs e)
         {
+            AllocationsDataGrid.SelectAll();
             AllocationsDataGridMT5.SelectAll();
         }
 
@@ -49,6 +50,13 @@ namespace Elviria.Views
                 {
                     dataView.SortDescriptions.Clear();
                     foreach (DataGridColumn dataGridColumn in AllocationsDataGrid.Columns)
+                        dataGridColumn.SortDirection = null;
+                }
+                dataView = CollectionViewSource.GetDefaultView(AllocationsDataGridMT5.ItemsSource);
+                if (dataView != null)
+                {
+                    dataView.SortDescriptions.Clear();
+                    foreach (DataGridColumn dataGridColumn in AllocationsDataGridMT5.Columns)
                         dataGridColumn.SortDirection = null;
                 }
                 dataView = CollectionViewSource.GetDefaultView(MasterOrdersDataGrid.ItemsSource);
