@@ -9,6 +9,7 @@ using System.IO;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using Elviria.TradeServerStub;
 using QuasaVo.MT5CommonAPI;
 
 namespace QuasaVo.MT5ManagerAPI
@@ -53,7 +54,7 @@ namespace QuasaVo.MT5ManagerAPI
                     var utf8 = new UTF8Encoding(false);
                     reader = new StreamReader(client.GetStream(), utf8);
                     writer = new StreamWriter(client.GetStream(), utf8) { AutoFlush = true };
-                    if (Request("LOGIN " + login.ToString(CultureInfo.InvariantCulture) + " " + Escape(password ?? string.Empty)) == "OK")
+                    if (Request("LOGIN " + login.ToString(CultureInfo.InvariantCulture) + " " + WireText.Escape(password ?? string.Empty)) == "OK")
                     {
                         return MTRetCode.MT_RET_OK;
                     }
@@ -93,7 +94,7 @@ namespace QuasaVo.MT5ManagerAPI
                 }
                 try
                 {
-                    reply = Request("PLUGIN " + Escape(Encoding.Unicode.GetString(message)));
+                    reply = Request("PLUGIN " + WireText.Escape(Encoding.Unicode.GetString(message)));
                 }
                 catch (IOException)
                 {
@@ -105,7 +106,7 @@ namespace QuasaVo.MT5ManagerAPI
             {
                 return MTRetCode.MT_RET_ERROR;
             }
-            return outData.AddStr(Unescape(reply.Substring(3)));
+            return outData.AddStr(WireText.Unescape(reply.Substring(3)));
         }
 
         /// <summary>Formats the line (format as is when no args) and queues it for the log file.</summary>
@@ -140,28 +141,6 @@ namespace QuasaVo.MT5ManagerAPI
             client = null;
             reader = null;
             writer = null;
-        }
-
-        // The wire format's escapes for the last argument of a line: \ LF CR as \\ \n \r.
-        private static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        private static string Unescape(string text)
-        {
-            var sb = new StringBuilder(text.Length);
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    char n = text[++i];
-                    c = n == 'n' ? '\n' : n == 'r' ? '\r' : n;
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
         }
     }
 }

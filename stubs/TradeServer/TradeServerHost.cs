@@ -124,7 +124,7 @@ namespace Elviria.TradeServerStub
             {
                 string[] p = rest.Split(' ', 2);
                 manager = p.Length == 2 && int.TryParse(p[0], NumberStyles.Integer, CultureInfo.InvariantCulture, out int login)
-                    && data.Managers.TryGetValue(login, out string password) && password == Unescape(p[1]) ? login : 0;
+                    && data.Managers.TryGetValue(login, out string password) && password == WireText.Unescape(p[1]) ? login : 0;
                 return manager != 0 ? "OK\n" : "ERR AUTH\n";
             }
             if (verb != "GROUPS" && verb != "MARGINS" && verb != "PLUGIN")
@@ -147,7 +147,7 @@ namespace Elviria.TradeServerStub
                     }
                     break;
                 case "MARGINS":
-                    string group = Unescape(rest);
+                    string group = WireText.Unescape(rest);
                     foreach (StubAccount a in data.Accounts.Where(a => a.Group == group))
                     {
                         double level = a.Margin == 0 ? 0 : a.Equity / a.Margin * 100;
@@ -156,7 +156,7 @@ namespace Elviria.TradeServerStub
                     }
                     break;
                 default:
-                    return "OK " + Escape(plugin.Handle(Unescape(rest))) + "\n";
+                    return "OK " + WireText.Escape(plugin.Handle(WireText.Unescape(rest))) + "\n";
             }
             var reply = new StringBuilder("OK ").Append(records.Count).Append('\n');
             foreach (string record in records)
@@ -164,27 +164,6 @@ namespace Elviria.TradeServerStub
                 reply.Append(record).Append('\n');
             }
             return reply.ToString();
-        }
-
-        public static string Escape(string text)
-        {
-            return text.Replace("\\", "\\\\").Replace("\n", "\\n").Replace("\r", "\\r");
-        }
-
-        public static string Unescape(string text)
-        {
-            var sb = new StringBuilder(text.Length);
-            for (int i = 0; i < text.Length; i++)
-            {
-                char c = text[i];
-                if (c == '\\' && i + 1 < text.Length)
-                {
-                    char n = text[++i];
-                    c = n == 'n' ? '\n' : n == 'r' ? '\r' : n;
-                }
-                sb.Append(c);
-            }
-            return sb.ToString();
         }
     }
 }
