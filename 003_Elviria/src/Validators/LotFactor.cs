@@ -16,7 +16,7 @@ namespace Elviria.Validators
                 && factor > 0 && !double.IsInfinity(factor))
                 return ValidationResult.ValidResult;
 
-            return new ValidationResult(false, TM.Tr("LOT1", "Lot factor must be a number greater than 0."));
+            return new ValidationResult(false, TM.Tr("LOT2", "Lot factor must be a number greater than 0."));
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Elviria.Validators
                 && multiplier >= Minimum && multiplier <= Maximum)
                 return ValidationResult.ValidResult;
 
-            return new ValidationResult(false, TM.Tr("RIS1", "Risk multiplier must be a number from 1 to 50."));
+            return new ValidationResult(false, TM.Tr("RIS2", "Risk multiplier must be a number from 1 to 50."));
         }
     }
 }
