@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-// Native object model of the MT5 common API (DESIGN.md, "Native objects"; CONTRACTS.md §1).
+// Native object model of the MT5 common API; this file is where its slot orders are written.
 // Every native object is a struct whose first field is its vtable pointer. Slot orders are this
 // project's own; slot 0 of every native object's vtable is `void Release(self)`.
 //

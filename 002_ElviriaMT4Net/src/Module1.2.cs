@@ -282,7 +282,7 @@ internal partial class Module1
 
     #endregion
 
-    #region Manager library (stubs/mtmanapi stands in for it; exports and slots in notes/CONTRACTS §2)
+    #region Manager library (stubs/mtmanapi/mtmanapi.c stands in for it, with these exports and slots)
 
     /// <summary>
     /// The manager interface version this glue calls.

@@ -10,7 +10,7 @@ namespace MT4
     [StructLayout(LayoutKind.Sequential, Size = 228)] public struct TradeRecord { public int order; }
     [StructLayout(LayoutKind.Sequential, Size = 1120)] public struct UserRecord { public int login; }
 
-    // Shared with stubs/mtmanapi (notes/CONTRACTS.md §2): ConGroupSec 16, ConGroupMargin 40, ConGroup 800, MarginLevel 64 bytes.
+    // Shared with stubs/mtmanapi/mtmanapi.c: ConGroupSec 16, ConGroupMargin 40, ConGroup 800, MarginLevel 64 bytes.
     public struct ConGroupSec { public int show, trade, execution, reserved; }
     public unsafe struct ConGroupMargin { public fixed sbyte symbol[12]; public int reserved; public double swap_long, swap_short, margin_divider; }
     [InlineArray(8)] public struct ConGroupSecs { private ConGroupSec e; }
@@ -46,7 +46,7 @@ namespace MT4
     public struct NewsTopicNew { public uint key; }
     public struct TradeTransInfo { public byte type; }
 
-    /// <summary>The manager interface the library hands out: a vtable pointer first (slot order in CONTRACTS §2).</summary>
+    /// <summary>The manager interface the library hands out: a vtable pointer first (slot order in Module1.2.cs, "Manager library").</summary>
     public unsafe struct CManagerInterface { public void** lpVtbl; }
 
     /// <summary>The loaded manager library: +0 is the library handle (zeroed before loading), then its factory export.</summary>

@@ -1,6 +1,6 @@
 // Stand-in for a MetaTrader trade server as its manager connections see it: manager login,
 // the group list, margin levels of a group's accounts, and commands for the MAM plugin.
-// It listens on 127.0.0.1 and speaks a plain text wire format of this project (README-stubs):
+// It listens on 127.0.0.1 and speaks a plain text wire format of this project:
 // every request is one line "VERB args"; the last argument may hold spaces, and in it "\" , LF and
 // CR are written as \\ , \n and \r. A reply starts with a line "OK ..." or "ERR <reason>"; the
 // GROUPS and MARGINS replies are "OK <n>" followed by n record lines.

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the MetaTrader 4 manager library (the native "mtmanapi" that 002's glue loads by
- * name). Written from 002's callers and /work CONTRACTS §2: two exports and one manager interface
+ * name). Written from 002's callers (Module1.2.cs, NativeTypes.cs): two exports and one manager interface
  * whose vtable holds only the calls 002 makes. It is a client of the stand-in trade server
  * (stubs/TradeServer) and speaks its plain text wire format: one request line "VERB args", a reply
  * line "OK ..." or "ERR <reason>", and for GROUPS / MARGINS "OK <n>" followed by n record lines.
@@ -223,8 +223,8 @@ static void MemFree(Manager *m, void *ptr)
     free(ptr);
 }
 
-_Static_assert(sizeof(ConGroupSec) == 16 && sizeof(ConGroupMargin) == 40, "CONTRACTS §2 layout");
-_Static_assert(sizeof(ConGroup) == 800 && sizeof(MarginLevel) == 64, "CONTRACTS §2 layout");
+_Static_assert(sizeof(ConGroupSec) == 16 && sizeof(ConGroupMargin) == 40, "layout of 002's NativeTypes.cs");
+_Static_assert(sizeof(ConGroup) == 800 && sizeof(MarginLevel) == 64, "layout of 002's NativeTypes.cs");
 
 static void *manager_vtbl[] = {
     (void *)Release, (void *)Connect, (void *)Disconnect, (void *)Login, (void *)ErrorDescription,

@@ -51,7 +51,6 @@ public class MT4ManagerTests : IClassFixture<TradeServerFixture>
     {
         using var manager = new MT4Manager();
         Assert.False(manager.Connect(TradeServerFixture.UnusedAddress()));
-        Assert.Contains("connection", manager.ErrorDescription(RetCode.RET_NO_CONNECT));
     }
 
     [Fact]

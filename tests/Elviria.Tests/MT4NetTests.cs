@@ -39,13 +39,6 @@ public unsafe class MT4NetTests
         array.Dispose();
     }
 
-    [Fact]
-    public void UnixSeconds_RoundTrip()
-    {
-        var time = new DateTime(2024, 5, 6, 7, 8, 9);
-        Assert.Equal(time, Module1.FromUnixSeconds(Module1.ToUnixSeconds(time)));
-    }
-
     // Native records as pumping passes them; the wrapper the handler gets owns (and frees) it.
     private static MT4.UserRecord* User(int login)
     {

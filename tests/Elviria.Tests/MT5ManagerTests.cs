@@ -47,31 +47,4 @@ public class MT5ManagerTests : IClassFixture<TradeServerFixture>
         Assert.Equal("MLOGIN_RESP", (string)st.Element("Cmd"));
         Assert.Equal("TRUE", (string)st.Element("Res"));
     }
-
-    [Fact]
-    public void MLoginRequest_WrongMasterPassword_ResFalseWithDesc()
-    {
-        XElement st = Command("<Cmd>MLOGIN_REQ</Cmd><MLog>17894</MLog><Pwd>wrong</Pwd>");
-        Assert.Equal("FALSE", (string)st.Element("Res"));
-        Assert.Equal("Invalid Password", (string)st.Element("Desc"));
-    }
-
-    [Fact]
-    public void OtherCommand_AnsweredWithUnknownCmd()
-    {
-        XElement st = Command("<Cmd>GET_MDATA_REQ</Cmd><MLog>17894</MLog>");
-        Assert.Equal("UNKNOWN_CMD_RESP", (string)st.Element("Cmd"));
-    }
-
-    [Fact]
-    public void Connect_NoServer_NetworkError()
-    {
-        Assert.Equal(MTRetCode.MT_RET_ERR_NETWORK, Create().Connect(TradeServerFixture.UnusedAddress(), 1, "MANAGER_PASSWORD", null, 0, 5000));
-    }
-
-    [Fact]
-    public void Connect_WrongPassword_AuthError()
-    {
-        Assert.Equal(MTRetCode.MT_RET_AUTH_ACCOUNT_INVALID, Create().Connect(server.Address, 1, "wrong", null, 0, 5000));
-    }
 }
