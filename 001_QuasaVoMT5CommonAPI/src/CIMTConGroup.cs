@@ -53,7 +53,7 @@ namespace QuasaVo.MT5CommonAPI
             AUTH_RSA2048 = 2,
             AUTH_RSA_CUSTOM = 3,
             AUTH_FIRST = AUTH_STANDARD,
-            AUTH_LAST = AUTH_RSA2048,
+            AUTH_LAST = AUTH_RSA_CUSTOM,
         };
 
         // AUTH_OTP_TYPE enumeration.
@@ -183,7 +183,7 @@ namespace QuasaVo.MT5CommonAPI
             REPORTSFLAGS_EMAIL         = 1,   // allow email for all daily reports
             REPORTSFLAGS_SUPPORT       = 2,   // email statements to support
             REPORTSFLAGS_STATEMENTS    = 4,   // bring daily statements
-            REPORTSFLAGS_ALL           = 5    // all flags
+            REPORTSFLAGS_ALL           = 7    // all flags
         };
 
         // REPORTS_MODE enumeration.

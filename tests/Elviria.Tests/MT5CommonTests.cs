@@ -121,4 +121,14 @@ public unsafe class MT5CommonTests
         Assert.Null(stream.Read(1, out code));
         Assert.Equal(MTRetCode.MT_RET_ERR_DATA, code);
     }
+
+    // The range bounds and "all" values that checks against a group or an automation parameter use.
+    [Fact]
+    public void EnumBounds_CoverTheirMembers()
+    {
+        Assert.InRange(CIMTConGroup.EnAuthMode.AUTH_RSA_CUSTOM, CIMTConGroup.EnAuthMode.AUTH_FIRST, CIMTConGroup.EnAuthMode.AUTH_LAST);
+        var all = CIMTConGroup.EnReportsFlags.REPORTSFLAGS_EMAIL | CIMTConGroup.EnReportsFlags.REPORTSFLAGS_SUPPORT | CIMTConGroup.EnReportsFlags.REPORTSFLAGS_STATEMENTS;
+        Assert.Equal(all, CIMTConGroup.EnReportsFlags.REPORTSFLAGS_ALL);
+        Assert.True(CIMTConAutoParam.EnParams.PARAM_ACTION_ACCOUNT_ENABLE_LAST < CIMTConAutoParam.EnParams.PARAM_ACTION_ACCOUNT_DISABLE_TRADE_FIRST);
+    }
 }
