@@ -2574,8 +2574,6 @@ internal partial class Module1
                     GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateSymbols();
                     break;
                 case 2:
-                    // Codes 2 and 4 both map to the groups callback. There is no separate online
-                    // callback on this path.
                     GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateGroups();
                     break;
                 case 3:
@@ -2591,7 +2589,7 @@ internal partial class Module1
                     GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateUsers(userRecord2);
                     break;
                 case 4:
-                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateGroups();
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateOnline();
                     break;
                 case 5:
                     GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateBidask();

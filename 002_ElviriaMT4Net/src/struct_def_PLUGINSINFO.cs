@@ -457,6 +457,7 @@ namespace Elviria.MT4Net
                 if (it != null)
                 {
                     Module1.delete(it);
+                    m_it = null;
                 }
             }
 

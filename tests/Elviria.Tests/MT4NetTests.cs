@@ -35,6 +35,11 @@ public unsafe class MT4NetTests
         vector->items.last = vector->items.end = vector->items.first + 2;
         var array = new UserRecordArray(vector);
         Assert.Equal(new[] { 1, 2 }, array.Select(u => u.Login));
+        using (var records = array.GetEnumerator())
+        {
+            records.MoveNext(); // makes the native iterator
+            records.Dispose();  // the using disposes it a second time
+        }
         array.Dispose();
         array.Dispose();
     }
@@ -79,9 +84,10 @@ public unsafe class MT4NetTests
         Module1.InitPumpingRef(&slot, handler);
         Module1.DispatchPumpingEvent(3, 0, User(17894), &slot);
         Module1.DispatchPumpingEvent(9, 2, Trade(55), &slot);
+        Module1.DispatchPumpingEvent(4, 0, null, &slot);
         Module1.DispatchPumpingEvent(14, 0, null, &slot);
         Module1.FreeHandleRef(&slot);
-        Assert.Equal(new[] { "OnPumpingUpdateUsers 17894", "OnPumpingUpdateTrades 55 TRANS_UPDATE", "OnPumpingStop" }, ((Recorder)(object)handler).Calls);
+        Assert.Equal(new[] { "OnPumpingUpdateUsers 17894", "OnPumpingUpdateTrades 55 TRANS_UPDATE", "OnPumpingUpdateOnline", "OnPumpingStop" }, ((Recorder)(object)handler).Calls);
     }
 
     [Fact]
