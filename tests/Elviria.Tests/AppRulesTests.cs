@@ -104,4 +104,15 @@ public class AppRulesTests
         Assert.Equal(tracked, checker.IsTrackingRequired());
         Assert.Equal(tracked ? id : "", checker.RequestTrackingID);
     }
+
+    [Fact]
+    public void ErrorLogger_ShowsTheInnermostMessage()
+    {
+        var logger = new GUIErrorLogger();
+        var shown = new List<string>();
+        logger.NotifyError += (_, e) => shown.Add(e.str);
+        logger.LogError(new Exception("See the inner exception for details.", new Exception("Connection refused")), true);
+        logger.LogError(new Exception("See the inner exception for details."), true); // none there
+        Assert.Equal(new[] { "Connection refused", "See the inner exception for details." }, shown);
+    }
 }

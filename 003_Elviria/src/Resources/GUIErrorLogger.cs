@@ -31,12 +31,11 @@ namespace Elviria.Resources
         }
 
         /// <summary>
-        /// Follows the chain while a message points to an inner exception; if InnerException is
-        /// null at that point, this throws.
+        /// Follows the chain while a message points to an inner exception and there is one.
         /// </summary>
         public string FindInnerException(Exception error)
         {
-            if (error.Message.Contains("inner exception"))
+            if (error.Message.Contains("inner exception") && error.InnerException != null)
                 return (FindInnerException(error.InnerException));
             else
                 return error.Message;

@@ -1623,8 +1623,8 @@ namespace Elviria.ViewModels
                     if (MAM_M.UseManagerProtocol)
                     {
                         MTRetCode returnCode = MTRetCode.MT_RET_OK_NONE;
-                        CIMTByteStream pData = MAM_M.MT5Manager.CustomCreateStream();
-                        CIMTByteStream pRetData = MAM_M.MT5Manager.CustomCreateStream();
+                        using CIMTByteStream pData = MAM_M.MT5Manager.CustomCreateStream();
+                        using CIMTByteStream pRetData = MAM_M.MT5Manager.CustomCreateStream();
                         // The reply bytes are decoded as UTF-16 (Encoding.Unicode). The plugin
                         // must write the response in that encoding, or the tags will not parse.
                         pData.AddStr(message);
@@ -1775,6 +1775,7 @@ namespace Elviria.ViewModels
             }
             catch (Exception ex)
             {
+                MAM_M.Client?.Close();
                 MAM_M.LogError(ex);
                 ErrorBeforeLoginTimeout();
                 ErrorBeforeRefreshTimeout();
