@@ -15,32 +15,32 @@ internal partial class Module1
     }
 
     /// <summary> 10 to the power digits; digits may be negative. </summary>
-    internal static double amx(int digits)
+    internal static double DecPow(int digits)
     {
         return Math.Pow(10.0, digits);
     }
 
     /// <summary> value rounded to digits decimals. </summary>
-    internal static double amy(double value, uint digits)
+    internal static double PriceNormalize(double value, uint digits)
     {
-        return Scaled(value, digits) / amx((int)digits);
+        return Scaled(value, digits) / DecPow((int)digits);
     }
 
     /// <summary> value * 10^digits, rounded to an integer. </summary>
-    internal static long amz(double value, uint digits)
+    internal static long PriceToInt(double value, uint digits)
     {
         return (long)Scaled(value, digits);
     }
 
     /// <summary> volume in 1/10000 units, rounded; a negative volume gives 0. </summary>
-    internal static ulong ana(double volume)
+    internal static ulong VolumeToInt(double volume)
     {
         return (ulong)Scaled(volume, 4);
     }
 
     private static double Scaled(double value, uint digits)
     {
-        return Math.Truncate(value * amx((int)digits) + (value < 0 ? -0.5000001 : 0.5000001));
+        return Math.Truncate(value * DecPow((int)digits) + (value < 0 ? -0.5000001 : 0.5000001));
     }
 }
 

@@ -13,39 +13,39 @@ namespace QuasaVo.MT5CommonAPI
 
 		public static double DecPow(int digits)
 		{
-			return Module1.amx(digits);
+			return Module1.DecPow(digits);
 		}
 
 		public static double PriceNormalize(double price, uint digits)
 		{
-			return Module1.amy(price, digits);
+			return Module1.PriceNormalize(price, digits);
 		}
 
 		public static long PriceToInt(double price, uint digits)
 		{
-			return Module1.amz(price, digits);
+			return Module1.PriceToInt(price, digits);
 		}
 
 		public static ulong VolumeToInt(double volume)
 		{
-			return Module1.ana(volume);
+			return Module1.VolumeToInt(volume);
 		}
 
 		public static double VolumeToDouble(ulong volume)
 		{
 			// Volumes are integers in units of 1/10000, so 15000 becomes 1.5.
-			return Module1.amy(volume / 10000.0, 4);
+			return Module1.PriceNormalize(volume / 10000.0, 4);
 		}
 
 		public static double VolumeToSize(ulong volume, double contract_size)
 		{
-			return Module1.amy(volume / 10000.0 * contract_size, 4);
+			return Module1.PriceNormalize(volume / 10000.0 * contract_size, 4);
 		}
 
 		public static ulong VolumeFromSize(double size, double contract_size)
 		{
 			// The cast truncates the rounded result, and a negative ratio cannot map onto ulong.
-			return (ulong)Module1.amy(size / contract_size * 10000.0, 0);
+			return (ulong)Module1.PriceNormalize(size / contract_size * 10000.0, 0);
 		}
 
 		public static ulong VolumeFromVolumeExt(ulong volume)
@@ -59,22 +59,22 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			// The small bias past 0.5 rounds half up, so 0.00000001 gives 1; non-positive input
 			// takes the normalizing path instead.
-			return volume > 0 ? (ulong)(volume * 100000000.0 + 0.5000001) : (ulong)Module1.amz(volume, 8);
+			return volume > 0 ? (ulong)(volume * 100000000.0 + 0.5000001) : (ulong)Module1.PriceToInt(volume, 8);
 		}
 
 		public static double VolumeExtToDouble(ulong volume)
 		{
-			return Module1.amy(volume / 100000000.0, 8);
+			return Module1.PriceNormalize(volume / 100000000.0, 8);
 		}
 
 		public static double VolumeExtToSize(ulong volume, double contract_size)
 		{
-			return Module1.amy(volume / 100000000.0 * contract_size, 8);
+			return Module1.PriceNormalize(volume / 100000000.0 * contract_size, 8);
 		}
 
 		public static ulong VolumeExtFromSize(double size, double contract_size)
 		{
-			return (ulong)Module1.amy(size / contract_size * 100000000.0, 0);
+			return (ulong)Module1.PriceNormalize(size / contract_size * 100000000.0, 0);
 		}
 
 		public static ulong VolumeExtFromVolume(ulong volume)
@@ -85,14 +85,14 @@ namespace QuasaVo.MT5CommonAPI
 
 		public static double MoneyAdd(double left, double right, byte digits)
 		{
-			return Module1.amy(left + right, digits);
+			return Module1.PriceNormalize(left + right, digits);
 		}
 
 		public static Boolean MoneyEqual(double left, double right, byte digits)
 		{
-			// With digits 2 this uses amx(-3), which gives a tolerance for amounts equal to 2
+			// With digits 2 this uses DecPow(-3), which gives a tolerance for amounts equal to 2
 			// decimal places.
-			return Math.Abs(left - right) < Module1.amx(-1 - digits);
+			return Math.Abs(left - right) < Module1.DecPow(-1 - digits);
 		}
 	}
 }
