@@ -13,7 +13,7 @@ namespace QuasaVo.MT5CommonAPI
         {
             // Returns the code from the native registration call unchanged; callers should check
             // it against MT_RET_OK.
-            return CIMTConCommonSink_RegisterSink();
+            return RegisterNativeSink();
         }
 
         /// <summary> Queries for a MTAPI connect sink pointer </summary>

@@ -38,7 +38,7 @@ namespace QuasaVo.MT5CommonAPI
     {
         private delegate void RecordDelegate(IMTConAutomation* record);
         private Delegate[] m_callbacks;
-        private MTRetCode CIMTConAutomationSink_RegisterSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
+        private MTRetCode RegisterNativeSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
             [(RecordDelegate)AddNative, (RecordDelegate)UpdateNative, (RecordDelegate)DeleteNative, (SinkCleanDelegate)CleanNative, (SinkSyncDelegate)SyncNative]);
     }
 
@@ -46,7 +46,7 @@ namespace QuasaVo.MT5CommonAPI
     {
         private delegate void RecordDelegate(IMTConCommon* record);
         private Delegate[] m_callbacks;
-        private MTRetCode CIMTConCommonSink_RegisterSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
+        private MTRetCode RegisterNativeSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
             [(RecordDelegate)AddNative, (RecordDelegate)UpdateNative, (RecordDelegate)DeleteNative, (SinkCleanDelegate)CleanNative, (SinkSyncDelegate)SyncNative]);
     }
 
@@ -54,7 +54,7 @@ namespace QuasaVo.MT5CommonAPI
     {
         private delegate void RecordDelegate(IMTConEmail* record);
         private Delegate[] m_callbacks;
-        private MTRetCode CIMTConEmailSink_RegisterSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
+        private MTRetCode RegisterNativeSink() => m_sink != null ? MTRetCode.MT_RET_OK : SinkBlock.Register(out m_sink, SinkBlock.Config, m_callbacks =
             [(RecordDelegate)AddNative, (RecordDelegate)UpdateNative, (RecordDelegate)DeleteNative, (SinkCleanDelegate)CleanNative, (SinkSyncDelegate)SyncNative]);
     }
 }
