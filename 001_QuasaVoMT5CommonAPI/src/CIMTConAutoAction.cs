@@ -93,11 +93,11 @@ namespace QuasaVo.MT5CommonAPI
 		}
 
 		/// <summary>
-		/// As in CIMTConAutoParam, Release runs only when A_0 is true.
+		/// As in CIMTConAutoParam, Release runs only when disposing is true.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Release();
 			}
@@ -105,7 +105,7 @@ namespace QuasaVo.MT5CommonAPI
 
 		public void Dispose()
 		{
-			Dispose(A_0: true);
+			Dispose(disposing: true);
 			GC.SuppressFinalize(this);
 		}
 	}

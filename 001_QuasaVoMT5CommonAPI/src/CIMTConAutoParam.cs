@@ -260,12 +260,12 @@ namespace QuasaVo.MT5CommonAPI
 		}
 
 		/// <summary>
-		/// Release runs only when A_0 is true, which is the explicit Dispose path; with false
+		/// Release runs only when disposing is true, which is the explicit Dispose path; with false
 		/// nothing is released. MarshalAs U1 marks the flag as a one-byte bool.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				Release();
 			}
@@ -273,7 +273,7 @@ namespace QuasaVo.MT5CommonAPI
 
 		public void Dispose()
 		{
-			Dispose(A_0: true);
+			Dispose(disposing: true);
 			// SuppressFinalize comes after Release, so finalization is skipped only once the
 			// native object has been let go.
 			GC.SuppressFinalize(this);

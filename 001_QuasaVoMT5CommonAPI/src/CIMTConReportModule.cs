@@ -14,9 +14,9 @@ namespace QuasaVo.MT5CommonAPI
 
     public unsafe IMTConReportModule* GetNative() => this.m_this;
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         this.Destroy();
     }
 

@@ -17,9 +17,9 @@ namespace QuasaVo.MT5CommonAPI
     /// <summary>
     /// Only a true argument reaches Destroy; false returns without touching the native object.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         this.Destroy();
     }
 

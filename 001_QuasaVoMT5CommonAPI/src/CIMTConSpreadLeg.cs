@@ -17,9 +17,9 @@ namespace QuasaVo.MT5CommonAPI
     /// </summary>
     public unsafe IMTConSpreadLeg* GetNative() => this.m_this;
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
     {
-      if (A_0)
+      if (disposing)
         this.Destroy();
     }
 

@@ -24,9 +24,9 @@ namespace QuasaVo.MT5CommonAPI
 		/// Only a true argument releases the native object. Dispose(false) does nothing, and
 		/// Dispose() always passes true.
 		/// </summary>
-		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				this.Release();
 			}

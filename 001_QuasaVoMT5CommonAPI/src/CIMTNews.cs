@@ -42,9 +42,9 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			return this.m_this;
 		}
-		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (A_0)
+			if (disposing)
 			{
 				this.Release();
 			}
