@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -23,7 +22,7 @@ namespace QuasaVo.MT5CommonAPI
 		/// <summary>
 		/// Release runs only on explicit Dispose; finalization does not free native memory.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+		protected virtual void Dispose(bool fDisposing)
 		{
 			if (fDisposing)
 			{

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -28,7 +27,7 @@ namespace QuasaVo.MT5CommonAPI
 			GC.KeepAlive(this);
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+		protected virtual void Dispose(bool fDisposing)
 		{
 			if (fDisposing)
 			{

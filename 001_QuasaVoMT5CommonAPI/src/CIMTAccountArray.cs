@@ -1,5 +1,4 @@
 using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -10,7 +9,7 @@ namespace QuasaVo.MT5CommonAPI
 		/// finally so it runs even if the try block throws.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool fDisposing)
+		protected override void Dispose(bool fDisposing)
 		{
 			if (fDisposing)
 			{

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -17,7 +16,7 @@ namespace QuasaVo.MT5CommonAPI
         /// <summary>
         /// Release is reached only when disposing is true, so a call with false frees nothing here.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -18,7 +17,7 @@ namespace QuasaVo.MT5CommonAPI
         /// Release runs only on the disposing path. A call with false leaves the native comment
         /// alone.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -95,7 +94,7 @@ namespace QuasaVo.MT5CommonAPI
 		/// <summary>
 		/// As in CIMTConAutoParam, Release runs only when disposing is true.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

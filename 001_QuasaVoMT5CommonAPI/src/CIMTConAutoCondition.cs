@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -32,9 +31,9 @@ namespace QuasaVo.MT5CommonAPI
 		}
 
 		/// <summary>
-		/// The bool is marshalled as a single byte. A call with disposing false releases nothing.
+		/// A call with disposing false releases nothing.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (!disposing)
 			{

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -261,9 +260,9 @@ namespace QuasaVo.MT5CommonAPI
 
 		/// <summary>
 		/// Release runs only when disposing is true, which is the explicit Dispose path; with false
-		/// nothing is released. MarshalAs U1 marks the flag as a one-byte bool.
+		/// nothing is released.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

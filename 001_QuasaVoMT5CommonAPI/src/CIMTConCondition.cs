@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using QuasaVo.MT5CommonAPI;
 #nullable disable
 namespace QuasaVo.MT5CommonAPI
@@ -17,7 +16,7 @@ namespace QuasaVo.MT5CommonAPI
 
     public unsafe IMTConCondition* GetNative() => this.m_this;
 
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
       if (disposing)
         this.Destroy();

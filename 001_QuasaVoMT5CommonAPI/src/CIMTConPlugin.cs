@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using QuasaVo.MT5CommonAPI;
 #nullable disable
 namespace QuasaVo.MT5CommonAPI
@@ -17,7 +16,7 @@ namespace QuasaVo.MT5CommonAPI
     /// <summary>
     /// Releases only when called with true; Dispose(false) leaves the native object alone.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
       if (disposing)
         this.Destroy();

@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using QuasaVo.MT5CommonAPI;
 #nullable disable
 namespace QuasaVo.MT5CommonAPI
@@ -17,7 +16,7 @@ namespace QuasaVo.MT5CommonAPI
     /// <summary>
     /// Only a true argument reaches Destroy; false returns without touching the native object.
     /// </summary>
-    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+    protected virtual void Dispose(bool disposing)
     {
       if (disposing)
         this.Destroy();

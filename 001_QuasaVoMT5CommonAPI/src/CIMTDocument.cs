@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -15,9 +14,9 @@ namespace QuasaVo.MT5CommonAPI
 
         #region IDisposable pattern
         /// <summary>
-        /// U1 marshals the flag as one byte. Release is called only when disposing is true.
+        /// Release is called only when disposing is true.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {

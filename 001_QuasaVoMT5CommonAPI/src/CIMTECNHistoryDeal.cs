@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 namespace QuasaVo.MT5CommonAPI
 {
@@ -14,7 +13,7 @@ namespace QuasaVo.MT5CommonAPI
         public unsafe IMTECNHistoryDeal* GetNative() => m_this;
 
         #region IDisposable pattern
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected virtual void Dispose(bool disposing)
         {
             if (disposing)
             {

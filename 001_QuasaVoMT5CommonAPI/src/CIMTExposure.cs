@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 
 
@@ -24,7 +23,7 @@ namespace QuasaVo.MT5CommonAPI
 		/// Only a true argument releases the native object. Dispose(false) does nothing, and
 		/// Dispose() always passes true.
 		/// </summary>
-		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected unsafe virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

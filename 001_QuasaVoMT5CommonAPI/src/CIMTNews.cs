@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 
 namespace QuasaVo.MT5CommonAPI
@@ -42,7 +41,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			return this.m_this;
 		}
-		protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected unsafe virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{

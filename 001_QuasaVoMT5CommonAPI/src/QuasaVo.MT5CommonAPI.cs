@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 using System.Runtime.CompilerServices;
 
 namespace QuasaVo.MT5CommonAPI
@@ -37,10 +36,9 @@ namespace QuasaVo.MT5CommonAPI
 		}
 
 		/// <summary>
-		/// Only the disposing path calls Release; with false this does nothing. The U1 tag marks
-		/// the flag as a one-byte bool.
+		/// Only the disposing path calls Release; with false this does nothing.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -107,7 +105,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -146,7 +144,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -183,7 +181,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -253,7 +251,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -522,7 +520,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
@@ -559,7 +557,7 @@ namespace QuasaVo.MT5CommonAPI
 			return m_this;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected virtual void Dispose(bool disposing)
 		{
 			if (disposing)
 			{
