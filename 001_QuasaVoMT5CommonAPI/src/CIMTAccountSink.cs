@@ -49,9 +49,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			try
 			{
-				CIMTAccount account2 = new CIMTAccount(account);
-				CIMTConGroup group2 = new CIMTConGroup(group);
-				this.OnAccountMarginCallEnter(account2, group2);
+				this.OnAccountMarginCallEnter(new CIMTAccount(account), new CIMTConGroup(group));
 			}
 			catch (Exception)
 			{
@@ -65,9 +63,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			try
 			{
-				CIMTAccount account2 = new CIMTAccount(account);
-				CIMTConGroup group2 = new CIMTConGroup(group);
-				this.OnAccountMarginCallLeave(account2, group2);
+				this.OnAccountMarginCallLeave(new CIMTAccount(account), new CIMTConGroup(group));
 			}
 			catch (Exception)
 			{
@@ -79,9 +75,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			try
 			{
-				CIMTAccount account2 = new CIMTAccount(account);
-				CIMTConGroup group2 = new CIMTConGroup(group);
-				this.OnAccountStopOutEnter(account2, group2);
+				this.OnAccountStopOutEnter(new CIMTAccount(account), new CIMTConGroup(group));
 			}
 			catch (Exception)
 			{
@@ -93,9 +87,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			try
 			{
-				CIMTAccount account2 = new CIMTAccount(account);
-				CIMTConGroup group2 = new CIMTConGroup(group);
-				this.OnAccountStopOutLeave(account2, group2);
+				this.OnAccountStopOutLeave(new CIMTAccount(account), new CIMTConGroup(group));
 			}
 			catch (Exception)
 			{

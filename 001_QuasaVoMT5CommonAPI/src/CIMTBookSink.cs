@@ -30,9 +30,7 @@ namespace QuasaVo.MT5CommonAPI
 		{
 			try
 			{
-				IntPtr ptr = new IntPtr((void*)book);
-				MTBook book2 = (MTBook)Marshal.PtrToStructure(ptr, typeof(MTBook));
-				this.OnBook(book2);
+				this.OnBook((MTBook)Marshal.PtrToStructure(new IntPtr((void*)book), typeof(MTBook)));
 			}
 			catch (Exception ex)
 			{

@@ -57,8 +57,7 @@ namespace QuasaVo.MT5CommonAPI
                 {
                     // The wrapper wraps the native pointer it is given and is created anew for
                     // each notification.
-                    CIMTConAutomation wrapper = new CIMTConAutomation(config);
-                    OnAutomationAdd(wrapper);
+                    OnAutomationAdd(new CIMTConAutomation(config));
                 }
                 catch (Exception e)
                 {
@@ -79,8 +78,7 @@ namespace QuasaVo.MT5CommonAPI
             {
                 try
                 {
-                    CIMTConAutomation wrapper = new CIMTConAutomation(config);
-                    OnAutomationUpdate(wrapper);
+                    OnAutomationUpdate(new CIMTConAutomation(config));
                 }
                 catch (Exception e)
                 {
@@ -99,8 +97,7 @@ namespace QuasaVo.MT5CommonAPI
             {
                 try
                 {
-                    CIMTConAutomation wrapper = new CIMTConAutomation(config);
-                    OnAutomationDelete(wrapper);
+                    OnAutomationDelete(new CIMTConAutomation(config));
                 }
                 catch (Exception e)
                 {

@@ -43,8 +43,7 @@ namespace QuasaVo.MT5CommonAPI
             {
                 try
                 {
-                    CIMTConCommon wrapper = new CIMTConCommon(config);
-                    OnCommonUpdate(wrapper);
+                    OnCommonUpdate(new CIMTConCommon(config));
                 }
                 catch (Exception e)
                 {

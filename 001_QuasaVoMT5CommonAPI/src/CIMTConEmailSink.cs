@@ -54,8 +54,7 @@ namespace QuasaVo.MT5CommonAPI
                 // callback.
                 try
                 {
-                    CIMTConEmail wrapper = new CIMTConEmail(config);
-                    OnEmailAdd(wrapper);
+                    OnEmailAdd(new CIMTConEmail(config));
                 }
                 catch (Exception e)
                 {
@@ -76,8 +75,7 @@ namespace QuasaVo.MT5CommonAPI
             {
                 try
                 {
-                    CIMTConEmail wrapper = new CIMTConEmail(config);
-                    OnEmailUpdate(wrapper);
+                    OnEmailUpdate(new CIMTConEmail(config));
                 }
                 catch (Exception e)
                 {
@@ -96,8 +94,7 @@ namespace QuasaVo.MT5CommonAPI
             {
                 try
                 {
-                    CIMTConEmail wrapper = new CIMTConEmail(config);
-                    OnEmailDelete(wrapper);
+                    OnEmailDelete(new CIMTConEmail(config));
                 }
                 catch (Exception e)
                 {

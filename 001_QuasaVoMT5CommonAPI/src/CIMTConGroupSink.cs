@@ -44,8 +44,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConGroup config2 = new CIMTConGroup(config);
-					this.OnGroupAdd(config2);
+					this.OnGroupAdd(new CIMTConGroup(config));
 				}
 				catch (Exception ex)
 				{
@@ -62,8 +61,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConGroup config2 = new CIMTConGroup(config);
-					this.OnGroupUpdate(config2);
+					this.OnGroupUpdate(new CIMTConGroup(config));
 				}
 				catch (Exception ex)
 				{
@@ -78,8 +76,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConGroup config2 = new CIMTConGroup(config);
-					this.OnGroupDelete(config2);
+					this.OnGroupDelete(new CIMTConGroup(config));
 				}
 				catch (Exception ex)
 				{

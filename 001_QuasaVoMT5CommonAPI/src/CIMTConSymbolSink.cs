@@ -44,8 +44,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConSymbol config2 = new CIMTConSymbol(config);
-					this.OnSymbolAdd(config2);
+					this.OnSymbolAdd(new CIMTConSymbol(config));
 				}
 				catch (Exception ex)
 				{
@@ -62,8 +61,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConSymbol config2 = new CIMTConSymbol(config);
-					this.OnSymbolUpdate(config2);
+					this.OnSymbolUpdate(new CIMTConSymbol(config));
 				}
 				catch (Exception ex)
 				{
@@ -78,8 +76,7 @@ namespace QuasaVo.MT5CommonAPI
 			{
 				try
 				{
-					CIMTConSymbol config2 = new CIMTConSymbol(config);
-					this.OnSymbolDelete(config2);
+					this.OnSymbolDelete(new CIMTConSymbol(config));
 				}
 				catch (Exception ex)
 				{
