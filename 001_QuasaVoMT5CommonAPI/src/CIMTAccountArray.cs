@@ -41,7 +41,7 @@ namespace QuasaVo.MT5CommonAPI
 
 		public MTRetCode Add(CIMTAccountArray source)
 		{
-			return base.Add((AccountArrayHandle)source);
+			return base.Add(source);
 		}
 
 		public MTRetCode Add(CIMTAccount node)
@@ -51,7 +51,7 @@ namespace QuasaVo.MT5CommonAPI
 
 		public MTRetCode AddCopy(CIMTAccountArray source)
 		{
-			return base.AddCopy((AccountArrayHandle)source);
+			return base.AddCopy(source);
 		}
 
 		public MTRetCode AddCopy(CIMTAccount node)

@@ -26,7 +26,7 @@ namespace QuasaVo.MT5CommonAPI
     {
       this.Dispose(true);
       // Skips any finalizer once Dispose has run.
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
   }
 }

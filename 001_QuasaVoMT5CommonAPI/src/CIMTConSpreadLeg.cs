@@ -25,7 +25,7 @@ namespace QuasaVo.MT5CommonAPI
     public void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     /// <summary>

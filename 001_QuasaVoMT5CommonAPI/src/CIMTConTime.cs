@@ -23,7 +23,7 @@ namespace QuasaVo.MT5CommonAPI
     {
       this.Dispose(true);
       // Called after Dispose(true) so that a finalizer never repeats the release.
-      GC.SuppressFinalize((object) this);
+      GC.SuppressFinalize(this);
     }
 
     /// <summary>
