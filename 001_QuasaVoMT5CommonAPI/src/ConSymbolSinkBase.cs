@@ -42,7 +42,7 @@ namespace QuasaVo.MT5CommonAPI
 
 		}
 
-		protected virtual unsafe void DeleteNative(IMTConSymbol* resord)
+		protected virtual unsafe void DeleteNative(IMTConSymbol* record)
 		{
 
 		}

@@ -82,7 +82,7 @@ namespace QuasaVo.MT5CommonAPI
         protected virtual unsafe void UpdateNative(IMTConAutomation* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
-        protected virtual unsafe void DeleteNative(IMTConAutomation* resord) {}
+        protected virtual unsafe void DeleteNative(IMTConAutomation* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
         protected virtual void CleanNative(UInt64 id) {}
@@ -161,7 +161,7 @@ namespace QuasaVo.MT5CommonAPI
         protected virtual unsafe void UpdateNative(IMTConCommon* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
-        protected virtual unsafe void DeleteNative(IMTConCommon* resord) {}
+        protected virtual unsafe void DeleteNative(IMTConCommon* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
         protected virtual void CleanNative(UInt64 id) {}
@@ -239,7 +239,7 @@ namespace QuasaVo.MT5CommonAPI
         protected virtual unsafe void UpdateNative(IMTConEmail* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
-        protected virtual unsafe void DeleteNative(IMTConEmail* resord) {}
+        protected virtual unsafe void DeleteNative(IMTConEmail* record) {}
 
         /// <summary> Calls the virtual delegate </summary>
         protected virtual void CleanNative(UInt64 id) {}
