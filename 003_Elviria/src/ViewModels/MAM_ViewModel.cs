@@ -247,10 +247,10 @@ namespace Elviria.ViewModels
             Elviria.Resources.Logger.Log.Trace("Entering...");
             try
             {
-                string fileNameMT4 = AppDomain.CurrentDomain.BaseDirectory + "WLAccentColour.txt";
-                if (File.Exists(fileNameMT4))
+                string fileName = AppDomain.CurrentDomain.BaseDirectory + "WLAccentColour.txt";
+                if (File.Exists(fileName))
                 {
-                    string[] lines = System.IO.File.ReadAllLines(fileNameMT4);
+                    string[] lines = System.IO.File.ReadAllLines(fileName);
                     bool lineBeforeLightTheme = false;
                     bool lineBeforeDarkTheme = false;
                     foreach (var line in lines)
@@ -308,10 +308,10 @@ namespace Elviria.ViewModels
             Elviria.Resources.Logger.Log.Trace("Entering...");
             try
             {
-                string fileNameMT4 = AppDomain.CurrentDomain.BaseDirectory + "WLPrimaryColour.txt";
-                if (File.Exists(fileNameMT4))
+                string fileName = AppDomain.CurrentDomain.BaseDirectory + "WLPrimaryColour.txt";
+                if (File.Exists(fileName))
                 {
-                    string[] lines = System.IO.File.ReadAllLines(fileNameMT4);
+                    string[] lines = System.IO.File.ReadAllLines(fileName);
                     bool lineBeforeLightTheme = false;
                     bool lineBeforeDarkTheme = false;
                     foreach (var line in lines)
@@ -2598,10 +2598,10 @@ namespace Elviria.ViewModels
 
                 for (int i = 1; i <= mOCnt; i++)
                 {
-                    OrderDataItem matrixItem = GetMasterOrderData(MasterOrderDataWorker, string.Format(CultureInfo.InvariantCulture, "{0}/{1}{2}/", "MOs", "MO", i));
-                    if (matrixItem != null)
+                    OrderDataItem masterOrderItem = GetMasterOrderData(MasterOrderDataWorker, string.Format(CultureInfo.InvariantCulture, "{0}/{1}{2}/", "MOs", "MO", i));
+                    if (masterOrderItem != null)
                     {
-                        orderDataItems.Add(matrixItem);
+                        orderDataItems.Add(masterOrderItem);
                     }
                     else
                     {

@@ -23,9 +23,9 @@ namespace Elviria.Views
         /// Passing true gives the MT5 layout: a 21-second countdown and a progress bar shown by
         /// DisplayTimeout; otherwise the countdown starts at 180 with no bar.
         /// </summary>
-        public Dialog_Progress_UserControl(bool platform = false)
+        public Dialog_Progress_UserControl(bool isMT5 = false)
         {
-            isMT5 = platform;
+            this.isMT5 = isMT5;
             InitializeComponent();
             this.DataContext = Dialog_TitleMessage_ViewModel;
             // The progress runs from 0 to 100, so ProgressValue reads as a percentage.
