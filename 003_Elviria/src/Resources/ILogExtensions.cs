@@ -26,12 +26,9 @@ namespace Elviria.Resources
             log.Log(CustomLogLevel.App, message, exception);
         }
 
-        /// <summary>
-        /// The cast picks the two-argument overload instead of calling this one again.
-        /// </summary>
         public static void Always(this log4net.ILog log, object message)
         {
-            log.Always(message, (Exception)null);
+            log.Always(message, null);
         }
 
         /// <summary>
@@ -39,7 +36,7 @@ namespace Elviria.Resources
         /// </summary>
         public static void AlwaysFormat(this log4net.ILog log, string format, params object[] args)
         {
-            log.Always(string.Format(format, args), (Exception)null);
+            log.Always(string.Format(format, args), null);
         }
 
         #endregion App
@@ -57,12 +54,12 @@ namespace Elviria.Resources
 
         public static void Verbose(this log4net.ILog log, object message)
         {
-            log.Verbose(message, (Exception)null);
+            log.Verbose(message, null);
         }
 
         public static void VerboseFormat(this log4net.ILog log, string format, params object[] args)
         {
-            log.Verbose(string.Format(format, args), (Exception)null);
+            log.Verbose(string.Format(format, args), null);
         }
 
         #endregion Verbose
@@ -76,12 +73,12 @@ namespace Elviria.Resources
 
         public static void Trace(this log4net.ILog log, object message)
         {
-            log.Trace(message, (Exception)null);
+            log.Trace(message, null);
         }
 
         public static void TraceFormat(this log4net.ILog log, string format, params object[] args)
         {
-            log.Trace(string.Format(format, args), (Exception)null);
+            log.Trace(string.Format(format, args), null);
         }
 
         #endregion Trace
