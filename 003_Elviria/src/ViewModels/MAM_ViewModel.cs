@@ -1651,8 +1651,7 @@ namespace Elviria.ViewModels
                             }
                             else
                             {
-                                string response = Encoding.Unicode.GetString(responseBytes);
-                                ProcessTaggedResponse(response);
+                                ProcessTaggedResponse(Encoding.Unicode.GetString(responseBytes));
                             }
                         }
                     }
@@ -2855,9 +2854,8 @@ namespace Elviria.ViewModels
                 DialogHost.Show(UpdateAllocationProgressDialogue, "SecondaryDialogHost", CancelUpdateProcess);
 
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.Title = TranslateMe.TM.Tr("PLE10", "Please wait", null);
-                string message = TranslateMe.TM.Tr("PRO6", "Processing updates", null);
 
-                UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.Message = message;
+                UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.Message = TranslateMe.TM.Tr("PRO6", "Processing updates", null);
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.ProgressBarVisibility = false;
             }
 

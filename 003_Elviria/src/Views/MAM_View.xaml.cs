@@ -21,8 +21,7 @@ namespace Elviria.Views
         {
             InitializeComponent();
             // Each snackbar message stays for 5 seconds before the next queued one is shown.
-            var messageQueue = new MaterialDesignThemes.Wpf.SnackbarMessageQueue(TimeSpan.FromMilliseconds(5000));
-            MainSnackbar.MessageQueue = messageQueue;
+            MainSnackbar.MessageQueue = new MaterialDesignThemes.Wpf.SnackbarMessageQueue(TimeSpan.FromMilliseconds(5000));
             MAM_VM = new MAM_ViewModel();
             // Handlers are attached before SetupOnFirstRun so any errors or messages raised during
             // setup are shown.
