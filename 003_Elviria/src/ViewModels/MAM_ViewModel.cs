@@ -3358,7 +3358,7 @@ namespace Elviria.ViewModels
                     ExclusionType = Convert.ToInt32(GetTag(data, token + "Ex", string.Empty), CultureInfo.InvariantCulture),
                     ExclusionTypeServer = Convert.ToInt32(GetTag(data, token + "Ex", string.Empty), CultureInfo.InvariantCulture),
 
-                    ShowFullExclusionType = (fullExclusionType == 0 ? 0 : 1) != 0,
+                    ShowFullExclusionType = fullExclusionType != 0,
 
                     LotFactorServer = GetTag(data, token + "LF", "1"),
                     LotFactor = GetTag(data, token + "LF", "1"),
