@@ -140,11 +140,11 @@ namespace Elviria.ViewModels
             }
 
 
-            // ProgressFailed is set by ProgressUpdateHandler when all orders are accounted for,
-            // not only on failure. It is cleared here so the dialog is finalized once.
-            if (ProgressFailed)
+            // ProgressComplete is set by ProgressUpdateHandler when all orders are accounted for,
+            // whether or not some failed. It is cleared here so the dialog is finalized once.
+            if (ProgressComplete)
             {
-                ProgressFailed = false;
+                ProgressComplete = false;
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.CancelButtonText = TranslateMe.TM.Tr("OK1", "OK", null);
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.EnableCancel = true;
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.ProgressBarVisibility = false;
@@ -513,7 +513,7 @@ namespace Elviria.ViewModels
 
                 // Check if there is any change. 
                 int changes = 0;
-                ProgressFailed = false;
+                ProgressComplete = false;
                 foreach (var allocationData in MAM_M.Main_UserControl.Main_VM.Main_M.AllocationData)
                 {
                     if (allocationData.AnyChange)
@@ -2729,7 +2729,7 @@ namespace Elviria.ViewModels
             return true;
         }
 
-        private bool ProgressFailed { get; set; }
+        private bool ProgressComplete { get; set; }
 
         private string TranslateWithValue(string textID, string defaultText, params object[] listOfValues)
         {
@@ -2763,13 +2763,13 @@ namespace Elviria.ViewModels
                 DialogHost.Show(UpdateAllocationProgressDialogue, "SecondaryDialogHost", CancelUpdateProcess);
             }
 
-            // Completion is reached when every order is accounted for. ProgressFailed is then
+            // Completion is reached when every order is accounted for. ProgressComplete is then
             // raised so that the next timer tick stops polling and leaves the dialog open with an
             // OK button.
             if (args.SuccessfulOrders + args.FailedOrders == args.TotalOrders)
             {
                 Elviria.Resources.Logger.Log.Debug("Finished Progress updates");
-                ProgressFailed = true;
+                ProgressComplete = true;
 
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.CancelButtonText = TranslateMe.TM.Tr("OK1", "OK", null);
                 UpdateAllocationProgressDialogue.Dialog_TitleMessage_ViewModel.Dialog_TitleMessage.EnableCancel = true;
