@@ -46,7 +46,7 @@ namespace MT4
     public struct NewsTopicNew { public uint key; }
     public struct TradeTransInfo { public byte type; }
 
-    /// <summary>The manager interface the library hands out: a vtable pointer first (slot order in Module1.2.cs, "Manager library").</summary>
+    /// <summary>The manager interface the library hands out: a vtable pointer first (slot order in Module1.Interop.cs, "Manager library").</summary>
     public unsafe struct CManagerInterface { public void** lpVtbl; }
 
     /// <summary>The loaded manager library: +0 is the library handle (zeroed before loading), then its factory export.</summary>

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the MetaTrader 4 manager library (the native "mtmanapi" that 002's glue loads by
- * name). Written from 002's callers (Module1.2.cs, NativeTypes.cs): two exports and one manager interface
+ * name). Written from 002's callers (Module1.Interop.cs, NativeTypes.cs): two exports and one manager interface
  * whose vtable holds only the calls 002 makes. It is a client of the stand-in trade server
  * (stubs/TradeServer) and speaks its plain text wire format: one request line "VERB args", a reply
  * line "OK ..." or "ERR <reason>", and for GROUPS / MARGINS "OK <n>" followed by n record lines.
