@@ -87,7 +87,7 @@ internal partial class Module1
         {
             sbyte* ptr = *(sbyte**) a->buf;
             CopyCharRange(a->buf, ptr, newsize);
-            DeallocateDfBuffer(null, ptr, a->res + 1uL);
+            DeallocateCharAllocatorBuffer(null, ptr, a->res + 1uL);
         }
         a->res = 15uL;
         a->size = newsize;
@@ -100,7 +100,7 @@ internal partial class Module1
         {
             char* ptr = *(char**) a->buf;
             CopyWideCharRange(a->buf, ptr, newsize);
-            DeallocateDnChars(null, ptr, a->res + 1uL);
+            DeallocateWideCharAllocatorChars(null, ptr, a->res + 1uL);
         }
         a->res = 7uL;
         a->size = newsize;
@@ -119,7 +119,7 @@ internal partial class Module1
         ulong n = Math.Min(count, _Right->size - off);
         if (n > a->res)
         {
-            sbyte* grown = AllocateDfBuffer(null, n + 1uL);
+            sbyte* grown = AllocateCharAllocatorBuffer(null, n + 1uL);
             CopyCharRange(grown, GetStringData(_Right) + off, n);
             TidyStringBuffer(a, true, 0uL);
             *(sbyte**) a->buf = grown;
@@ -137,7 +137,7 @@ internal partial class Module1
     /// <summary>
     /// Replaces n0 chars of a at off with count chars of _Right from roff (both clipped).
     /// </summary>
-    internal unsafe static std.WideString* CopyCbRange(std.WideString* a, ulong off, ulong n0, std.WideString* _Right, ulong roff, ulong count)
+    internal unsafe static std.WideString* CopyWideStringRange(std.WideString* a, ulong off, ulong n0, std.WideString* _Right, ulong roff, ulong count)
     {
         if (off > a->size || roff > _Right->size)
         {
@@ -147,7 +147,7 @@ internal partial class Module1
         count = Math.Min(count, _Right->size - roff);
         ulong size = a->size - n0 + count;
         // Built in a new buffer first, so a and _Right may be the same string.
-        char* text = AllocateDnChars(null, size + 1uL);
+        char* text = AllocateWideCharAllocatorChars(null, size + 1uL);
         CopyWideCharRange(text, GetWideStringData(a), off);
         CopyWideCharRange(text + off, GetWideStringData(_Right) + roff, count);
         CopyWideCharRange(text + off + count, GetWideStringData(a) + off + n0, a->size - off - n0);
@@ -155,7 +155,7 @@ internal partial class Module1
         if (size < 8uL)
         {
             CopyWideCharRange(a->buf, text, size);
-            DeallocateDnChars(null, text, size + 1uL);
+            DeallocateWideCharAllocatorChars(null, text, size + 1uL);
         }
         else
         {
@@ -171,7 +171,7 @@ internal partial class Module1
 
     #region Record vectors and cursors
 
-    internal unsafe static std.StreamHandle* CopyIgRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest, std._Nonscalar_ptr_iterator_tag A_4)
+    internal unsafe static std.StreamHandle* CopyStreamHandleRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest, std._Nonscalar_ptr_iterator_tag A_4)
     {
         for (; _First.ptr != _Last.ptr; _First.ptr++, _Dest.ptr++)
         {
@@ -181,7 +181,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static std.WeakHandle* CopyIiRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest, std._Nonscalar_ptr_iterator_tag A_4)
+    internal unsafe static std.WeakHandle* CopyWeakHandleRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest, std._Nonscalar_ptr_iterator_tag A_4)
     {
         for (; _First.ptr != _Last.ptr; _First.ptr++, _Dest.ptr++)
         {
@@ -231,7 +231,7 @@ internal partial class Module1
     {
         if (a->first != null)
         {
-            DeallocateIwUsers(null, a->first, (ulong) (a->end - a->first));
+            DeallocateUserAllocatorUsers(null, a->first, (ulong) (a->end - a->first));
         }
         a->first = a->last = a->end = null;
     }
@@ -240,7 +240,7 @@ internal partial class Module1
     {
         if (a->first != null)
         {
-            DeallocateJdTrades(null, a->first, (ulong) (a->end - a->first));
+            DeallocateTradeAllocatorTrades(null, a->first, (ulong) (a->end - a->first));
         }
         a->first = a->last = a->end = null;
     }
@@ -250,22 +250,22 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void DeleteUserVector(std.UserVectorDeleter* a, ulong vector)
     {
-        DestroyGx((std.UserVector*) vector);
+        DestroyUserVector((std.UserVector*) vector);
         delete((void*) vector);
     }
 
     internal unsafe static void DeleteTradeVector(std.TradeVectorDeleter* a, ulong vector)
     {
-        DestroyGz((std.TradeVector*) vector);
+        DestroyTradeVector((std.TradeVector*) vector);
         delete((void*) vector);
     }
 
-    internal unsafe static MT4.UserRecord* GetUserRecordFromGy(std.UserDequeIteratorBase* a)
+    internal unsafe static MT4.UserRecord* GetUserRecordFromUserDequeIteratorBase(std.UserDequeIteratorBase* a)
     {
         return a->current;
     }
 
-    internal unsafe static MT4.TradeRecord* GetTradeRecordFromHa(std.TradeDequeIteratorBase* a)
+    internal unsafe static MT4.TradeRecord* GetTradeRecordFromTradeDequeIteratorBase(std.TradeDequeIteratorBase* a)
     {
         return a->current;
     }
@@ -535,7 +535,7 @@ internal partial class Module1
     /// </summary>
     internal unsafe static void InitializeModule(d.LanguageSupport* a)
     {
-        InitStateA = d.Progress.State.Started;
+        ModuleInitState = d.Progress.State.Started;
         if (IsDefaultDomain())
         {
             FailAppDomainInit(a);
@@ -543,7 +543,7 @@ internal partial class Module1
         FailUnloadRegistration(a);
         UnloadRequested = 1;
         IsInitialized = true;
-        InitStateA = d.Progress.State.Finished;
+        ModuleInitState = d.Progress.State.Finished;
     }
 
     internal static void InitializeDefaultDomain()

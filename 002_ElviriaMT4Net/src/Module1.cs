@@ -11,7 +11,7 @@ using Elviria.MT4Net;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static d.Progress.State InitStateA;
+    internal static d.Progress.State ModuleInitState;
 
     [FixedAddressValueType]
     internal static bool IsInitialized;
@@ -411,7 +411,7 @@ internal partial class Module1
     }
 
     [SpecialName]
-    internal unsafe static std.TagBase* AssignBo(std.TagBase* a, std.TagBase* A_0)
+    internal unsafe static std.TagBase* AssignTagBase(std.TagBase* a, std.TagBase* A_0)
     {
         return a;
     }
@@ -529,38 +529,38 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DisposeDgHandle(std.TraitsBlock* a, std.CharWrapAllocator* A_0)
+    internal unsafe static void DisposeTraitsBlockHandle(std.TraitsBlock* a, std.CharWrapAllocator* A_0)
     {
 
     }
 
-    internal unsafe static std.CharWrapAllocator* AssignDhFromDg(std.TraitsBlock* a, std.CharWrapAllocator* c)
-    {
-        return c;
-    }
-
-    internal unsafe static std.CharWrapAllocator* AssignDh(std.CharWrapAllocator* a, std.CharWrapAllocator* c)
+    internal unsafe static std.CharWrapAllocator* AssignCharWrapAllocatorFromTraitsBlock(std.TraitsBlock* a, std.CharWrapAllocator* c)
     {
         return c;
     }
 
-    internal unsafe static std.CharWrapAllocator* GetDhSelf(std.CharWrapAllocator* a)
+    internal unsafe static std.CharWrapAllocator* AssignCharWrapAllocator(std.CharWrapAllocator* a, std.CharWrapAllocator* c)
+    {
+        return c;
+    }
+
+    internal unsafe static std.CharWrapAllocator* GetCharWrapAllocatorSelf(std.CharWrapAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static std.CharWrapAllocator* InitDhFromDf(std.CharWrapAllocator* a, std.CharAllocator* _Right)
+    internal unsafe static std.CharWrapAllocator* InitCharWrapAllocatorFromCharAllocator(std.CharWrapAllocator* a, std.CharAllocator* _Right)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateDhBuffer(std.CharWrapAllocator* a, sbyte* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateCharWrapAllocatorBuffer(std.CharWrapAllocator* a, sbyte* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.CharAllocator* AssignDfAllocator(std.CharAllocator* a, std.CharAllocator* _Al)
+    internal unsafe static std.CharAllocator* AssignCharAllocator(std.CharAllocator* a, std.CharAllocator* _Al)
     {
         return a;
     }
@@ -573,25 +573,25 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.CharAllocator* CopyDfAllocator(std.CharAllocator* a, std.CharAllocator* c)
+    internal unsafe static std.CharAllocator* CopyCharAllocator(std.CharAllocator* a, std.CharAllocator* c)
     {
         return c;
     }
 
     [SpecialName]
-    internal unsafe static std.CharAllocator* InitDfFromDf(std.CharAllocator* a, std.CharAllocator* A_0)
+    internal unsafe static std.CharAllocator* InitCharAllocatorFromCharAllocator(std.CharAllocator* a, std.CharAllocator* A_0)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateDfBuffer(std.CharAllocator* a, sbyte* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateCharAllocatorBuffer(std.CharAllocator* a, sbyte* _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
     [SpecialName]
-    internal unsafe static std.WideCharAllocator* AssignDnAllocator(std.WideCharAllocator* a, std.WideCharAllocator* A_0)
+    internal unsafe static std.WideCharAllocator* AssignWideCharAllocator(std.WideCharAllocator* a, std.WideCharAllocator* A_0)
     {
         return a;
     }
@@ -600,7 +600,7 @@ internal partial class Module1
     /// Zero count returns null without allocating. Any failed allocation raises the allocation
     /// failure instead of returning null to the caller.
     /// </summary>
-    internal unsafe static sbyte* AllocateDhBuffer(std.CharWrapAllocator* a, ulong _Count)
+    internal unsafe static sbyte* AllocateCharWrapAllocatorBuffer(std.CharWrapAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -622,14 +622,14 @@ internal partial class Module1
         return (sbyte*) result;
     }
 
-    internal unsafe static ulong GetDhMaxSize(std.CharWrapAllocator* a)
+    internal unsafe static ulong GetCharWrapAllocatorMaxSize(std.CharWrapAllocator* a)
     {
         ulong result = 18446744073709551615uL;
 
         return result;
     }
 
-    internal unsafe static sbyte* AllocateDfBuffer(std.CharAllocator* a, ulong _Count)
+    internal unsafe static sbyte* AllocateCharAllocatorBuffer(std.CharAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -651,14 +651,14 @@ internal partial class Module1
         return (sbyte*) result;
     }
 
-    internal unsafe static ulong GetDfMaxSize(std.CharAllocator* _Al)
+    internal unsafe static ulong GetCharAllocatorMaxSize(std.CharAllocator* _Al)
     {
         ulong result = 18446744073709551615uL;
 
         return result;
     }
 
-    internal unsafe static ulong GetDfMaxCount(std.CharAllocator* a)
+    internal unsafe static ulong GetCharAllocatorMaxCount(std.CharAllocator* a)
     {
         ulong result = 18446744073709551615uL;
 
@@ -666,12 +666,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AreDhEqual(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
+    internal unsafe static bool AreCharWrapAllocatorEqual(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
     {
         return false;
     }
 
-    internal unsafe static void ConstructDhRange(std.CharWrapAllocator* a, sbyte** _Ptr, sbyte** c)
+    internal unsafe static void ConstructCharWrapAllocatorRange(std.CharWrapAllocator* a, sbyte** _Ptr, sbyte** c)
     {
 
         void* ptr = (void*) _Ptr;
@@ -700,7 +700,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDhRange(std.CharWrapAllocator* a, sbyte** _Ptr)
+    internal unsafe static void DestroyCharWrapAllocatorRange(std.CharWrapAllocator* a, sbyte** _Ptr)
     {
 
     }
@@ -733,13 +733,13 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualDh(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
+    internal unsafe static bool AlwaysEqualCharWrapAllocator(std.CharWrapAllocator* _Left, std.CharWrapAllocator* _Right)
     {
         return true;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualDf(std.CharAllocator* A_0, std.CharAllocator* A_1)
+    internal unsafe static bool AlwaysEqualCharAllocator(std.CharAllocator* A_0, std.CharAllocator* A_1)
     {
         return true;
     }
@@ -749,7 +749,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static void ConstructDfRange(std.CharAllocator* _Al, sbyte** _Ptr, sbyte** a)
+    internal unsafe static void ConstructCharAllocatorRange(std.CharAllocator* _Al, sbyte** _Ptr, sbyte** a)
     {
 
         void* ptr = (void*) _Ptr;
@@ -776,12 +776,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDfRange(std.CharAllocator* _Al, sbyte** _Ptr)
+    internal unsafe static void DestroyCharAllocatorRange(std.CharAllocator* _Al, sbyte** _Ptr)
     {
 
     }
 
-    internal unsafe static void ConstructDfRangeCopy(std.CharAllocator* a, sbyte** _Ptr, sbyte** c)
+    internal unsafe static void ConstructCharAllocatorRangeCopy(std.CharAllocator* a, sbyte** _Ptr, sbyte** c)
     {
 
         void* ptr = (void*) _Ptr;
@@ -808,7 +808,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDfRangeCopy(std.CharAllocator* a, sbyte** _Ptr)
+    internal unsafe static void DestroyCharAllocatorRangeCopy(std.CharAllocator* a, sbyte** _Ptr)
     {
 
     }
@@ -882,7 +882,7 @@ internal partial class Module1
     /// Bit 0 of the flags selects whether the memory is freed as well as destroyed. Without it,
     /// only the address is returned.
     /// </summary>
-    internal unsafe static void* DeleteGyWithFlags(std.UserDequeIteratorBase* a, uint A_0)
+    internal unsafe static void* DeleteUserDequeIteratorBaseWithFlags(std.UserDequeIteratorBase* a, uint A_0)
     {
         if ((A_0 & 1u) != 0u)
         {
@@ -892,17 +892,17 @@ internal partial class Module1
         return (void*) a;
     }
 
-    internal unsafe static void DestroyIl(std.UserDequeIterator* a)
+    internal unsafe static void DestroyUserDequeIterator(std.UserDequeIterator* a)
     {
 
     }
 
-    internal unsafe static void DestroyGy(std.UserDequeIteratorBase* a)
+    internal unsafe static void DestroyUserDequeIteratorBase(std.UserDequeIteratorBase* a)
     {
 
     }
 
-    internal unsafe static void* DeleteHaWithFlags(std.TradeDequeIteratorBase* a, uint A_0)
+    internal unsafe static void* DeleteTradeDequeIteratorBaseWithFlags(std.TradeDequeIteratorBase* a, uint A_0)
     {
         if ((A_0 & 1u) != 0u)
         {
@@ -911,12 +911,12 @@ internal partial class Module1
 
         return (void*) a;
     }
-    internal unsafe static void DestroyIm(std.TradeDequeIterator* a)
+    internal unsafe static void DestroyTradeDequeIterator(std.TradeDequeIterator* a)
     {
 
     }
 
-    internal unsafe static void DestroyHa(std.TradeDequeIteratorBase* a)
+    internal unsafe static void DestroyTradeDequeIteratorBase(std.TradeDequeIteratorBase* a)
     {
 
     }
@@ -963,7 +963,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DestroyCb(std.WideString* a)
+    internal unsafe static void DestroyWideString(std.WideString* a)
     {
         TidyWideString(a, true, 0uL);
     }
@@ -997,7 +997,7 @@ internal partial class Module1
         return (sbyte*) result;
     }
 
-    internal unsafe static std.TradeVectorPtr* AssignIuPtr(std.TradeVectorPtr* a, std.TradeVector* _Ptr)
+    internal unsafe static std.TradeVectorPtr* AssignTradeVectorPtr(std.TradeVectorPtr* a, std.TradeVector* _Ptr)
     {
         *((std.TradeVector**) a) = _Ptr;
         return a;
@@ -1007,7 +1007,7 @@ internal partial class Module1
     /// Deletes through the deleter only when the pointer is non-null. The pointer is not cleared
     /// afterwards.
     /// </summary>
-    internal unsafe static void DisposeIu(std.TradeVectorPtr* a)
+    internal unsafe static void DisposeTradeVectorPtr(std.TradeVectorPtr* a)
     {
 
         ulong num = (ulong) (*((std.TradeVector**) a));
@@ -1018,7 +1018,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.TradeVector* GetIuPtr(std.TradeVectorPtr* a)
+    internal unsafe static std.TradeVector* GetTradeVectorPtr(std.TradeVectorPtr* a)
     {
         return *((std.TradeVector**) a);
     }
@@ -1027,7 +1027,7 @@ internal partial class Module1
     /// Gives up ownership: returns the pointer and zeroes the slot, so the later dispose does
     /// nothing.
     /// </summary>
-    internal unsafe static std.TradeVector* ReleaseIuPtr(std.TradeVectorPtr* a)
+    internal unsafe static std.TradeVector* ReleaseTradeVectorPtr(std.TradeVectorPtr* a)
     {
         std.TradeVector* result = *((std.TradeVector**) a);
 
@@ -1036,13 +1036,13 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.UserVectorPtr* AssignIvPtr(std.UserVectorPtr* a, std.UserVector* _Ptr)
+    internal unsafe static std.UserVectorPtr* AssignUserVectorPtr(std.UserVectorPtr* a, std.UserVector* _Ptr)
     {
         *((std.UserVector**) a) = _Ptr;
         return a;
     }
 
-    internal unsafe static void DisposeIv(std.UserVectorPtr* a)
+    internal unsafe static void DisposeUserVectorPtr(std.UserVectorPtr* a)
     {
 
         ulong num = (ulong) (*((std.UserVector**) a));
@@ -1053,12 +1053,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.UserVector* GetIvPtr(std.UserVectorPtr* a)
+    internal unsafe static std.UserVector* GetUserVectorPtr(std.UserVectorPtr* a)
     {
         return *((std.UserVector**) a);
     }
 
-    internal unsafe static std.UserVector* ReleaseIvPtr(std.UserVectorPtr* a)
+    internal unsafe static std.UserVector* ReleaseUserVectorPtr(std.UserVectorPtr* a)
     {
         std.UserVector* result = *((std.UserVector**) a);
 
@@ -1067,87 +1067,87 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static std.WideCharAllocator* GetDnSelf(std.WideCharAllocator* a)
+    internal unsafe static std.WideCharAllocator* GetWideCharAllocatorSelf(std.WideCharAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static std.WideCharWrapAllocator* AssignDqFromDp(std.Block* a, std.WideCharWrapAllocator* c)
+    internal unsafe static std.WideCharWrapAllocator* AssignWideCharWrapAllocatorFromBlock(std.Block* a, std.WideCharWrapAllocator* c)
     {
         return c;
     }
 
-    internal unsafe static void DestroyGx(std.UserVector* a)
+    internal unsafe static void DestroyUserVector(std.UserVector* a)
     {
         ReleaseUserVector(a);
     }
 
-    internal unsafe static std.UserAllocator* GetIwSelf(std.UserAllocator* a)
+    internal unsafe static std.UserAllocator* GetUserAllocatorSelf(std.UserAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static void DestroyIxIy(std.SequenceIterator* a, std.UserAllocatorWrap* A_0)
+    internal unsafe static void DestroySequenceIteratorUserAllocatorWrap(std.SequenceIterator* a, std.UserAllocatorWrap* A_0)
     {
 
     }
 
-    internal unsafe static std.UserAllocatorWrap* AssignIyFromIx(std.SequenceIterator* a, std.UserAllocatorWrap* c)
+    internal unsafe static std.UserAllocatorWrap* AssignUserAllocatorWrapFromSequenceIterator(std.SequenceIterator* a, std.UserAllocatorWrap* c)
     {
         return c;
     }
 
-    internal unsafe static std.UserAllocatorWrap* AssignIy(std.UserAllocatorWrap* a, std.UserAllocatorWrap* c)
+    internal unsafe static std.UserAllocatorWrap* AssignUserAllocatorWrap(std.UserAllocatorWrap* a, std.UserAllocatorWrap* c)
     {
         return c;
     }
 
-    internal unsafe static void AssignGy(std.UserDequeIteratorBase* a, std.UserDequeIteratorBase* A_0)
+    internal unsafe static void AssignUserDequeIteratorBase(std.UserDequeIteratorBase* a, std.UserDequeIteratorBase* A_0)
     {
 
     }
 
-    internal unsafe static MT4.UserRecord* GetUserRecordFromIl(std.UserDequeIterator* a)
+    internal unsafe static MT4.UserRecord* GetUserRecordFromUserDequeIterator(std.UserDequeIterator* a)
     {
 
-        MT4.UserRecord* result = GetUserRecordFromGy((std.UserDequeIteratorBase*) a);
+        MT4.UserRecord* result = GetUserRecordFromUserDequeIteratorBase((std.UserDequeIteratorBase*) a);
 
         return result;
     }
 
-    internal unsafe static void DestroyGz(std.TradeVector* a)
+    internal unsafe static void DestroyTradeVector(std.TradeVector* a)
     {
         ReleaseTradeVector(a);
     }
 
-    internal unsafe static std.TradeAllocator* GetJdSelf(std.TradeAllocator* a)
+    internal unsafe static std.TradeAllocator* GetTradeAllocatorSelf(std.TradeAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static void DestroyJeJf(std.SequenceNode* a, std.TradeAllocatorWrap* A_0)
+    internal unsafe static void DestroySequenceNodeTradeAllocatorWrap(std.SequenceNode* a, std.TradeAllocatorWrap* A_0)
     {
 
     }
 
-    internal unsafe static std.TradeAllocatorWrap* AssignJfFromJe(std.SequenceNode* a, std.TradeAllocatorWrap* c)
+    internal unsafe static std.TradeAllocatorWrap* AssignTradeAllocatorWrapFromSequenceNode(std.SequenceNode* a, std.TradeAllocatorWrap* c)
     {
         return c;
     }
 
-    internal unsafe static std.TradeAllocatorWrap* AssignJf(std.TradeAllocatorWrap* a, std.TradeAllocatorWrap* c)
+    internal unsafe static std.TradeAllocatorWrap* AssignTradeAllocatorWrap(std.TradeAllocatorWrap* a, std.TradeAllocatorWrap* c)
     {
         return c;
     }
 
-    internal unsafe static void AssignHa(std.TradeDequeIteratorBase* a, std.TradeDequeIteratorBase* A_0)
+    internal unsafe static void AssignTradeDequeIteratorBase(std.TradeDequeIteratorBase* a, std.TradeDequeIteratorBase* A_0)
     {
 
     }
 
-    internal unsafe static MT4.TradeRecord* GetTradeRecordFromIm(std.TradeDequeIterator* a)
+    internal unsafe static MT4.TradeRecord* GetTradeRecordFromTradeDequeIterator(std.TradeDequeIterator* a)
     {
-        MT4.TradeRecord* result = GetTradeRecordFromHa((std.TradeDequeIteratorBase*) a);
+        MT4.TradeRecord* result = GetTradeRecordFromTradeDequeIteratorBase((std.TradeDequeIteratorBase*) a);
         return result;
     }
 
@@ -1185,64 +1185,64 @@ internal partial class Module1
 
     }
 
-    internal unsafe static std.TradeVector* GetIuPointerValue(std.TradeVectorPtr* a)
+    internal unsafe static std.TradeVector* GetTradeVectorPtrPointerValue(std.TradeVectorPtr* a)
     {
         return *((std.TradeVector**) a);
     }
 
-    internal unsafe static std.TradeVectorPtrPair* AssignJnPtr(std.TradeVectorPtrPair* a, std.TradeVector* _Ptr)
+    internal unsafe static std.TradeVectorPtrPair* AssignTradeVectorPtrPair(std.TradeVectorPtrPair* a, std.TradeVector* _Ptr)
     {
         *((std.TradeVector**) a) = _Ptr;
         return a;
     }
 
-    internal unsafe static std.TradeVectorDeleter* CastJnToJm(std.TradeVectorPtrPair* a)
+    internal unsafe static std.TradeVectorDeleter* CastTradeVectorPtrPairToTradeVectorDeleter(std.TradeVectorPtrPair* a)
     {
         return (std.TradeVectorDeleter*) a;
     }
 
-    internal unsafe static std.UserVector* GetIvPointerValue(std.UserVectorPtr* a)
+    internal unsafe static std.UserVector* GetUserVectorPtrPointerValue(std.UserVectorPtr* a)
     {
         return *((std.UserVector**) a);
     }
 
-    internal unsafe static std.UserVectorPtrPair* AssignJpPtr(std.UserVectorPtrPair* a, std.UserVector* _Ptr)
+    internal unsafe static std.UserVectorPtrPair* AssignUserVectorPtrPair(std.UserVectorPtrPair* a, std.UserVector* _Ptr)
     {
         *((std.UserVector**) a) = _Ptr;
         return a;
     }
 
-    internal unsafe static std.UserVectorDeleter* CastJpToJo(std.UserVectorPtrPair* a)
+    internal unsafe static std.UserVectorDeleter* CastUserVectorPtrPairToUserVectorDeleter(std.UserVectorPtrPair* a)
     {
         return (std.UserVectorDeleter*) a;
     }
 
-    internal unsafe static std.TradeVector* ForwardGz(std.TradeVector* _Val)
+    internal unsafe static std.TradeVector* ForwardTradeVector(std.TradeVector* _Val)
     {
         return _Val;
     }
 
-    internal unsafe static std.UserVector* ForwardGx(std.UserVector* _Val)
+    internal unsafe static std.UserVector* ForwardUserVector(std.UserVector* _Val)
     {
         return _Val;
     }
 
-    internal unsafe static void ResetJcContainer(std.Sentinel* a)
+    internal unsafe static void ResetSentinelContainer(std.Sentinel* a)
     {
         ResetContainerBase((std._Container_base12*) a);
     }
 
-    internal unsafe static void ResetJjContainer(std.LockGuard* a)
+    internal unsafe static void ResetLockGuardContainer(std.LockGuard* a)
     {
         ResetContainerBase((std._Container_base12*) a);
     }
 
-    internal unsafe static std.WideCharWrapAllocator* GetDqSelf(std.WideCharWrapAllocator* a)
+    internal unsafe static std.WideCharWrapAllocator* GetWideCharWrapAllocatorSelf(std.WideCharWrapAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateDqBuffer(std.WideCharWrapAllocator* a, char* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateWideCharWrapAllocatorBuffer(std.WideCharWrapAllocator* a, char* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -1252,85 +1252,85 @@ internal partial class Module1
     /// Clears the container bookkeeping before deleting the block, then zeroes the pointer so a
     /// second call deletes null.
     /// </summary>
-    internal unsafe static void DisposeIx(std.SequenceIterator* a)
+    internal unsafe static void DisposeSequenceIterator(std.SequenceIterator* a)
     {
         ClearContainerBase((std._Container_base12*) a);
         delete(*(void**) a);
         *(long*) a = 0L;
     }
 
-    internal unsafe static std.UserAllocatorWrap* GetIySelf(std.UserAllocatorWrap* a)
+    internal unsafe static std.UserAllocatorWrap* GetUserAllocatorWrapSelf(std.UserAllocatorWrap* a)
     {
         return a;
     }
 
-    internal unsafe static std.UserAllocatorWrap* AssignIyFromIw(std.UserAllocatorWrap* a, std.UserAllocator* _Right)
+    internal unsafe static std.UserAllocatorWrap* AssignUserAllocatorWrapFromUserAllocator(std.UserAllocatorWrap* a, std.UserAllocator* _Right)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateIyUsers(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateUserAllocatorWrapUsers(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.UserAllocator* GetIwAllocator(std.UserAllocator* a, std.UserAllocator* _Al)
+    internal unsafe static std.UserAllocator* GetUserAllocator(std.UserAllocator* a, std.UserAllocator* _Al)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateJtUsers(std.UserPtrAllocatorWrap* a, MT4.UserRecord** _Ptr, ulong _Count)
+    internal unsafe static void DeallocateUserPtrAllocatorWrapUsers(std.UserPtrAllocatorWrap* a, MT4.UserRecord** _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void DisposeJe(std.SequenceNode* a)
+    internal unsafe static void DisposeSequenceNode(std.SequenceNode* a)
     {
         ClearContainerBase((std._Container_base12*) a);
         delete(*(void**) a);
         *(long*) a = 0L;
     }
 
-    internal unsafe static std.TradeAllocatorWrap* GetJfSelf(std.TradeAllocatorWrap* a)
+    internal unsafe static std.TradeAllocatorWrap* GetTradeAllocatorWrapSelf(std.TradeAllocatorWrap* a)
     {
         return a;
     }
 
-    internal unsafe static std.TradeAllocatorWrap* AssignJfFromJd(std.TradeAllocatorWrap* a, std.TradeAllocator* _Right)
+    internal unsafe static std.TradeAllocatorWrap* AssignTradeAllocatorWrapFromTradeAllocator(std.TradeAllocatorWrap* a, std.TradeAllocator* _Right)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateJfTrades(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateTradeAllocatorWrapTrades(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.TradeAllocator* GetJdAllocator(std.TradeAllocator* a, std.TradeAllocator* _Al)
+    internal unsafe static std.TradeAllocator* GetTradeAllocator(std.TradeAllocator* a, std.TradeAllocator* _Al)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateJvTrades(std.TradePtrAllocatorWrap* a, MT4.TradeRecord** _Ptr, ulong _Count)
+    internal unsafe static void DeallocateTradePtrAllocatorWrapTrades(std.TradePtrAllocatorWrap* a, MT4.TradeRecord** _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.TradeVectorDeleter* GetJmSelf(std.TradeVectorDeleter* a)
+    internal unsafe static std.TradeVectorDeleter* GetTradeVectorDeleterSelf(std.TradeVectorDeleter* a)
     {
         return a;
     }
 
-    internal unsafe static std.UserVectorDeleter* GetJoSelf(std.UserVectorDeleter* a)
+    internal unsafe static std.UserVectorDeleter* GetUserVectorDeleterSelf(std.UserVectorDeleter* a)
     {
         return a;
     }
 
-    internal unsafe static ulong GetCbMaxSize(std.WideString* a)
+    internal unsafe static ulong GetWideStringMaxSize(std.WideString* a)
     {
         // Half of the narrow-string maximum, less one, because each wide char takes 2 bytes.
         ulong result = 9223372036854775806uL;
@@ -1338,36 +1338,36 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static void DeallocateDnChars(std.WideCharAllocator* a, char* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateWideCharAllocatorChars(std.WideCharAllocator* a, char* _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.UserAllocator* AssignIwFromIw(std.UserAllocator* a, std.UserAllocator* c)
+    internal unsafe static std.UserAllocator* AssignUserAllocatorFromUserAllocator(std.UserAllocator* a, std.UserAllocator* c)
     {
         return c;
     }
 
     [SpecialName]
-    internal unsafe static std.UserAllocator* AssignIwCopy(std.UserAllocator* a, std.UserAllocator* A_0)
+    internal unsafe static std.UserAllocator* AssignUserAllocatorCopy(std.UserAllocator* a, std.UserAllocator* A_0)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateIwUsers(std.UserAllocator* a, MT4.UserRecord* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateUserAllocatorUsers(std.UserAllocator* a, MT4.UserRecord* _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void DeallocateJwUsers(std.UserPtrAllocator* a, MT4.UserRecord** _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateUserPtrAllocatorUsers(std.UserPtrAllocator* a, MT4.UserRecord** _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void AssignGyFromJc(std.UserDequeIteratorBase* a, std.Sentinel* _Pdeque)
+    internal unsafe static void AssignUserDequeIteratorBaseFromSentinel(std.UserDequeIteratorBase* a, std.Sentinel* _Pdeque)
     {
 
         if (_Pdeque != null)
@@ -1376,30 +1376,30 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.TradeAllocator* AssignJdFromJd(std.TradeAllocator* a, std.TradeAllocator* c)
+    internal unsafe static std.TradeAllocator* AssignTradeAllocatorFromTradeAllocator(std.TradeAllocator* a, std.TradeAllocator* c)
     {
         return c;
     }
 
     [SpecialName]
-    internal unsafe static std.TradeAllocator* AssignJdCopy(std.TradeAllocator* a, std.TradeAllocator* A_0)
+    internal unsafe static std.TradeAllocator* AssignTradeAllocatorCopy(std.TradeAllocator* a, std.TradeAllocator* A_0)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateJdTrades(std.TradeAllocator* a, MT4.TradeRecord* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateTradeAllocatorTrades(std.TradeAllocator* a, MT4.TradeRecord* _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void DeallocateJxTrades(std.TradePtrAllocator* a, MT4.TradeRecord** _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateTradePtrAllocatorTrades(std.TradePtrAllocator* a, MT4.TradeRecord** _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void AssignHaFromJj(std.TradeDequeIteratorBase* a, std.LockGuard* _Pdeque)
+    internal unsafe static void AssignTradeDequeIteratorBaseFromLockGuard(std.TradeDequeIteratorBase* a, std.LockGuard* _Pdeque)
     {
 
         if (_Pdeque != null)
@@ -1408,12 +1408,12 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.ProxyAllocatorWrap* GetJySelf(std.ProxyAllocatorWrap* a)
+    internal unsafe static std.ProxyAllocatorWrap* GetProxyAllocatorWrapSelf(std.ProxyAllocatorWrap* a)
     {
         return a;
     }
 
-    internal unsafe static std._Container_proxy* AllocateJyProxies(std.ProxyAllocatorWrap* a, ulong _Count)
+    internal unsafe static std._Container_proxy* AllocateProxyAllocatorWrapProxies(std.ProxyAllocatorWrap* a, ulong _Count)
     {
         void* result = null;
 
@@ -1437,13 +1437,13 @@ internal partial class Module1
         return (std._Container_proxy*) result;
     }
 
-    internal unsafe static void DeallocateJyProxies(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr, ulong _Count)
+    internal unsafe static void DeallocateProxyAllocatorWrapProxies(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static char* AllocateDqChars(std.WideCharWrapAllocator* a, ulong _Count)
+    internal unsafe static char* AllocateWideCharWrapAllocatorChars(std.WideCharWrapAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -1467,25 +1467,25 @@ internal partial class Module1
         return (char*) result;
     }
 
-    internal unsafe static ulong GetDqMaxSize(std.WideCharWrapAllocator* a)
+    internal unsafe static ulong GetWideCharWrapAllocatorMaxSize(std.WideCharWrapAllocator* a)
     {
         ulong result = 9223372036854775807uL;
 
         return result;
     }
 
-    internal unsafe static std.ProxyAllocator* GetJzSelf(std.ProxyAllocator* a)
+    internal unsafe static std.ProxyAllocator* GetProxyAllocatorSelf(std.ProxyAllocator* a)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateJzProxies(std.ProxyAllocator* a, std._Container_proxy* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateProxyAllocatorProxies(std.ProxyAllocator* a, std._Container_proxy* _Ptr, ulong __unnamed001)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std._Container_proxy* AllocateJzProxies(std.ProxyAllocator* a, ulong _Count)
+    internal unsafe static std._Container_proxy* AllocateProxyAllocatorProxies(std.ProxyAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -1507,7 +1507,7 @@ internal partial class Module1
         return (std._Container_proxy*) result;
     }
 
-    internal unsafe static char* AllocateDnChars(std.WideCharAllocator* a, ulong _Count)
+    internal unsafe static char* AllocateWideCharAllocatorChars(std.WideCharAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -1529,33 +1529,33 @@ internal partial class Module1
         return (char*) result;
     }
 
-    internal unsafe static ulong GetDnMaxSize(std.WideCharAllocator* _Al)
+    internal unsafe static ulong GetWideCharAllocatorMaxSize(std.WideCharAllocator* _Al)
     {
         ulong result = 9223372036854775807uL;
 
         return result;
     }
 
-    internal unsafe static std.SlotPair* InitDzString(std.SlotPair* a, char* _Parg, std._Container_base0* _Pstring)
+    internal unsafe static std.SlotPair* InitSlotPairString(std.SlotPair* a, char* _Parg, std._Container_base0* _Pstring)
     {
         *(char**) a = _Parg;
         return a;
     }
 
-    internal unsafe static ulong GetDnMaxCount(std.WideCharAllocator* a)
+    internal unsafe static ulong GetWideCharAllocatorMaxCount(std.WideCharAllocator* a)
     {
         ulong result = 9223372036854775807uL;
 
         return result;
     }
 
-    internal unsafe static std.ReverseCursor* InitArString(std.ReverseCursor* a, char* _Parg, std._Container_base0* _Pstring)
+    internal unsafe static std.ReverseCursor* InitReverseCursorString(std.ReverseCursor* a, char* _Parg, std._Container_base0* _Pstring)
     {
         *(char**) a = _Parg;
         return a;
     }
 
-    internal unsafe static long DiffArPointers(std.ReverseCursor* a, std.ReverseCursor* _Right)
+    internal unsafe static long DiffReverseCursorPointers(std.ReverseCursor* a, std.ReverseCursor* _Right)
     {
         long num = *(long*) a;
         long num2 = *(long*) _Right;
@@ -1564,7 +1564,7 @@ internal partial class Module1
         return num - num2 >> 1;
     }
 
-    internal unsafe static void AssignArNoop(std.ReverseCursor* a, std.ReverseCursor* A_0)
+    internal unsafe static void AssignReverseCursorNoop(std.ReverseCursor* a, std.ReverseCursor* A_0)
     {
 
     }
@@ -1674,24 +1674,24 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static std.WideString* ForwardCb(std.WideString* _Arg)
+    internal unsafe static std.WideString* ForwardWideString(std.WideString* _Arg)
     {
         return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysFalseIy(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
+    internal unsafe static bool AlwaysFalseUserAllocatorWrap(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
     {
         return false;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysFalseJf(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
+    internal unsafe static bool AlwaysFalseTradeAllocatorWrap(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
     {
         return false;
     }
 
-    internal unsafe static void ConstructDqRange(std.WideCharWrapAllocator* a, char** _Ptr, char** c)
+    internal unsafe static void ConstructWideCharWrapAllocatorRange(std.WideCharWrapAllocator* a, char** _Ptr, char** c)
     {
 
         void* ptr = (void*) _Ptr;
@@ -1718,7 +1718,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDqRange(std.WideCharWrapAllocator* a, char** _Ptr)
+    internal unsafe static void DestroyWideCharWrapAllocatorRange(std.WideCharWrapAllocator* a, char** _Ptr)
     {
 
     }
@@ -1728,47 +1728,47 @@ internal partial class Module1
         return _Val;
     }
 
-    internal unsafe static std.UserPtrAllocatorWrap* AssignJtFromIy(std.UserPtrAllocatorWrap* a, std.UserAllocatorWrap* _Right)
+    internal unsafe static std.UserPtrAllocatorWrap* AssignUserPtrAllocatorWrapFromUserAllocatorWrap(std.UserPtrAllocatorWrap* a, std.UserAllocatorWrap* _Right)
     {
         return a;
     }
 
-    internal unsafe static void DestroyIyUserRange(std.UserAllocatorWrap* a, MT4.UserRecord** _Ptr)
+    internal unsafe static void DestroyUserAllocatorWrapUserRange(std.UserAllocatorWrap* a, MT4.UserRecord** _Ptr)
     {
 
     }
 
-    internal unsafe static std.TradePtrAllocatorWrap* AssignJvFromJf(std.TradePtrAllocatorWrap* a, std.TradeAllocatorWrap* _Right)
+    internal unsafe static std.TradePtrAllocatorWrap* AssignTradePtrAllocatorWrapFromTradeAllocatorWrap(std.TradePtrAllocatorWrap* a, std.TradeAllocatorWrap* _Right)
     {
         return a;
     }
 
-    internal unsafe static void DestroyJfTradeRange(std.TradeAllocatorWrap* a, MT4.TradeRecord** _Ptr)
+    internal unsafe static void DestroyTradeAllocatorWrapTradeRange(std.TradeAllocatorWrap* a, MT4.TradeRecord** _Ptr)
     {
 
     }
 
-    internal unsafe static std.TradeVector* ForwardGzValue(std.TradeVector* _Val)
-    {
-        return _Val;
-    }
-
-    internal unsafe static std.UserVector* ForwardGxValue(std.UserVector* _Val)
+    internal unsafe static std.TradeVector* ForwardTradeVectorValue(std.TradeVector* _Val)
     {
         return _Val;
     }
 
-    internal unsafe static void DestroyIyUser(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr)
+    internal unsafe static std.UserVector* ForwardUserVectorValue(std.UserVector* _Val)
+    {
+        return _Val;
+    }
+
+    internal unsafe static void DestroyUserAllocatorWrapUser(std.UserAllocatorWrap* a, MT4.UserRecord* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJyProxy(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr)
+    internal unsafe static void DestroyProxyAllocatorWrapProxy(std.ProxyAllocatorWrap* a, std._Container_proxy* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJfTrade(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr)
+    internal unsafe static void DestroyTradeAllocatorWrapTrade(std.TradeAllocatorWrap* a, MT4.TradeRecord* _Ptr)
     {
 
     }
@@ -1817,7 +1817,7 @@ internal partial class Module1
         return (char*) result;
     }
 
-    internal unsafe static MT4.UserRecord* AllocateIyUsers(std.UserAllocatorWrap* a, ulong _Count)
+    internal unsafe static MT4.UserRecord* AllocateUserAllocatorWrapUsers(std.UserAllocatorWrap* a, ulong _Count)
     {
         void* result = null;
 
@@ -1841,7 +1841,7 @@ internal partial class Module1
         return (MT4.UserRecord*) result;
     }
 
-    internal unsafe static MT4.TradeRecord* AllocateJfTrades(std.TradeAllocatorWrap* a, ulong _Count)
+    internal unsafe static MT4.TradeRecord* AllocateTradeAllocatorWrapTrades(std.TradeAllocatorWrap* a, ulong _Count)
     {
         void* result = null;
 
@@ -1865,7 +1865,7 @@ internal partial class Module1
         return (MT4.TradeRecord*) result;
     }
 
-    internal unsafe static ulong GetGxMaxSize(std.UserVector* a)
+    internal unsafe static ulong GetUserVectorMaxSize(std.UserVector* a)
     {
         // Maximum element count for user vectors, tied to the 1120-byte record size.
         ulong result = 16470307208669242uL;
@@ -1873,7 +1873,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static MT4.UserRecord* AllocateIwUsers(std.UserAllocator* a, ulong _Count)
+    internal unsafe static MT4.UserRecord* AllocateUserAllocatorUsers(std.UserAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -1895,7 +1895,7 @@ internal partial class Module1
         return (MT4.UserRecord*) result;
     }
 
-    internal unsafe static MT4.UserRecord** AllocateJtUserPtrs(std.UserPtrAllocatorWrap* a, ulong _Count)
+    internal unsafe static MT4.UserRecord** AllocateUserPtrAllocatorWrapUserPtrs(std.UserPtrAllocatorWrap* a, ulong _Count)
     {
         void* result = null;
 
@@ -1919,7 +1919,7 @@ internal partial class Module1
         return (MT4.UserRecord**) result;
     }
 
-    internal unsafe static ulong GetGzMaxSize(std.TradeVector* a)
+    internal unsafe static ulong GetTradeVectorMaxSize(std.TradeVector* a)
     {
         // Maximum element count for trade vectors, tied to the 228-byte record size.
         ulong result = 80906772253112068uL;
@@ -1927,7 +1927,7 @@ internal partial class Module1
         return result;
     }
 
-    internal unsafe static MT4.TradeRecord* AllocateJdTrades(std.TradeAllocator* a, ulong _Count)
+    internal unsafe static MT4.TradeRecord* AllocateTradeAllocatorTrades(std.TradeAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -1949,7 +1949,7 @@ internal partial class Module1
         return (MT4.TradeRecord*) result;
     }
 
-    internal unsafe static MT4.TradeRecord** AllocateJvTradePtrs(std.TradePtrAllocatorWrap* a, ulong _Count)
+    internal unsafe static MT4.TradeRecord** AllocateTradePtrAllocatorWrapTradePtrs(std.TradePtrAllocatorWrap* a, ulong _Count)
     {
         void* result = null;
 
@@ -1971,14 +1971,14 @@ internal partial class Module1
         return (MT4.TradeRecord**) result;
     }
 
-    internal unsafe static ulong GetIyMaxSize(std.UserAllocatorWrap* a)
+    internal unsafe static ulong GetUserAllocatorWrapMaxSize(std.UserAllocatorWrap* a)
     {
         ulong result = 16470307208669242uL;
 
         return result;
     }
 
-    internal unsafe static MT4.UserRecord** AllocateJwUserPtrs(std.UserPtrAllocator* a, ulong _Count)
+    internal unsafe static MT4.UserRecord** AllocateUserPtrAllocatorUserPtrs(std.UserPtrAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -2000,14 +2000,14 @@ internal partial class Module1
         return (MT4.UserRecord**) result;
     }
 
-    internal unsafe static ulong GetJfMaxSize(std.TradeAllocatorWrap* a)
+    internal unsafe static ulong GetTradeAllocatorWrapMaxSize(std.TradeAllocatorWrap* a)
     {
         ulong result = 80906772253112068uL;
 
         return result;
     }
 
-    internal unsafe static MT4.TradeRecord** AllocateJxTradePtrs(std.TradePtrAllocator* a, ulong _Count)
+    internal unsafe static MT4.TradeRecord** AllocateTradePtrAllocatorTradePtrs(std.TradePtrAllocator* a, ulong _Count)
     {
         void* result = null;
 
@@ -2029,28 +2029,28 @@ internal partial class Module1
         return (MT4.TradeRecord**) result;
     }
 
-    internal unsafe static ulong GetIwMaxCount(std.UserAllocator* _Al)
+    internal unsafe static ulong GetUserAllocatorMaxCount(std.UserAllocator* _Al)
     {
         ulong result = 16470307208669242uL;
 
         return result;
     }
 
-    internal unsafe static ulong GetJdMaxCount(std.TradeAllocator* _Al)
+    internal unsafe static ulong GetTradeAllocatorMaxCount(std.TradeAllocator* _Al)
     {
         ulong result = 80906772253112068uL;
 
         return result;
     }
 
-    internal unsafe static ulong GetIwMaxSize(std.UserAllocator* a)
+    internal unsafe static ulong GetUserAllocatorMaxSize(std.UserAllocator* a)
     {
         ulong result = 16470307208669242uL;
 
         return result;
     }
 
-    internal unsafe static ulong GetJdMaxSize(std.TradeAllocator* a)
+    internal unsafe static ulong GetTradeAllocatorMaxSize(std.TradeAllocator* a)
     {
         ulong result = 80906772253112068uL;
 
@@ -2058,29 +2058,29 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualIy(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
+    internal unsafe static bool AlwaysEqualUserAllocatorWrap(std.UserAllocatorWrap* _Left, std.UserAllocatorWrap* _Right)
     {
         return true;
     }
 
-    internal unsafe static std.StreamHandle* CopyIgRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest)
+    internal unsafe static std.StreamHandle* CopyStreamHandleRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest)
     {
         std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
-        CopyIgRange(a, _First, _Last, _Dest, s);
+        CopyStreamHandleRange(a, _First, _Last, _Dest, s);
 
         return a;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualJf(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
+    internal unsafe static bool AlwaysEqualTradeAllocatorWrap(std.TradeAllocatorWrap* _Left, std.TradeAllocatorWrap* _Right)
     {
         return true;
     }
 
-    internal unsafe static std.WeakHandle* CopyIiRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest)
+    internal unsafe static std.WeakHandle* CopyWeakHandleRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest)
     {
         std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
-        CopyIiRange(a, _First, _Last, _Dest, s);
+        CopyWeakHandleRange(a, _First, _Last, _Dest, s);
 
         return a;
     }
@@ -2090,7 +2090,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static void ConstructDnRange(std.WideCharAllocator* _Al, char** _Ptr, char** a)
+    internal unsafe static void ConstructWideCharAllocatorRange(std.WideCharAllocator* _Al, char** _Ptr, char** a)
     {
 
         void* ptr = (void*) _Ptr;
@@ -2117,46 +2117,46 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDnRange(std.WideCharAllocator* _Al, char** _Ptr)
+    internal unsafe static void DestroyWideCharAllocatorRange(std.WideCharAllocator* _Al, char** _Ptr)
     {
 
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIlIteratorTag(std.UserDequeIterator* A_0, std.UserDequeIterator* A_1)
-    {
-        std._Nonscalar_ptr_iterator_tag result;
-
-        return result;
-    }
-
-    internal unsafe static std.UserPtrAllocator* ForwardJw(std.UserPtrAllocator* a, std.UserAllocator* A_0)
-    {
-        return a;
-    }
-
-    internal unsafe static void DestroyIwUserRange(std.UserAllocator* _Al, MT4.UserRecord** _Ptr)
-    {
-
-    }
-
-    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeImIteratorTag(std.TradeDequeIterator* A_0, std.TradeDequeIterator* A_1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeUserDequeIteratorTag(std.UserDequeIterator* A_0, std.UserDequeIterator* A_1)
     {
         std._Nonscalar_ptr_iterator_tag result;
 
         return result;
     }
 
-    internal unsafe static std.TradePtrAllocator* ForwardJx(std.TradePtrAllocator* a, std.TradeAllocator* A_0)
+    internal unsafe static std.UserPtrAllocator* ForwardUserPtrAllocator(std.UserPtrAllocator* a, std.UserAllocator* A_0)
     {
         return a;
     }
 
-    internal unsafe static void DestroyJdTradeRange(std.TradeAllocator* _Al, MT4.TradeRecord** _Ptr)
+    internal unsafe static void DestroyUserAllocatorUserRange(std.UserAllocator* _Al, MT4.UserRecord** _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyIwUser(std.UserAllocator* _Al, MT4.UserRecord* _Ptr)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeTradeDequeIteratorTag(std.TradeDequeIterator* A_0, std.TradeDequeIterator* A_1)
+    {
+        std._Nonscalar_ptr_iterator_tag result;
+
+        return result;
+    }
+
+    internal unsafe static std.TradePtrAllocator* ForwardTradePtrAllocator(std.TradePtrAllocator* a, std.TradeAllocator* A_0)
+    {
+        return a;
+    }
+
+    internal unsafe static void DestroyTradeAllocatorTradeRange(std.TradeAllocator* _Al, MT4.TradeRecord** _Ptr)
+    {
+
+    }
+
+    internal unsafe static void DestroyUserAllocatorUser(std.UserAllocator* _Al, MT4.UserRecord* _Ptr)
     {
 
     }
@@ -2166,22 +2166,22 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static void DestroyJzProxy(std.ProxyAllocator* _Al, std._Container_proxy* _Ptr)
+    internal unsafe static void DestroyProxyAllocatorProxy(std.ProxyAllocator* _Al, std._Container_proxy* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJdTrade(std.TradeAllocator* _Al, MT4.TradeRecord* _Ptr)
+    internal unsafe static void DestroyTradeAllocatorTrade(std.TradeAllocator* _Al, MT4.TradeRecord* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJtUserRange(MT4.UserRecord** _First, MT4.UserRecord** _Last, std.UserPtrAllocatorWrap* _Al)
+    internal unsafe static void DestroyUserPtrAllocatorWrapUserRange(MT4.UserRecord** _First, MT4.UserRecord** _Last, std.UserPtrAllocatorWrap* _Al)
     {
 
     }
 
-    internal unsafe static void DestroyJvTradeRange(MT4.TradeRecord** _First, MT4.TradeRecord** _Last, std.TradePtrAllocatorWrap* _Al)
+    internal unsafe static void DestroyTradePtrAllocatorWrapTradeRange(MT4.TradeRecord** _First, MT4.TradeRecord** _Last, std.TradePtrAllocatorWrap* _Al)
     {
 
     }
@@ -2274,9 +2274,9 @@ internal partial class Module1
         return (MT4.TradeRecord**) result;
     }
 
-    internal unsafe static std.WideString* CopyCbRange(std.WideString* a, ulong _Off, ulong _N0, std.WideString* _Right)
+    internal unsafe static std.WideString* CopyWideStringRange(std.WideString* a, ulong _Off, ulong _N0, std.WideString* _Right)
     {
-        std.WideString* result = CopyCbRange(a, _Off, _N0, _Right, 0uL, 18446744073709551615uL);
+        std.WideString* result = CopyWideStringRange(a, _Off, _N0, _Right, 0uL, 18446744073709551615uL);
 
         return result;
     }
@@ -2286,7 +2286,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void RotateIiRange(std.WeakHandle _First, std.WeakHandle _Mid, std.WeakHandle _Last, std.random_access_iterator_tag __unnamed003)
+    internal unsafe static void RotateWeakHandleRange(std.WeakHandle _First, std.WeakHandle _Mid, std.WeakHandle _Last, std.random_access_iterator_tag __unnamed003)
     {
 
         long* a = null;
@@ -2294,12 +2294,12 @@ internal partial class Module1
         RotateTradeRecords(_First, _Mid, _Last, a, a2);
     }
 
-    internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTagIl(std.random_access_iterator_tag* a, std.UserDequeIterator* A_0)
+    internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTagUserDequeIterator(std.random_access_iterator_tag* a, std.UserDequeIterator* A_0)
     {
         return a;
     }
 
-    internal unsafe static void RotateIgRange(std.StreamHandle _First, std.StreamHandle _Mid, std.StreamHandle _Last, std.random_access_iterator_tag __unnamed003)
+    internal unsafe static void RotateStreamHandleRange(std.StreamHandle _First, std.StreamHandle _Mid, std.StreamHandle _Last, std.random_access_iterator_tag __unnamed003)
     {
 
         long* a = null;
@@ -2313,12 +2313,12 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualIw(std.UserAllocator* A_0, std.UserAllocator* A_1)
+    internal unsafe static bool AlwaysEqualUserAllocator(std.UserAllocator* A_0, std.UserAllocator* A_1)
     {
         return true;
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIgIteratorTag(std.CountedHandle* A_0, std.StreamHandle* A_1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeStreamHandleIteratorTag(std.CountedHandle* A_0, std.StreamHandle* A_1)
     {
         std._Nonscalar_ptr_iterator_tag result;
 
@@ -2331,18 +2331,18 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal unsafe static bool AlwaysEqualJd(std.TradeAllocator* A_0, std.TradeAllocator* A_1)
+    internal unsafe static bool AlwaysEqualTradeAllocator(std.TradeAllocator* A_0, std.TradeAllocator* A_1)
     {
         return true;
     }
 
-    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeIiIteratorTag(std.BufferHandle* A_0, std.WeakHandle* A_1)
+    internal unsafe static std._Nonscalar_ptr_iterator_tag MakeWeakHandleIteratorTag(std.BufferHandle* A_0, std.WeakHandle* A_1)
     {
         std._Nonscalar_ptr_iterator_tag result;
         return result;
     }
 
-    internal unsafe static void ConstructDnRangeCopy(std.WideCharAllocator* a, char** _Ptr, char** c)
+    internal unsafe static void ConstructWideCharAllocatorRangeCopy(std.WideCharAllocator* a, char** _Ptr, char** c)
     {
 
         void* ptr = (void*) _Ptr;
@@ -2369,7 +2369,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static void DestroyDnRangeCopy(std.WideCharAllocator* a, char** _Ptr)
+    internal unsafe static void DestroyWideCharAllocatorRangeCopy(std.WideCharAllocator* a, char** _Ptr)
     {
 
     }
@@ -2379,7 +2379,7 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static void DestroyIwUserPtrRange(std.UserAllocator* a, MT4.UserRecord** _Ptr)
+    internal unsafe static void DestroyUserAllocatorUserPtrRange(std.UserAllocator* a, MT4.UserRecord** _Ptr)
     {
 
     }
@@ -2389,22 +2389,22 @@ internal partial class Module1
         return _Arg;
     }
 
-    internal unsafe static void DestroyJdTradePtrRange(std.TradeAllocator* a, MT4.TradeRecord** _Ptr)
+    internal unsafe static void DestroyTradeAllocatorTradePtrRange(std.TradeAllocator* a, MT4.TradeRecord** _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyIwUserSingle(std.UserAllocator* a, MT4.UserRecord* _Ptr)
+    internal unsafe static void DestroyUserAllocatorUserSingle(std.UserAllocator* a, MT4.UserRecord* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJzProxySingle(std.ProxyAllocator* a, std._Container_proxy* _Ptr)
+    internal unsafe static void DestroyProxyAllocatorProxySingle(std.ProxyAllocator* a, std._Container_proxy* _Ptr)
     {
 
     }
 
-    internal unsafe static void DestroyJdTradeSingle(std.TradeAllocator* a, MT4.TradeRecord* _Ptr)
+    internal unsafe static void DestroyTradeAllocatorTradeSingle(std.TradeAllocator* a, MT4.TradeRecord* _Ptr)
     {
 
     }
@@ -2466,14 +2466,14 @@ internal partial class Module1
 
     }
 
-    internal unsafe static MT4.UserRecord* GetUserRecordFromIg(std.StreamHandle* a)
+    internal unsafe static MT4.UserRecord* GetUserRecordFromStreamHandle(std.StreamHandle* a)
     {
         MT4.UserRecord* result = GetUserRecordFromCountedHandle((std.CountedHandle*) a);
 
         return result;
     }
 
-    internal unsafe static MT4.TradeRecord* GetTradeRecordFromIi(std.WeakHandle* a)
+    internal unsafe static MT4.TradeRecord* GetTradeRecordFromWeakHandle(std.WeakHandle* a)
     {
         MT4.TradeRecord* result = GetTradeRecordFromBufferHandle((std.BufferHandle*) a);
 
@@ -2500,17 +2500,17 @@ internal partial class Module1
         return null;
     }
 
-    internal unsafe static MT4.TradeRecord* GetNullTradeRecordFromIi(std.WeakHandle A_0)
+    internal unsafe static MT4.TradeRecord* GetNullTradeRecordFromWeakHandle(std.WeakHandle A_0)
     {
         return null;
     }
 
-    internal unsafe static long* GetNullLongPtrFromIg(std.StreamHandle A_0)
+    internal unsafe static long* GetNullLongPtrFromStreamHandle(std.StreamHandle A_0)
     {
         return null;
     }
 
-    internal unsafe static MT4.UserRecord* GetNullUserRecordFromIg(std.StreamHandle A_0)
+    internal unsafe static MT4.UserRecord* GetNullUserRecordFromStreamHandle(std.StreamHandle A_0)
     {
         return null;
     }
@@ -2816,7 +2816,7 @@ internal partial class Module1
         return GetDelegatesRef((PumpingDelegatesRef*)a);
     }
 
-    internal unsafe static std.SymbolInfoPtr* AssignKvPtr(std.SymbolInfoPtr* a, MT4.SymbolInfo* _Ptr)
+    internal unsafe static std.SymbolInfoPtr* AssignSymbolInfoPtr(std.SymbolInfoPtr* a, MT4.SymbolInfo* _Ptr)
     {
         *(MT4.SymbolInfo**) a = _Ptr;
         return a;
@@ -2826,7 +2826,7 @@ internal partial class Module1
     /// This slot is freed with FreeMemory, not delete. Storing memory from another allocator here
     /// breaks that pairing.
     /// </summary>
-    internal unsafe static void DisposeKv(std.SymbolInfoPtr* a)
+    internal unsafe static void DisposeSymbolInfoPtr(std.SymbolInfoPtr* a)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -2837,18 +2837,18 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static MT4.SymbolInfo* GetKvPtr(std.SymbolInfoPtr* a)
+    internal unsafe static MT4.SymbolInfo* GetSymbolInfoPtr(std.SymbolInfoPtr* a)
     {
         return *(MT4.SymbolInfo**) a;
     }
 
-    internal unsafe static std.IntArrayPtr* AssignKwPtr(std.IntArrayPtr* a, int* _Ptr)
+    internal unsafe static std.IntArrayPtr* AssignIntArrayPtr(std.IntArrayPtr* a, int* _Ptr)
     {
         *(int**) a = _Ptr;
         return a;
     }
 
-    internal unsafe static void DisposeKw(std.IntArrayPtr* a)
+    internal unsafe static void DisposeIntArrayPtr(std.IntArrayPtr* a)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -2859,18 +2859,18 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static int* GetKwElementAt(std.IntArrayPtr* a, ulong _Idx)
+    internal unsafe static int* GetIntArrayPtrElementAt(std.IntArrayPtr* a, ulong _Idx)
     {
         // Indexes 4-byte ints. Index 3 gives base + 12. There is no bounds check.
         return (int*) ((long) (_Idx * 4uL) + *(long*) a);
     }
 
-    internal unsafe static int* GetKwPtr(std.IntArrayPtr* a)
+    internal unsafe static int* GetIntArrayPtr(std.IntArrayPtr* a)
     {
         return *(int**) a;
     }
 
-    internal unsafe static std.TradeRecordPtr* AssignKxPtr(std.TradeRecordPtr* a, MT4.TradeRecord* _Ptr)
+    internal unsafe static std.TradeRecordPtr* AssignTradeRecordPtr(std.TradeRecordPtr* a, MT4.TradeRecord* _Ptr)
     {
         *(MT4.TradeRecord**) a = _Ptr;
         return a;
@@ -2879,7 +2879,7 @@ internal partial class Module1
     /// <summary>
     /// Trade record slots use delete, unlike the symbol and int slots, which use FreeMemory.
     /// </summary>
-    internal unsafe static void DisposeKx(std.TradeRecordPtr* a)
+    internal unsafe static void DisposeTradeRecordPtr(std.TradeRecordPtr* a)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -2890,7 +2890,7 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static MT4.TradeRecord* GetKxPtr(std.TradeRecordPtr* a)
+    internal unsafe static MT4.TradeRecord* GetTradeRecordPtr(std.TradeRecordPtr* a)
     {
         return *(MT4.TradeRecord**) a;
     }
@@ -2959,7 +2959,7 @@ internal partial class Module1
 
     }
 
-    internal unsafe static void DisposeKvB(std.SymbolInfoPtr* a)
+    internal unsafe static void DisposeSymbolInfoPtrB(std.SymbolInfoPtr* a)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -2970,13 +2970,13 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.SymbolInfoPtrPair* AssignKyPtr(std.SymbolInfoPtrPair* a, MT4.SymbolInfo* _Ptr)
+    internal unsafe static std.SymbolInfoPtrPair* AssignSymbolInfoPtrPair(std.SymbolInfoPtrPair* a, MT4.SymbolInfo* _Ptr)
     {
         *(MT4.SymbolInfo**) a = _Ptr;
         return a;
     }
 
-    internal unsafe static void DisposeKwB(std.IntArrayPtr* a)
+    internal unsafe static void DisposeIntArrayPtrB(std.IntArrayPtr* a)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -2987,25 +2987,25 @@ internal partial class Module1
         }
     }
 
-    internal unsafe static std.IntArrayPtrPair* AssignKzPtr(std.IntArrayPtrPair* a, int* _Ptr)
+    internal unsafe static std.IntArrayPtrPair* AssignIntArrayPtrPair(std.IntArrayPtrPair* a, int* _Ptr)
     {
         *(int**) a = _Ptr;
         return a;
     }
 
-    internal unsafe static void DeallocateLaTrade(std.TradeRecordDeleter* a, MT4.TradeRecord* _Ptr)
+    internal unsafe static void DeallocateTradeRecordDeleterTrade(std.TradeRecordDeleter* a, MT4.TradeRecord* _Ptr)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static std.TradeRecordPtrPair* AssignLbPtr(std.TradeRecordPtrPair* a, MT4.TradeRecord* _Ptr)
+    internal unsafe static std.TradeRecordPtrPair* AssignTradeRecordPtrPair(std.TradeRecordPtrPair* a, MT4.TradeRecord* _Ptr)
     {
         *(MT4.TradeRecord**) a = _Ptr;
         return a;
     }
 
-    internal unsafe static std.TradeRecordDeleter* CastLbToLa(std.TradeRecordPtrPair* a)
+    internal unsafe static std.TradeRecordDeleter* CastTradeRecordPtrPairToTradeRecordDeleter(std.TradeRecordPtrPair* a)
     {
         return (std.TradeRecordDeleter*) a;
     }
@@ -3070,39 +3070,39 @@ internal partial class Module1
         return pumpingDelegates;
     }
 
-    internal unsafe static std.SymbolInfoDeleter* ForwardLc(std.SymbolInfoDeleter* a)
+    internal unsafe static std.SymbolInfoDeleter* ForwardSymbolInfoDeleter(std.SymbolInfoDeleter* a)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateLcSymbol(std.SymbolInfoDeleter* a, MT4.SymbolInfo* _Ptr)
+    internal unsafe static void DeallocateSymbolInfoDeleterSymbol(std.SymbolInfoDeleter* a, MT4.SymbolInfo* _Ptr)
     {
 
         FreeMemory(_Ptr);
     }
 
-    internal unsafe static std.SymbolInfoDeleter* CastKyToLc(std.SymbolInfoPtrPair* a)
+    internal unsafe static std.SymbolInfoDeleter* CastSymbolInfoPtrPairToSymbolInfoDeleter(std.SymbolInfoPtrPair* a)
     {
         return (std.SymbolInfoDeleter*) a;
     }
 
-    internal unsafe static std.IntArrayDeleter* ForwardLd(std.IntArrayDeleter* a)
+    internal unsafe static std.IntArrayDeleter* ForwardIntArrayDeleter(std.IntArrayDeleter* a)
     {
         return a;
     }
 
-    internal unsafe static void DeallocateLdInt(std.IntArrayDeleter* a, int* _Ptr)
+    internal unsafe static void DeallocateIntArrayDeleterInt(std.IntArrayDeleter* a, int* _Ptr)
     {
 
         FreeMemory(_Ptr);
     }
 
-    internal unsafe static std.IntArrayDeleter* CastKzToLd(std.IntArrayPtrPair* a)
+    internal unsafe static std.IntArrayDeleter* CastIntArrayPtrPairToIntArrayDeleter(std.IntArrayPtrPair* a)
     {
         return (std.IntArrayDeleter*) a;
     }
 
-    internal unsafe static std.TradeRecordDeleter* ForwardLa(std.TradeRecordDeleter* a)
+    internal unsafe static std.TradeRecordDeleter* ForwardTradeRecordDeleter(std.TradeRecordDeleter* a)
     {
         return a;
     }
@@ -3289,7 +3289,7 @@ internal partial class Module1
         return 0;
     }
 
-    internal unsafe static std.IntArrayPtr* ResetKw(std.IntArrayPtr* a)
+    internal unsafe static std.IntArrayPtr* ResetIntArrayPtr(std.IntArrayPtr* a)
     {
 
         *((long*) a) = 0L;
@@ -3300,7 +3300,7 @@ internal partial class Module1
     /// Frees the old block before storing the new pointer. Passing the pointer already held frees
     /// it and then stores a dangling pointer.
     /// </summary>
-    internal unsafe static void ReplaceKwPtr(std.IntArrayPtr* a, int* _Ptr)
+    internal unsafe static void ReplaceIntArrayPtr(std.IntArrayPtr* a, int* _Ptr)
     {
 
         ulong num = (ulong) (*(long*) a);
@@ -3417,9 +3417,9 @@ internal partial class Module1
         IsInitialized = false;
     }
 
-    internal static void ResetInitStateA()
+    internal static void ResetModuleInitState()
     {
-        InitStateA = d.Progress.State.NotStarted;
+        ModuleInitState = d.Progress.State.NotStarted;
     }
 
     internal static void ResetInitStateC()
@@ -3442,7 +3442,7 @@ internal partial class Module1
     {
         // Records the message first so that, if default-domain initialisation throws, the load
         // failure reports this stage.
-        SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        SetErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         InitializeDefaultDomain();
     }
 
@@ -3452,7 +3452,7 @@ internal partial class Module1
     {
         // Records the message before registering, so a failure during registration is reported
         // against this stage.
-        SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load during registration for the unload events.\n");
+        SetErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load during registration for the unload events.\n");
         RegisterUnloadHandler(new EventHandler(OnDomainUnload));
     }
 
@@ -3527,14 +3527,14 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static d.LanguageSupport* InitLanguageSupportHandle(d.LanguageSupport* a)
     {
-        AllocateLxHandle((ErrorMessageRef*) a);
+        AllocateErrorMessageHandle((ErrorMessageRef*) a);
         return a;
     }
 
     [SecurityCritical]
     internal unsafe static void FreeLanguageSupportHandle(d.LanguageSupport* a)
     {
-        FreeLxHandle((ErrorMessageRef*) a);
+        FreeErrorMessageHandle((ErrorMessageRef*) a);
     }
 
     [SecurityCritical]
@@ -3551,7 +3551,7 @@ internal partial class Module1
         {
             // The message is set before any work starts. If InitializeModule throws, the caught
             // exception is reported with this text.
-            SetLxErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load.\n");
+            SetErrorMessage((ErrorMessageRef*) a, "The C++ module failed to load.\n");
             RuntimeHelpers.PrepareConstrainedRegions();
             try
             {
@@ -3572,17 +3572,17 @@ internal partial class Module1
                 HandleUnloadFailure(a, innerException);
             }
             // This always throws, so a failed load never returns normally to the caller.
-            ThrowModuleLoadExceptionWithInner(GetLxErrorMessage((ErrorMessageRef*) a), innerException);
+            ThrowModuleLoadExceptionWithInner(GetErrorMessage((ErrorMessageRef*) a), innerException);
         }
     }
 
     /// <summary>
     /// Creates an empty handle that later holds the load error text. It must be freed with
-    /// FreeLxHandle.
+    /// FreeErrorMessageHandle.
     /// </summary>
     [SecuritySafeCritical]
     [DebuggerStepThrough]
-    internal unsafe static ErrorMessageRef* AllocateLxHandle(ErrorMessageRef* a)
+    internal unsafe static ErrorMessageRef* AllocateErrorMessageHandle(ErrorMessageRef* a)
     {
 
         *(void**) a = GCHandle.ToIntPtr(GCHandle.Alloc(null)).ToPointer();
@@ -3591,7 +3591,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static void FreeLxHandle(ErrorMessageRef* a)
+    internal unsafe static void FreeErrorMessageHandle(ErrorMessageRef* a)
     {
 
         GCHandle val = (GCHandle) new IntPtr(*(void**) a);
@@ -3601,7 +3601,7 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    internal unsafe static ErrorMessageRef* SetLxErrorMessage(ErrorMessageRef* a, string t)
+    internal unsafe static ErrorMessageRef* SetErrorMessage(ErrorMessageRef* a, string t)
     {
 
         IntPtr v = new IntPtr(*(void**) a);
@@ -3611,7 +3611,7 @@ internal partial class Module1
     }
 
     [SecuritySafeCritical]
-    internal unsafe static string GetLxErrorMessage(ErrorMessageRef* a)
+    internal unsafe static string GetErrorMessage(ErrorMessageRef* a)
     {
 
 

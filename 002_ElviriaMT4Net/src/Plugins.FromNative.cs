@@ -31,7 +31,7 @@ namespace Elviria.MT4Net
         {
             fixed (TradeRecordNativeArray** vector = &m_trade_record_array)
             {
-                Module1.DisposeIu((std.TradeVectorPtr*) vector);
+                Module1.DisposeTradeVectorPtr((std.TradeVectorPtr*) vector);
             }
             m_trade_record_array = null;
         }
@@ -70,7 +70,7 @@ namespace Elviria.MT4Net
             /// <summary>
             /// A copy of the current record, owned by the returned wrapper.
             /// </summary>
-            unsafe TradeRecord IEnumerator<TradeRecord>.Current => new TradeRecord(Module1.CopyRecord(Module1.GetTradeRecordFromIm(&m_it->it), 0, 1));
+            unsafe TradeRecord IEnumerator<TradeRecord>.Current => new TradeRecord(Module1.CopyRecord(Module1.GetTradeRecordFromTradeDequeIterator(&m_it->it), 0, 1));
         }
     }
 }

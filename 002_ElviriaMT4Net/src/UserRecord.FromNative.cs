@@ -16,7 +16,7 @@ namespace Elviria.MT4Net
         {
             fixed (UserRecordNativeArray** vector = &m_user_record_array)
             {
-                Module1.DisposeIv((std.UserVectorPtr*) vector);
+                Module1.DisposeUserVectorPtr((std.UserVectorPtr*) vector);
             }
             m_user_record_array = null;
         }
@@ -55,7 +55,7 @@ namespace Elviria.MT4Net
             /// <summary>
             /// A copy of the current record, owned by the returned wrapper.
             /// </summary>
-            unsafe UserRecord IEnumerator<UserRecord>.Current => new UserRecord(Module1.CopyRecord(Module1.GetUserRecordFromIl(&m_it->it), 0, 1));
+            unsafe UserRecord IEnumerator<UserRecord>.Current => new UserRecord(Module1.CopyRecord(Module1.GetUserRecordFromUserDequeIterator(&m_it->it), 0, 1));
         }
     }
 }

@@ -29,7 +29,7 @@ public unsafe class MT4NetTests
     public void VectorArray_EnumeratesRecords_DisposeFreesOnce()
     {
         var vector = (UserRecordNativeArray*)Module1.@new((ulong)sizeof(UserRecordNativeArray));
-        vector->items.first = Module1.AllocateIwUsers(null, 2);
+        vector->items.first = Module1.AllocateUserAllocatorUsers(null, 2);
         vector->items.first[0].login = 1;
         vector->items.first[1].login = 2;
         vector->items.last = vector->items.end = vector->items.first + 2;
