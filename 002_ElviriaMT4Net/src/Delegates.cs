@@ -6,10 +6,7 @@ namespace Elviria.MT4Net
 
     public delegate void BulkTradesHandler(TradeRecord tradeRecord);
 
-    /// <summary>
-    /// The parameter receives a UserRecord even though it is named tradeRecord.
-    /// </summary>
-    public delegate void BulkUsersHandler(UserRecord tradeRecord);
+    public delegate void BulkUsersHandler(UserRecord userRecord);
 
     public delegate void GenericPumpingHandler();
 

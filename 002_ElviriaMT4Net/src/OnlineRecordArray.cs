@@ -12,7 +12,7 @@ namespace Elviria.MT4Net
         /// Native block holding every record of the array. It is null until filled and null again
         /// after Dispose.
         /// </summary>
-        private unsafe MT4.OnlineRecord* m_symbol_info_array;
+        private unsafe MT4.OnlineRecord* m_online_record_array;
 
         /// <summary>
         /// Record count. Length and the enumerator's bound both read it.
@@ -119,7 +119,7 @@ namespace Elviria.MT4Net
         unsafe public OnlineRecordArray()
         {
             // A new array is empty, with no block and zero records.
-            m_symbol_info_array = null;
+            m_online_record_array = null;
             m_array_size = 0;
         }
 
@@ -148,9 +148,9 @@ namespace Elviria.MT4Net
 
         unsafe private void ReleaseManagedResources()
         {
-            Module1.FreeMemory(m_symbol_info_array);
+            Module1.FreeMemory(m_online_record_array);
             // Nulled so that a second Dispose passes null instead of the freed address.
-            m_symbol_info_array = null;
+            m_online_record_array = null;
         }
 
         /// <summary>
@@ -158,8 +158,8 @@ namespace Elviria.MT4Net
         /// </summary>
         unsafe private void ReleaseUnmanagedResources()
         {
-            Module1.FreeMemory(m_symbol_info_array);
-            m_symbol_info_array = null;
+            Module1.FreeMemory(m_online_record_array);
+            m_online_record_array = null;
         }
     }
 }
