@@ -333,30 +333,22 @@ internal partial class Module1
 
     internal unsafe static sbyte* strrchr(sbyte* _Str, int _Ch)
     {
-        sbyte* result = FindNativeChar(_Str, _Ch);
-
-        return result;
+        return FindNativeChar(_Str, _Ch);
     }
 
     internal unsafe static tm* ConvertToUtcTm(long* _Time)
     {
-        tm* result = _gmtime64(_Time);
-
-        return result;
+        return _gmtime64(_Time);
     }
 
     internal unsafe static long GetTime64(long* _Time)
     {
-        long result = _time64(_Time);
-
-        return result;
+        return _time64(_Time);
     }
 
     internal static double hypot(double __unnamed000, double __unnamed001)
     {
-        double result = _hypot(__unnamed000, __unnamed001);
-
-        return result;
+        return _hypot(__unnamed000, __unnamed001);
     }
 
     [SpecialName]
@@ -519,9 +511,7 @@ internal partial class Module1
 
     internal unsafe static std.NarrowString* CopyStringBuffer(std.NarrowString* a, std.NarrowString* _Right)
     {
-        std.NarrowString* result = CopyStringBuffer(a, _Right, 0uL, 18446744073709551615uL);
-
-        return result;
+        return CopyStringBuffer(a, _Right, 0uL, 18446744073709551615uL);
     }
 
     internal unsafe static std.CharAllocator* GetDefaultAllocator(std.CharAllocator* a)
@@ -568,9 +558,7 @@ internal partial class Module1
     internal unsafe static ulong GetMaxStringSize(std.NarrowString* a)
     {
         // One below the all-ones value, so a length plus the terminator still fits in 64 bits.
-        ulong result = 18446744073709551614uL;
-
-        return result;
+        return 18446744073709551614uL;
     }
 
     internal unsafe static std.CharAllocator* CopyCharAllocator(std.CharAllocator* a, std.CharAllocator* c)
@@ -624,9 +612,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetCharWrapAllocatorMaxSize(std.CharWrapAllocator* a)
     {
-        ulong result = 18446744073709551615uL;
-
-        return result;
+        return 18446744073709551615uL;
     }
 
     internal unsafe static sbyte* AllocateCharAllocatorBuffer(std.CharAllocator* a, ulong _Count)
@@ -653,16 +639,12 @@ internal partial class Module1
 
     internal unsafe static ulong GetCharAllocatorMaxSize(std.CharAllocator* _Al)
     {
-        ulong result = 18446744073709551615uL;
-
-        return result;
+        return 18446744073709551615uL;
     }
 
     internal unsafe static ulong GetCharAllocatorMaxCount(std.CharAllocator* a)
     {
-        ulong result = 18446744073709551615uL;
-
-        return result;
+        return 18446744073709551615uL;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -695,7 +677,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -771,7 +753,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -803,7 +785,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -958,9 +940,7 @@ internal partial class Module1
     internal unsafe static CLogger* GetLogger()
     {
 
-        CLogger* result = GetLoggerInstance();
-
-        return result;
+        return GetLoggerInstance();
     }
 
     internal unsafe static void DestroyWideString(std.WideString* a)
@@ -1110,9 +1090,7 @@ internal partial class Module1
     internal unsafe static MT4.UserRecord* GetUserRecordFromUserDequeIterator(std.UserDequeIterator* a)
     {
 
-        MT4.UserRecord* result = GetUserRecordFromUserDequeIteratorBase((std.UserDequeIteratorBase*) a);
-
-        return result;
+        return GetUserRecordFromUserDequeIteratorBase((std.UserDequeIteratorBase*) a);
     }
 
     internal unsafe static void DestroyTradeVector(std.TradeVector* a)
@@ -1147,8 +1125,7 @@ internal partial class Module1
 
     internal unsafe static MT4.TradeRecord* GetTradeRecordFromTradeDequeIterator(std.TradeDequeIterator* a)
     {
-        MT4.TradeRecord* result = GetTradeRecordFromTradeDequeIteratorBase((std.TradeDequeIteratorBase*) a);
-        return result;
+        return GetTradeRecordFromTradeDequeIteratorBase((std.TradeDequeIteratorBase*) a);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -1178,8 +1155,7 @@ internal partial class Module1
     {
 
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         // The cast throws if the handle target is some other type. A null target yields null.
         return (IPumpingHandler) val.Target;
 
@@ -1333,9 +1309,7 @@ internal partial class Module1
     internal unsafe static ulong GetWideStringMaxSize(std.WideString* a)
     {
         // Half of the narrow-string maximum, less one, because each wide char takes 2 bytes.
-        ulong result = 9223372036854775806uL;
-
-        return result;
+        return 9223372036854775806uL;
     }
 
     internal unsafe static void DeallocateWideCharAllocatorChars(std.WideCharAllocator* a, char* _Ptr, ulong __unnamed001)
@@ -1469,9 +1443,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetWideCharWrapAllocatorMaxSize(std.WideCharWrapAllocator* a)
     {
-        ulong result = 9223372036854775807uL;
-
-        return result;
+        return 9223372036854775807uL;
     }
 
     internal unsafe static std.ProxyAllocator* GetProxyAllocatorSelf(std.ProxyAllocator* a)
@@ -1531,9 +1503,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetWideCharAllocatorMaxSize(std.WideCharAllocator* _Al)
     {
-        ulong result = 9223372036854775807uL;
-
-        return result;
+        return 9223372036854775807uL;
     }
 
     internal unsafe static std.SlotPair* InitSlotPairString(std.SlotPair* a, char* _Parg, std._Container_base0* _Pstring)
@@ -1544,9 +1514,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetWideCharAllocatorMaxCount(std.WideCharAllocator* a)
     {
-        ulong result = 9223372036854775807uL;
-
-        return result;
+        return 9223372036854775807uL;
     }
 
     internal unsafe static std.ReverseCursor* InitReverseCursorString(std.ReverseCursor* a, char* _Parg, std._Container_base0* _Pstring)
@@ -1574,9 +1542,7 @@ internal partial class Module1
 
         // strcpy_s needs the whole source, including its terminator, to fit in the 256 bytes.
         // Longer input is treated as an error by the runtime.
-        int result = strcpy_s((sbyte*) _Dest, 256uL, _Source);
-
-        return result;
+        return strcpy_s((sbyte*) _Dest, 256uL, _Source);
     }
 
     internal unsafe static int CopyToRecord12(b.Chars12* _Dest, sbyte* _Source, ulong _Count)
@@ -1584,89 +1550,67 @@ internal partial class Module1
 
         // Copies at most the given count and always terminates within the 12-byte field, so input
         // of up to 11 chars fits.
-        int result = strncpy_s((sbyte*) _Dest, 12uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 12uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord16(b.Chars16* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 16uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 16uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord64(b.Chars64* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 64uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 64uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord32(b.Chars32* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 32uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 32uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord128(b.Chars128* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 128uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 128uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord96(b.Chars96* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 96uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 96uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord48(b.Chars48* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 48uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 48uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord256Bounded(b.Chars256* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 256uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 256uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord4(b.Chars4* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 4uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 4uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord24(b.Chars24* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 24uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 24uL, _Source, _Count);
     }
 
     internal unsafe static int CopyToRecord512(b.Chars512* _Dest, sbyte* _Source, ulong _Count)
     {
 
-        int result = strncpy_s((sbyte*) _Dest, 512uL, _Source, _Count);
-
-        return result;
+        return strncpy_s((sbyte*) _Dest, 512uL, _Source, _Count);
     }
 
     internal unsafe static std.NarrowString* ForwardStringBuffer(std.NarrowString* _Arg)
@@ -1713,7 +1657,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -1868,9 +1812,7 @@ internal partial class Module1
     internal unsafe static ulong GetUserVectorMaxSize(std.UserVector* a)
     {
         // Maximum element count for user vectors, tied to the 1120-byte record size.
-        ulong result = 16470307208669242uL;
-
-        return result;
+        return 16470307208669242uL;
     }
 
     internal unsafe static MT4.UserRecord* AllocateUserAllocatorUsers(std.UserAllocator* a, ulong _Count)
@@ -1922,9 +1864,7 @@ internal partial class Module1
     internal unsafe static ulong GetTradeVectorMaxSize(std.TradeVector* a)
     {
         // Maximum element count for trade vectors, tied to the 228-byte record size.
-        ulong result = 80906772253112068uL;
-
-        return result;
+        return 80906772253112068uL;
     }
 
     internal unsafe static MT4.TradeRecord* AllocateTradeAllocatorTrades(std.TradeAllocator* a, ulong _Count)
@@ -1973,9 +1913,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetUserAllocatorWrapMaxSize(std.UserAllocatorWrap* a)
     {
-        ulong result = 16470307208669242uL;
-
-        return result;
+        return 16470307208669242uL;
     }
 
     internal unsafe static MT4.UserRecord** AllocateUserPtrAllocatorUserPtrs(std.UserPtrAllocator* a, ulong _Count)
@@ -2002,9 +1940,7 @@ internal partial class Module1
 
     internal unsafe static ulong GetTradeAllocatorWrapMaxSize(std.TradeAllocatorWrap* a)
     {
-        ulong result = 80906772253112068uL;
-
-        return result;
+        return 80906772253112068uL;
     }
 
     internal unsafe static MT4.TradeRecord** AllocateTradePtrAllocatorTradePtrs(std.TradePtrAllocator* a, ulong _Count)
@@ -2031,30 +1967,22 @@ internal partial class Module1
 
     internal unsafe static ulong GetUserAllocatorMaxCount(std.UserAllocator* _Al)
     {
-        ulong result = 16470307208669242uL;
-
-        return result;
+        return 16470307208669242uL;
     }
 
     internal unsafe static ulong GetTradeAllocatorMaxCount(std.TradeAllocator* _Al)
     {
-        ulong result = 80906772253112068uL;
-
-        return result;
+        return 80906772253112068uL;
     }
 
     internal unsafe static ulong GetUserAllocatorMaxSize(std.UserAllocator* a)
     {
-        ulong result = 16470307208669242uL;
-
-        return result;
+        return 16470307208669242uL;
     }
 
     internal unsafe static ulong GetTradeAllocatorMaxSize(std.TradeAllocator* a)
     {
-        ulong result = 80906772253112068uL;
-
-        return result;
+        return 80906772253112068uL;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2065,8 +1993,7 @@ internal partial class Module1
 
     internal unsafe static std.StreamHandle* CopyStreamHandleRange(std.StreamHandle* a, std.CountedHandle _First, std.CountedHandle _Last, std.StreamHandle _Dest)
     {
-        std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
-        CopyStreamHandleRange(a, _First, _Last, _Dest, s);
+        CopyStreamHandleRange(a, _First, _Last, _Dest, default(std._Nonscalar_ptr_iterator_tag));
 
         return a;
     }
@@ -2079,8 +2006,7 @@ internal partial class Module1
 
     internal unsafe static std.WeakHandle* CopyWeakHandleRange(std.WeakHandle* a, std.BufferHandle _First, std.BufferHandle _Last, std.WeakHandle _Dest)
     {
-        std._Nonscalar_ptr_iterator_tag s = default(std._Nonscalar_ptr_iterator_tag);
-        CopyWeakHandleRange(a, _First, _Last, _Dest, s);
+        CopyWeakHandleRange(a, _First, _Last, _Dest, default(std._Nonscalar_ptr_iterator_tag));
 
         return a;
     }
@@ -2112,7 +2038,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -2276,9 +2202,7 @@ internal partial class Module1
 
     internal unsafe static std.WideString* CopyWideStringRange(std.WideString* a, ulong _Off, ulong _N0, std.WideString* _Right)
     {
-        std.WideString* result = CopyWideStringRange(a, _Off, _N0, _Right, 0uL, 18446744073709551615uL);
-
-        return result;
+        return CopyWideStringRange(a, _Off, _N0, _Right, 0uL, 18446744073709551615uL);
     }
 
     internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTag(std.random_access_iterator_tag* a, std.TradeDequeIterator* A_0)
@@ -2289,9 +2213,7 @@ internal partial class Module1
     internal unsafe static void RotateWeakHandleRange(std.WeakHandle _First, std.WeakHandle _Mid, std.WeakHandle _Last, std.random_access_iterator_tag __unnamed003)
     {
 
-        long* a = null;
-        MT4.TradeRecord* a2 = null;
-        RotateTradeRecords(_First, _Mid, _Last, a, a2);
+        RotateTradeRecords(_First, _Mid, _Last, null, null);
     }
 
     internal unsafe static std.random_access_iterator_tag* ForwardRandomAccessTagUserDequeIterator(std.random_access_iterator_tag* a, std.UserDequeIterator* A_0)
@@ -2302,9 +2224,7 @@ internal partial class Module1
     internal unsafe static void RotateStreamHandleRange(std.StreamHandle _First, std.StreamHandle _Mid, std.StreamHandle _Last, std.random_access_iterator_tag __unnamed003)
     {
 
-        long* a = null;
-        MT4.UserRecord* a2 = null;
-        RotateUserRecords(_First, _Mid, _Last, a, a2);
+        RotateUserRecords(_First, _Mid, _Last, null, null);
     }
 
     internal unsafe static MT4.UserRecord* ForwardUserRecord(MT4.UserRecord* _Arg)
@@ -2364,7 +2284,7 @@ internal partial class Module1
             if (!flag)
             {
 
-                delete((void*) ptr, (void*) _Ptr);
+                delete(ptr, (void*) _Ptr);
             }
         }
     }
@@ -2417,7 +2337,7 @@ internal partial class Module1
     internal unsafe static MT4.UserRecord*** AssignUserRecordPtrRef(MT4.UserRecord*** _Dest, MT4.UserRecord** _Src)
     {
 
-        *((MT4.UserRecord***) _Dest) = _Src;
+        *_Dest = _Src;
         return _Dest;
     }
 
@@ -2446,7 +2366,7 @@ internal partial class Module1
     internal unsafe static MT4.TradeRecord*** AssignTradeRecordPtrRef(MT4.TradeRecord*** _Dest, MT4.TradeRecord** _Src)
     {
 
-        *((MT4.TradeRecord***) _Dest) = _Src;
+        *_Dest = _Src;
         return _Dest;
     }
 
@@ -2468,16 +2388,12 @@ internal partial class Module1
 
     internal unsafe static MT4.UserRecord* GetUserRecordFromStreamHandle(std.StreamHandle* a)
     {
-        MT4.UserRecord* result = GetUserRecordFromCountedHandle((std.CountedHandle*) a);
-
-        return result;
+        return GetUserRecordFromCountedHandle((std.CountedHandle*) a);
     }
 
     internal unsafe static MT4.TradeRecord* GetTradeRecordFromWeakHandle(std.WeakHandle* a)
     {
-        MT4.TradeRecord* result = GetTradeRecordFromBufferHandle((std.BufferHandle*) a);
-
-        return result;
+        return GetTradeRecordFromBufferHandle((std.BufferHandle*) a);
     }
 
     internal unsafe static MT4.UserRecord* ForwardUserRecordValue(MT4.UserRecord* _Arg)
@@ -2535,9 +2451,7 @@ internal partial class Module1
     internal static int ToUnixSecondsB(DateTime dt)
     {
         // Delegates to ToUnixSecondsA, with the same epoch and truncation.
-        int result = ToUnixSecondsA(dt);
-
-        return result;
+        return ToUnixSecondsA(dt);
     }
 
     /// <summary>
@@ -2952,8 +2866,7 @@ internal partial class Module1
     {
 
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         // Throws on a target of another type and returns null for an empty handle.
         return (PumpingDelegates) val.Target;
 
@@ -3115,8 +3028,7 @@ internal partial class Module1
     internal unsafe static PumpingHandlerRef* SetPumpingHandlerTarget(PumpingHandlerRef* a, IPumpingHandler t)
     {
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         val.Target = t;
         return a;
     }
@@ -3126,8 +3038,7 @@ internal partial class Module1
     internal unsafe static PumpingDelegatesRef* SetDelegatesTarget(PumpingDelegatesRef* a, PumpingDelegates t)
     {
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         val.Target = t;
         return a;
     }
@@ -3317,17 +3228,13 @@ internal partial class Module1
     {
 
         // The whole source must fit in 12 bytes, including the terminator.
-        int result = strcpy_s((sbyte*) _Dest, 12uL, _Source);
-
-        return result;
+        return strcpy_s((sbyte*) _Dest, 12uL, _Source);
     }
 
     internal unsafe static int CopyToRecord32Plain(b.Chars32* _Dest, sbyte* _Source)
     {
 
-        int result = strcpy_s((sbyte*) _Dest, 32uL, _Source);
-
-        return result;
+        return strcpy_s((sbyte*) _Dest, 32uL, _Source);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -3604,8 +3511,7 @@ internal partial class Module1
     internal unsafe static ErrorMessageRef* SetErrorMessage(ErrorMessageRef* a, string t)
     {
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         val.Target = t;
         return a;
     }
@@ -3615,8 +3521,7 @@ internal partial class Module1
     {
 
 
-        IntPtr v = new IntPtr(*(void**) a);
-        GCHandle val = (GCHandle) v;
+        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
         // Returns null if no message was ever set.
         return (string) val.Target;
 
@@ -3630,8 +3535,7 @@ internal partial class Module1
         // into a GCHandle value.
         if (ValueHandle != null)
         {
-            IntPtr ptr = new IntPtr(ValueHandle);
-            return GCHandle.FromIntPtr(ptr);
+            return GCHandle.FromIntPtr(new IntPtr(ValueHandle));
         }
         return null;
     }
@@ -3759,7 +3663,7 @@ internal partial class Module1
             IntPtr intPtr = Marshal.AllocHGlobal(256);
             // The begin pointer is stored encoded. Readers must decode it before use, and the end
             // pointer starts equal to it, meaning the list is empty.
-            OnExitBegin = (delegate*<void>*) (void*) EncodePointer(intPtr.ToPointer());
+            OnExitBegin = (delegate*<void>*) EncodePointer(intPtr.ToPointer());
             OnExitEnd = OnExitBegin;
             ExitListSize = 32uL;
             result = 1;
@@ -3778,7 +3682,7 @@ internal partial class Module1
         if (EnterAndCheckLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*) (void*) EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*) EncodePointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
