@@ -1145,8 +1145,8 @@ internal partial class Module1
 
         // The slot stores the GCHandle's IntPtr form, created with GCHandle.ToIntPtr by the init
         // helpers.
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Free();
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Free();
         *(long*) a = 0L;
     }
 
@@ -1155,9 +1155,9 @@ internal partial class Module1
     {
 
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
         // The cast throws if the handle target is some other type. A null target yields null.
-        return (IPumpingHandler) val.Target;
+        return (IPumpingHandler) handle.Target;
 
     }
 
@@ -2493,14 +2493,14 @@ internal partial class Module1
                 case 3:
                     // User data may be null. The handler then receives null rather than a wrapper,
                     // so handlers must accept null.
-                    UserRecord userRecord2 = null;
+                    UserRecord userRecord = null;
                     if (data != null)
                     {
                         // The wrapper is built over the native record pointer, which is only
                         // guaranteed for the duration of this callback.
-                        userRecord2 = new UserRecord((MT4.UserRecord*)data);
+                        userRecord = new UserRecord((MT4.UserRecord*)data);
                     }
-                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateUsers(userRecord2);
+                    GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateUsers(userRecord);
                     break;
                 case 4:
                     GetPumpingHandler((PumpingHandlerRef*) param).OnPumpingUpdateOnline();
@@ -2584,12 +2584,12 @@ internal partial class Module1
                 case 3:
                     if (GetDelegatesRef((PumpingDelegatesRef*) param).UsersHandler != null)
                     {
-                        UserRecord userRecord2 = null;
+                        UserRecord userRecord = null;
                         if (data != null)
                         {
-                            userRecord2 = new UserRecord((MT4.UserRecord*)data);
+                            userRecord = new UserRecord((MT4.UserRecord*)data);
                         }
-                        GetDelegatesRef((PumpingDelegatesRef*) param).UsersHandler(userRecord2);
+                        GetDelegatesRef((PumpingDelegatesRef*) param).UsersHandler(userRecord);
                     }
                     break;
                 case 4:
@@ -2856,8 +2856,8 @@ internal partial class Module1
     internal unsafe static void FreeDelegatesRef(PumpingDelegatesRef* a)
     {
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Free();
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Free();
         *(long*) a = 0L;
     }
 
@@ -2866,9 +2866,9 @@ internal partial class Module1
     {
 
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
         // Throws on a target of another type and returns null for an empty handle.
-        return (PumpingDelegates) val.Target;
+        return (PumpingDelegates) handle.Target;
 
     }
 
@@ -3028,8 +3028,8 @@ internal partial class Module1
     internal unsafe static PumpingHandlerRef* SetPumpingHandlerTarget(PumpingHandlerRef* a, IPumpingHandler t)
     {
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Target = t;
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Target = t;
         return a;
     }
 
@@ -3038,8 +3038,8 @@ internal partial class Module1
     internal unsafe static PumpingDelegatesRef* SetDelegatesTarget(PumpingDelegatesRef* a, PumpingDelegates t)
     {
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Target = t;
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Target = t;
         return a;
     }
 
@@ -3059,37 +3059,37 @@ internal partial class Module1
     /// </summary>
     internal static void UseWrapper()
     {
-        MT4Manager val = new MT4Manager();
-        if (val.Connect(CheckerServer()))
+        MT4Manager manager = new MT4Manager();
+        if (manager.Connect(CheckerServer()))
         {
-            if (val.Login(1, "MANAGER_PASSWORD"))
+            if (manager.Login(1, "MANAGER_PASSWORD"))
             {
                 Console.WriteLine("Logged in OK");
-                ConGroupArray val2 = val.GroupsGet();
-                IEnumerator<ConGroup> enumerator = val2.GetEnumerator();
-                while (enumerator.MoveNext())
+                ConGroupArray groups = manager.GroupsGet();
+                IEnumerator<ConGroup> groupEnumerator = groups.GetEnumerator();
+                while (groupEnumerator.MoveNext())
                 {
-                    ConGroup current = enumerator.Current;
-                    Console.WriteLine(current);
+                    ConGroup group = groupEnumerator.Current;
+                    Console.WriteLine(group);
                     Console.WriteLine("Begin Security Group Info");
-                    IEnumerator<GroupSecurity> enumerator2 = current.SecGroups.GetEnumerator();
-                    while (enumerator2.MoveNext())
+                    IEnumerator<GroupSecurity> securityEnumerator = group.SecGroups.GetEnumerator();
+                    while (securityEnumerator.MoveNext())
                     {
-                        GroupSecurity current2 = enumerator2.Current;
-                        Console.WriteLine(current2);
+                        GroupSecurity security = securityEnumerator.Current;
+                        Console.WriteLine(security);
                     }
                     Console.WriteLine("End Security Group Info\n");
-                    IEnumerator<GroupMargin> enumerator3 = current.SecMargins.GetEnumerator();
-                    while (enumerator3.MoveNext())
+                    IEnumerator<GroupMargin> marginEnumerator = group.SecMargins.GetEnumerator();
+                    while (marginEnumerator.MoveNext())
                     {
-                        GroupMargin current3 = enumerator3.Current;
-                        Console.WriteLine(current3);
+                        GroupMargin margin = marginEnumerator.Current;
+                        Console.WriteLine(margin);
                     }
                     // The margin section closes with the same marker text as the security section.
                     Console.WriteLine("End Security Group Info\n");
                 }
                 // The count is printed after the loop, so it appears only when login succeeded.
-                Console.WriteLine("Got " + val2.Length + " groups");
+                Console.WriteLine("Got " + groups.Length + " groups");
             }
             else
             {
@@ -3169,12 +3169,12 @@ internal partial class Module1
     internal static void useManagerCommands()
     {
         Console.WriteLine("Going to run some manager commands");
-        MT4Manager val = new MT4Manager();
-        if (!val.Connect(CheckerServer()))
+        MT4Manager manager = new MT4Manager();
+        if (!manager.Connect(CheckerServer()))
         {
             Console.WriteLine("Connection failed!");
         }
-        else if (!val.Login(1, "MANAGER_PASSWORD"))
+        else if (!manager.Login(1, "MANAGER_PASSWORD"))
         {
             Console.WriteLine("Login failed!");
         }
@@ -3182,12 +3182,12 @@ internal partial class Module1
         {
             Console.WriteLine("Good to go!");
             // Loads margin levels for one named group and prints how many came back.
-            MarginLevelArray val2 = MT4ManagerExtensions.LoadGroupMargin(val, "demoforex");
-            Console.WriteLine("Got data: {0}", (object)val2.Length);
+            MarginLevelArray marginLevels = MT4ManagerExtensions.LoadGroupMargin(manager, "demoforex");
+            Console.WriteLine("Got data: {0}", (object)marginLevels.Length);
             string text = "<St><Ver>1</Ver><Cmd>MLOGIN_REQ</Cmd><Own>LogonDataManager</Own><UID>UID_PLACEHOLDER</UID>" + "<MLog>17894</MLog><Pwd>MANAGER_PASSWORD</Pwd></St>";
             // Sends the raw command string through the extension method and prints the reply as
             // text.
-            Console.WriteLine(MT4ManagerExtensions.GenericExternalStringCommand(val, text));
+            Console.WriteLine(MT4ManagerExtensions.GenericExternalStringCommand(manager, text));
         }
     }
 
@@ -3501,8 +3501,8 @@ internal partial class Module1
     internal unsafe static void FreeErrorMessageHandle(ErrorMessageRef* a)
     {
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Free();
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Free();
         *(long*) a = 0L;
     }
 
@@ -3511,8 +3511,8 @@ internal partial class Module1
     internal unsafe static ErrorMessageRef* SetErrorMessage(ErrorMessageRef* a, string t)
     {
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
-        val.Target = t;
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
+        handle.Target = t;
         return a;
     }
 
@@ -3521,9 +3521,9 @@ internal partial class Module1
     {
 
 
-        GCHandle val = (GCHandle) new IntPtr(*(void**) a);
+        GCHandle handle = (GCHandle) new IntPtr(*(void**) a);
         // Returns null if no message was ever set.
-        return (string) val.Target;
+        return (string) handle.Target;
 
     }
 
