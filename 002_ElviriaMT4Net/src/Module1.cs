@@ -61,7 +61,7 @@ internal partial class Module1
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??0id@locale@std@@QEAA@_K@Z", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern std.locale.id* AllocateLocaleId(std.locale.id* p0, ulong p1);
+    internal unsafe static extern std.locale.id* AllocateLocaleId(std.locale.id* id, ulong value);
 
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?_Xbad_alloc@std@@YAXXZ", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -71,72 +71,72 @@ internal partial class Module1
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "perror", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void WriteErrorText(sbyte* p0);
+    internal unsafe static extern void WriteErrorText(sbyte* message);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fflush", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int fflush(_iobuf* p0);
+    internal unsafe static extern int fflush(_iobuf* stream);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fwrite", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern ulong fwrite(void* p0, ulong p1, ulong p2, _iobuf* p3);
+    internal unsafe static extern ulong fwrite(void* buffer, ulong size, ulong count, _iobuf* stream);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_fileno", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int _fileno(_iobuf* p0);
+    internal unsafe static extern int _fileno(_iobuf* stream);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_filelength", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern int _filelength(int p0);
+    internal static extern int _filelength(int fd);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fopen", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern _iobuf* fopen(sbyte* p0, sbyte* p1);
+    internal unsafe static extern _iobuf* fopen(sbyte* filename, sbyte* mode);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fclose", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int fclose(_iobuf* p0);
+    internal unsafe static extern int fclose(_iobuf* stream);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetModuleFileNameA", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern uint GetModuleFileNameA(HINSTANCE__* p0, sbyte* p1, uint p2);
+    internal unsafe static extern uint GetModuleFileNameA(HINSTANCE__* module, sbyte* filename, uint size);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_ftime64", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void _ftime64(__timeb64* p0);
+    internal unsafe static extern void _ftime64(__timeb64* timeptr);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void FreeNativeString(sbyte* p0);
+    internal unsafe static extern void FreeNativeString(sbyte* block);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern sbyte* CreateNativeBuffer(int p0);
+    internal unsafe static extern sbyte* CreateNativeBuffer(int size);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern sbyte* CreateZeroedNativeBuffer(int p0);
+    internal unsafe static extern sbyte* CreateZeroedNativeBuffer(int size);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void* @new(ulong p0);
+    internal unsafe static extern void* @new(ulong size);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxUnregisterExceptionObject", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void __CxxUnregisterExceptionObject(void* p0, int p1);
+    internal unsafe static extern void __CxxUnregisterExceptionObject(void* storage, int rethrow);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxQueryExceptionSize", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -146,92 +146,92 @@ internal partial class Module1
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxDetectRethrow", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int __CxxDetectRethrow(void* p0);
+    internal unsafe static extern int __CxxDetectRethrow(void* exceptionPointers);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxRegisterExceptionObject", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int __CxxRegisterExceptionObject(void* p0, void* p1);
+    internal unsafe static extern int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__CxxExceptionFilter", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+    internal unsafe static extern int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjectives, void* buffer);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_exception_copy", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern std.exception* ChainExceptions(std.exception* p0, std.exception* p1);
+    internal unsafe static extern std.exception* ChainExceptions(std.exception* from, std.exception* to);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_CxxThrowException", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+    internal unsafe static extern void _CxxThrowException(void* exceptionObject, _s__ThrowInfo* throwInfo);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void FreeMemory(void* p0);
+    internal unsafe static extern void FreeMemory(void* block);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "memmove", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void* memmove(void* p0, void* p1, ulong p2);
+    internal unsafe static extern void* memmove(void* dest, void* src, ulong count);
 
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__ExceptionPtrCopy", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void __ExceptionPtrCopy(void* p0, void* p1);
+    internal unsafe static extern void __ExceptionPtrCopy(void* dest, void* src);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "free", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void delete(void* p0);
+    internal unsafe static extern void delete(void* block);
 
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__std_exception_destroy", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void DisposeException(std.exception* p0);
+    internal unsafe static extern void DisposeException(std.exception* exception);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_hypot", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern double _hypot(double p0, double p1);
+    internal static extern double _hypot(double x, double y);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_time64", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern long _time64(long* p0);
+    internal unsafe static extern long _time64(long* destTime);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_gmtime64", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern tm* _gmtime64(long* p0);
+    internal unsafe static extern tm* _gmtime64(long* sourceTime);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strrchr", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern sbyte* FindNativeChar(sbyte* p0, int p1);
+    internal unsafe static extern sbyte* FindNativeChar(sbyte* str, int ch);
 
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??0_Container_base12@std@@QEAA@XZ", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern std._Container_base12* InitContainerBase(std._Container_base12* p0);
+    internal unsafe static extern std._Container_base12* InitContainerBase(std._Container_base12* container);
 
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "??1_Container_base12@std@@QEAA@XZ", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void ResetContainerBase(std._Container_base12* p0);
+    internal unsafe static extern void ResetContainerBase(std._Container_base12* container);
 
     [DllImport("msvcp140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "?_Orphan_all@_Container_base12@std@@QEAAXXZ", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void ClearContainerBase(std._Container_base12* p0);
+    internal unsafe static extern void ClearContainerBase(std._Container_base12* container);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strncpy_s", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int strncpy_s(sbyte* p0, ulong p1, sbyte* p2, ulong p3);
+    internal unsafe static extern int strncpy_s(sbyte* dest, ulong destSize, sbyte* src, ulong count);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "GetCurrentThreadId", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -241,32 +241,32 @@ internal partial class Module1
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fread", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern ulong fread(void* p0, ulong p1, ulong p2, _iobuf* p3);
+    internal unsafe static extern ulong fread(void* buffer, ulong size, ulong count, _iobuf* stream);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "fopen_s", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int fopen_s(_iobuf** p0, sbyte* p1, sbyte* p2);
+    internal unsafe static extern int fopen_s(_iobuf** stream, sbyte* filename, sbyte* mode);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "strcpy_s", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int strcpy_s(sbyte* p0, ulong p1, sbyte* p2);
+    internal unsafe static extern int strcpy_s(sbyte* dest, ulong destSize, sbyte* src);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_gmtime32_s", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int _gmtime32_s(tm* p0, int* p1);
+    internal unsafe static extern int _gmtime32_s(tm* tmDest, int* sourceTime);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "WideCharToMultiByte", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int WideCharToMultiByte(uint p0, uint p1, char* p2, int p3, sbyte* p4, int p5, sbyte* p6, int* p7);
+    internal unsafe static extern int WideCharToMultiByte(uint codePage, uint flags, char* wideCharStr, int wideCharCount, sbyte* multiByteStr, int multiByteCount, sbyte* defaultChar, int* usedDefaultChar);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "malloc", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern void* AllocateMemory(ulong p0);
+    internal unsafe static extern void* AllocateMemory(ulong size);
 
     [DllImport("ws2_32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "WSACleanup", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -276,27 +276,27 @@ internal partial class Module1
     [DllImport("ws2_32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "WSAStartup", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int WSAStartup(ushort p0, WSAData* p1);
+    internal unsafe static extern int WSAStartup(ushort versionRequested, WSAData* wsaData);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "LoadLibraryA", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* p0);
+    internal unsafe static extern HINSTANCE__* LoadLibraryA(sbyte* fileName);
 
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "FreeLibrary", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int FreeLibrary(HINSTANCE__* p0);
+    internal unsafe static extern int FreeLibrary(HINSTANCE__* module);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "wcscpy_s", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int wcscpy_s(char* p0, ulong p1, char* p2);
+    internal unsafe static extern int wcscpy_s(char* dest, ulong destSize, char* src);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_time32", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int _time32(int* p0);
+    internal unsafe static extern int _time32(int* destTime);
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -305,7 +305,7 @@ internal partial class Module1
     [DllImport("msvcrt", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_amsg_exit", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void _amsg_exit(int p0);
+    internal static extern void _amsg_exit(int errorNumber);
 
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
@@ -314,7 +314,7 @@ internal partial class Module1
     [DllImport("kernel32", CallingConvention = CallingConvention.Cdecl, EntryPoint = "Sleep", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern void Sleep(uint p0);
+    internal static extern void Sleep(uint milliseconds);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "_cexit", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -324,7 +324,7 @@ internal partial class Module1
     [DllImport("vcruntime140", CallingConvention = CallingConvention.Cdecl, EntryPoint = "__FrameUnwindFilter", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
-    internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+    internal unsafe static extern int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
     [DllImport("ucrtbase", CallingConvention = CallingConvention.Cdecl, EntryPoint = "terminate", SetLastError = true)]
     [MethodImpl(MethodImplOptions.PreserveSig)]
@@ -346,9 +346,9 @@ internal partial class Module1
         return _time64(_Time);
     }
 
-    internal static double hypot(double __unnamed000, double __unnamed001)
+    internal static double hypot(double x, double y)
     {
-        return _hypot(__unnamed000, __unnamed001);
+        return _hypot(x, y);
     }
 
     [SpecialName]
@@ -864,9 +864,9 @@ internal partial class Module1
     /// Bit 0 of the flags selects whether the memory is freed as well as destroyed. Without it,
     /// only the address is returned.
     /// </summary>
-    internal unsafe static void* DeleteUserDequeIteratorBaseWithFlags(std.UserDequeIteratorBase* a, uint A_0)
+    internal unsafe static void* DeleteUserDequeIteratorBaseWithFlags(std.UserDequeIteratorBase* a, uint flags)
     {
-        if ((A_0 & 1u) != 0u)
+        if ((flags & 1u) != 0u)
         {
             delete((void*) a);
         }
@@ -884,9 +884,9 @@ internal partial class Module1
 
     }
 
-    internal unsafe static void* DeleteTradeDequeIteratorBaseWithFlags(std.TradeDequeIteratorBase* a, uint A_0)
+    internal unsafe static void* DeleteTradeDequeIteratorBaseWithFlags(std.TradeDequeIteratorBase* a, uint flags)
     {
-        if ((A_0 & 1u) != 0u)
+        if ((flags & 1u) != 0u)
         {
             delete((void*) a);
         }
@@ -903,12 +903,12 @@ internal partial class Module1
 
     }
 
-    internal unsafe static void* DeleteManagerWithFlags(Elviria.MT4Net.CManager* a, uint A_0)
+    internal unsafe static void* DeleteManagerWithFlags(Elviria.MT4Net.CManager* a, uint flags)
     {
         // The manager is always disposed. Memory is freed only when bit 0 is set.
         DisposeManager(a);
 
-        if ((A_0 & 1u) != 0u)
+        if ((flags & 1u) != 0u)
         {
             delete((void*) a);
         }
@@ -916,14 +916,14 @@ internal partial class Module1
         return (void*) a;
     }
 
-    internal unsafe static void* DeletePumpingHandlerWithFlags(Elviria.MT4Net.PumpingHandler* a, uint A_0)
+    internal unsafe static void* DeletePumpingHandlerWithFlags(Elviria.MT4Net.PumpingHandler* a, uint flags)
     {
 
         // Releases the handle first, so the GC-held handler is no longer referenced before the
         // memory goes away.
         DisposeReferenceHandle((msclr.ReferenceHandle*) a);
 
-        if ((A_0 & 1u) != 0u)
+        if ((flags & 1u) != 0u)
         {
             delete((void*) a);
         }
