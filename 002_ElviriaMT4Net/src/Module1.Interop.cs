@@ -533,9 +533,9 @@ internal partial class Module1
     /// The module's start: the default-domain stage, then the unload registration, whose handler
     /// then runs the exit work.
     /// </summary>
-    internal unsafe static void InitializeModule(d.LanguageSupport* a)
+    internal unsafe static void InitializeModule(ModuleSupport.LanguageSupport* a)
     {
-        ModuleInitState = d.Progress.State.Started;
+        ModuleInitState = ModuleSupport.Progress.State.Started;
         if (IsDefaultDomain())
         {
             FailAppDomainInit(a);
@@ -543,7 +543,7 @@ internal partial class Module1
         FailUnloadRegistration(a);
         UnloadRequested = 1;
         IsInitialized = true;
-        ModuleInitState = d.Progress.State.Finished;
+        ModuleInitState = ModuleSupport.Progress.State.Finished;
     }
 
     internal static void InitializeDefaultDomain()

@@ -11,16 +11,16 @@ using Elviria.MT4Net;
 internal partial class Module1
 {
     [FixedAddressValueType]
-    internal static d.Progress.State ModuleInitState;
+    internal static ModuleSupport.Progress.State ModuleInitState;
 
     [FixedAddressValueType]
     internal static bool IsInitialized;
 
     [FixedAddressValueType]
-    internal static d.Progress.State InitStateB;
+    internal static ModuleSupport.Progress.State InitStateB;
 
     [FixedAddressValueType]
-    internal static d.Progress.State InitStateC;
+    internal static ModuleSupport.Progress.State InitStateC;
 
     [FixedAddressValueType]
     internal static int ExitSignaled;
@@ -29,7 +29,7 @@ internal partial class Module1
     internal static int UnloadRequested;
 
     [FixedAddressValueType]
-    internal static d.Progress.State InitStateD;
+    internal static ModuleSupport.Progress.State InitStateD;
 
     [FixedAddressValueType]
     internal static ulong __exit_list_size_app_domain;
@@ -1537,7 +1537,7 @@ internal partial class Module1
 
     }
 
-    internal unsafe static int CopyToRecord256(b.Chars256* _Dest, sbyte* _Source)
+    internal unsafe static int CopyToRecord256(CharBuffers.Chars256* _Dest, sbyte* _Source)
     {
 
         // strcpy_s needs the whole source, including its terminator, to fit in the 256 bytes.
@@ -1545,7 +1545,7 @@ internal partial class Module1
         return strcpy_s((sbyte*) _Dest, 256uL, _Source);
     }
 
-    internal unsafe static int CopyToRecord12(b.Chars12* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord12(CharBuffers.Chars12* _Dest, sbyte* _Source, ulong _Count)
     {
 
         // Copies at most the given count and always terminates within the 12-byte field, so input
@@ -1553,61 +1553,61 @@ internal partial class Module1
         return strncpy_s((sbyte*) _Dest, 12uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord16(b.Chars16* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord16(CharBuffers.Chars16* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 16uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord64(b.Chars64* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord64(CharBuffers.Chars64* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 64uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord32(b.Chars32* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord32(CharBuffers.Chars32* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 32uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord128(b.Chars128* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord128(CharBuffers.Chars128* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 128uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord96(b.Chars96* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord96(CharBuffers.Chars96* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 96uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord48(b.Chars48* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord48(CharBuffers.Chars48* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 48uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord256Bounded(b.Chars256* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord256Bounded(CharBuffers.Chars256* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 256uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord4(b.Chars4* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord4(CharBuffers.Chars4* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 4uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord24(b.Chars24* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord24(CharBuffers.Chars24* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 24uL, _Source, _Count);
     }
 
-    internal unsafe static int CopyToRecord512(b.Chars512* _Dest, sbyte* _Source, ulong _Count)
+    internal unsafe static int CopyToRecord512(CharBuffers.Chars512* _Dest, sbyte* _Source, ulong _Count)
     {
 
         return strncpy_s((sbyte*) _Dest, 512uL, _Source, _Count);
@@ -3224,14 +3224,14 @@ internal partial class Module1
         *(int**) a = _Ptr;
     }
 
-    internal unsafe static int CopyToRecord12Plain(b.Chars12* _Dest, sbyte* _Source)
+    internal unsafe static int CopyToRecord12Plain(CharBuffers.Chars12* _Dest, sbyte* _Source)
     {
 
         // The whole source must fit in 12 bytes, including the terminator.
         return strcpy_s((sbyte*) _Dest, 12uL, _Source);
     }
 
-    internal unsafe static int CopyToRecord32Plain(b.Chars32* _Dest, sbyte* _Source)
+    internal unsafe static int CopyToRecord32Plain(CharBuffers.Chars32* _Dest, sbyte* _Source)
     {
 
         return strcpy_s((sbyte*) _Dest, 32uL, _Source);
@@ -3266,22 +3266,22 @@ internal partial class Module1
 
     internal static void ThrowNestedLoadException(Exception innerException, Exception nestedException)
     {
-        throw new d.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
+        throw new ModuleSupport.ModuleLoadExceptionHandlerException("A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n", innerException, nestedException);
     }
 
     internal static void ThrowModuleLoadException(string errorMessage)
     {
-        throw new d.ModuleLoadException(errorMessage);
+        throw new ModuleSupport.ModuleLoadException(errorMessage);
     }
 
     internal static void ThrowModuleLoadExceptionWithInner(string errorMessage, Exception innerException)
     {
-        throw new d.ModuleLoadException(errorMessage, innerException);
+        throw new ModuleSupport.ModuleLoadException(errorMessage, innerException);
     }
 
     internal static void RegisterUnloadHandler(EventHandler handler)
     {
-        d.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
+        ModuleSupport.ModuleUninitializer._ModuleUninitializer.AddHandler(handler);
     }
 
     [SecuritySafeCritical]
@@ -3326,26 +3326,26 @@ internal partial class Module1
 
     internal static void ResetModuleInitState()
     {
-        ModuleInitState = d.Progress.State.NotStarted;
+        ModuleInitState = ModuleSupport.Progress.State.NotStarted;
     }
 
     internal static void ResetInitStateC()
     {
-        InitStateC = d.Progress.State.NotStarted;
+        InitStateC = ModuleSupport.Progress.State.NotStarted;
     }
 
     internal static void ResetInitStateD()
     {
-        InitStateD = d.Progress.State.NotStarted;
+        InitStateD = ModuleSupport.Progress.State.NotStarted;
     }
 
     internal static void ResetInitStateB()
     {
-        InitStateB = d.Progress.State.NotStarted;
+        InitStateB = ModuleSupport.Progress.State.NotStarted;
     }
 
     [SecurityCritical]
-    internal unsafe static void FailAppDomainInit(d.LanguageSupport* a)
+    internal unsafe static void FailAppDomainInit(ModuleSupport.LanguageSupport* a)
     {
         // Records the message first so that, if default-domain initialisation throws, the load
         // failure reports this stage.
@@ -3355,7 +3355,7 @@ internal partial class Module1
 
     [DebuggerStepThrough]
     [SecurityCritical]
-    internal unsafe static void FailUnloadRegistration(d.LanguageSupport* a)
+    internal unsafe static void FailUnloadRegistration(ModuleSupport.LanguageSupport* a)
     {
         // Records the message before registering, so a failure during registration is reported
         // against this stage.
@@ -3412,7 +3412,7 @@ internal partial class Module1
     [SecurityCritical]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
-    internal unsafe static void HandleUnloadFailure(d.LanguageSupport* a, Exception innerException)
+    internal unsafe static void HandleUnloadFailure(ModuleSupport.LanguageSupport* a, Exception innerException)
     {
         try
         {
@@ -3432,14 +3432,14 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal unsafe static d.LanguageSupport* InitLanguageSupportHandle(d.LanguageSupport* a)
+    internal unsafe static ModuleSupport.LanguageSupport* InitLanguageSupportHandle(ModuleSupport.LanguageSupport* a)
     {
         AllocateErrorMessageHandle((ErrorMessageRef*) a);
         return a;
     }
 
     [SecurityCritical]
-    internal unsafe static void FreeLanguageSupportHandle(d.LanguageSupport* a)
+    internal unsafe static void FreeLanguageSupportHandle(ModuleSupport.LanguageSupport* a)
     {
         FreeErrorMessageHandle((ErrorMessageRef*) a);
     }
@@ -3447,7 +3447,7 @@ internal partial class Module1
     [SecurityCritical]
     [DebuggerStepThrough]
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    internal unsafe static void LoadNativeModule(d.LanguageSupport* a)
+    internal unsafe static void LoadNativeModule(ModuleSupport.LanguageSupport* a)
     {
         bool flag = false;
         // The increment sits in the finally block of a constrained region, so a thread abort
@@ -3693,7 +3693,7 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static ModuleHandle GetThisModuleHandle()
     {
-        return typeof(d.ThisModule).Module.ModuleHandle;
+        return typeof(ModuleSupport.ThisModule).Module.ModuleHandle;
     }
 
     [DebuggerStepThrough]

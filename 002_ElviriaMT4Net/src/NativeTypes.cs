@@ -80,8 +80,8 @@ namespace std
     public unsafe struct TradeVector { public MT4.TradeRecord* first, last, end; }
     public unsafe struct UserVectorPtr { public UserVector* ptr; } public unsafe struct UserVectorPtrPair { public UserVector* ptr; } public unsafe struct UserVectorDeleter { public UserVector* ptr; }
     public unsafe struct TradeVectorPtr { public TradeVector* ptr; } public unsafe struct TradeVectorPtrPair { public TradeVector* ptr; } public unsafe struct TradeVectorDeleter { public TradeVector* ptr; }
-    public unsafe struct UserDequeIteratorBase { public void* parent; public MT4.UserRecord* current; } public struct UserDequeIterator { public UserDequeIteratorBase b; }
-    public unsafe struct TradeDequeIteratorBase { public void* parent; public MT4.TradeRecord* current; } public struct TradeDequeIterator { public TradeDequeIteratorBase b; }
+    public unsafe struct UserDequeIteratorBase { public void* parent; public MT4.UserRecord* current; } public struct UserDequeIterator { public UserDequeIteratorBase iteratorBase; }
+    public unsafe struct TradeDequeIteratorBase { public void* parent; public MT4.TradeRecord* current; } public struct TradeDequeIterator { public TradeDequeIteratorBase iteratorBase; }
     public unsafe struct SymbolInfoPtr { public MT4.SymbolInfo* ptr; } public unsafe struct SymbolInfoPtrPair { public MT4.SymbolInfo* ptr; } public unsafe struct SymbolInfoDeleter { public MT4.SymbolInfo* ptr; }
     public unsafe struct IntArrayPtr { public int* ptr; } public unsafe struct IntArrayPtrPair { public int* ptr; } public unsafe struct IntArrayDeleter { public int* ptr; }
     public unsafe struct TradeRecordPtr { public MT4.TradeRecord* ptr; } public unsafe struct TradeRecordPtrPair { public MT4.TradeRecord* ptr; } public unsafe struct TradeRecordDeleter { public MT4.TradeRecord* ptr; }
@@ -111,7 +111,7 @@ namespace msclr.interop.details
     public unsafe struct MarshalHandle { public void* buffer; }
 }
 
-namespace b
+namespace CharBuffers
 {
     public unsafe struct Chars4 { public fixed sbyte c[4]; } public unsafe struct Chars12 { public fixed sbyte c[12]; } public unsafe struct Chars16 { public fixed sbyte c[16]; }
     public unsafe struct Chars24 { public fixed sbyte c[24]; } public unsafe struct Chars32 { public fixed sbyte c[32]; } public unsafe struct Chars48 { public fixed sbyte c[48]; }
@@ -119,7 +119,7 @@ namespace b
     public unsafe struct Chars256 { public fixed sbyte c[256]; } public unsafe struct Chars512 { public fixed sbyte c[512]; }
 }
 
-namespace d
+namespace ModuleSupport
 {
     /// <summary>8-byte GCHandle slot holding the module-load error text.</summary>
     public struct LanguageSupport { public nint handle; }

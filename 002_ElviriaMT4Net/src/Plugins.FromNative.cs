@@ -27,7 +27,7 @@ namespace Elviria.MT4Net
         /// <summary>
         /// Frees the native vector with its records; a second call does nothing.
         /// </summary>
-        private unsafe void cht()
+        private unsafe void DestroyNative()
         {
             fixed (TradeRecordNativeArray** vector = &m_trade_record_array)
             {
@@ -39,9 +39,9 @@ namespace Elviria.MT4Net
         /// <summary>
         /// The finalize path frees the same.
         /// </summary>
-        private void chu()
+        private void FinalizeNative()
         {
-            cht();
+            DestroyNative();
         }
 
         private unsafe int RecordCount => m_trade_record_array == null ? 0 : (int) (m_trade_record_array->items.last - m_trade_record_array->items.first);
@@ -61,9 +61,9 @@ namespace Elviria.MT4Net
                 if (m_it == null)
                 {
                     m_it = (TradeRecordNativeIterator*) Module1.@new((ulong) sizeof(TradeRecordNativeIterator));
-                    m_it->it.b.parent = m_infos.m_trade_record_array;
+                    m_it->it.iteratorBase.parent = m_infos.m_trade_record_array;
                 }
-                m_it->it.b.current = m_infos.m_trade_record_array->items.first + m_index;
+                m_it->it.iteratorBase.current = m_infos.m_trade_record_array->items.first + m_index;
                 return true;
             }
 

@@ -419,11 +419,11 @@ namespace Elviria.MT4Net
         {
             if (b)
             {
-                cht();
+                DestroyNative();
             }
             else
             {
-                chu();
+                FinalizeNative();
             }
         }
 

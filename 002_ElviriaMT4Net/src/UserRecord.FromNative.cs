@@ -12,7 +12,7 @@ namespace Elviria.MT4Net
         /// <summary>
         /// Frees the native vector with its records; a second call does nothing.
         /// </summary>
-        private unsafe void chd()
+        private unsafe void DestroyNative()
         {
             fixed (UserRecordNativeArray** vector = &m_user_record_array)
             {
@@ -24,9 +24,9 @@ namespace Elviria.MT4Net
         /// <summary>
         /// The finalize path frees the same.
         /// </summary>
-        private void che()
+        private void FinalizeNative()
         {
-            chd();
+            DestroyNative();
         }
 
         private unsafe int RecordCount => m_user_record_array == null ? 0 : (int) (m_user_record_array->items.last - m_user_record_array->items.first);
@@ -46,9 +46,9 @@ namespace Elviria.MT4Net
                 if (m_it == null)
                 {
                     m_it = (UserRecordNativeIterator*) Module1.@new((ulong) sizeof(UserRecordNativeIterator));
-                    m_it->it.b.parent = m_infos.m_user_record_array;
+                    m_it->it.iteratorBase.parent = m_infos.m_user_record_array;
                 }
-                m_it->it.b.current = m_infos.m_user_record_array->items.first + m_index;
+                m_it->it.iteratorBase.current = m_infos.m_user_record_array->items.first + m_index;
                 return true;
             }
 

@@ -101,11 +101,11 @@ namespace Elviria.MT4Net
 	    {
 	        if (b)
 	        {
-	            chd();
+	            DestroyNative();
 	        }
 	        else
 	        {
-	            che();
+	            FinalizeNative();
 	        }
 	    }
 
