@@ -358,7 +358,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void* @new(ulong __unnamed000, void* _Where)
+    internal unsafe static void* @new(ulong _Size, void* _Where)
     {
 
         return _Where;
@@ -572,7 +572,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DeallocateCharAllocatorBuffer(std.CharAllocator* a, sbyte* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateCharAllocatorBuffer(std.CharAllocator* a, sbyte* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -1312,7 +1312,7 @@ internal partial class Module1
         return 9223372036854775806uL;
     }
 
-    internal unsafe static void DeallocateWideCharAllocatorChars(std.WideCharAllocator* a, char* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateWideCharAllocatorChars(std.WideCharAllocator* a, char* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -1329,13 +1329,13 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DeallocateUserAllocatorUsers(std.UserAllocator* a, MT4.UserRecord* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateUserAllocatorUsers(std.UserAllocator* a, MT4.UserRecord* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void DeallocateUserPtrAllocatorUsers(std.UserPtrAllocator* a, MT4.UserRecord** _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateUserPtrAllocatorUsers(std.UserPtrAllocator* a, MT4.UserRecord** _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -1361,13 +1361,13 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DeallocateTradeAllocatorTrades(std.TradeAllocator* a, MT4.TradeRecord* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateTradeAllocatorTrades(std.TradeAllocator* a, MT4.TradeRecord* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
     }
 
-    internal unsafe static void DeallocateTradePtrAllocatorTrades(std.TradePtrAllocator* a, MT4.TradeRecord** _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateTradePtrAllocatorTrades(std.TradePtrAllocator* a, MT4.TradeRecord** _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -1451,7 +1451,7 @@ internal partial class Module1
         return a;
     }
 
-    internal unsafe static void DeallocateProxyAllocatorProxies(std.ProxyAllocator* a, std._Container_proxy* _Ptr, ulong __unnamed001)
+    internal unsafe static void DeallocateProxyAllocatorProxies(std.ProxyAllocator* a, std._Container_proxy* _Ptr, ulong _Count)
     {
 
         delete((void*) _Ptr);
@@ -3111,7 +3111,7 @@ internal partial class Module1
     /// Prints a label per event code and ignores the other arguments. Codes outside 0 to 15 print
     /// nothing.
     /// </summary>
-    internal unsafe static void PumpingNotify(int code, int __unnamed001, void* __unnamed002, void* param)
+    internal unsafe static void PumpingNotify(int code, int type, void* data, void* param)
     {
         switch (code)
         {
