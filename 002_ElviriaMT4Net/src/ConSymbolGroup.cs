@@ -40,7 +40,6 @@ namespace Elviria.MT4Net
 		/// Either path frees the same record, so the outcome does not depend on how disposal was
 		/// reached.
 		/// </summary>
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)
@@ -119,7 +118,6 @@ namespace Elviria.MT4Net
 			m_con_symbol_group_array = null;
 		}
 
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)

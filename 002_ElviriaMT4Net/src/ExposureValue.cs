@@ -25,7 +25,6 @@ namespace Elviria.MT4Net
             return m_exposure_value;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -48,7 +48,6 @@ namespace Elviria.MT4Net
 		/// Both branches free the same record. The flag only says whether Dispose was called
 		/// directly.
 		/// </summary>
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)
@@ -126,7 +125,6 @@ namespace Elviria.MT4Net
 			m_group_security_array = null;
 		}
 
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)

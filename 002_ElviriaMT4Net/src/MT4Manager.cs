@@ -32,7 +32,6 @@ namespace Elviria.MT4Net
             return ErrorDescription((int)code);
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             // Dispose() always takes this branch. The other branch runs only when called with

@@ -49,12 +49,10 @@ internal partial class Module1
     [DllImport("KERNEL32.dll", EntryPoint = "DecodePointer")]
     [SecurityCritical]
     [SuppressUnmanagedCodeSecurity]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public unsafe static extern void* DecodePointer(void* Ptr);
 
     [DllImport("KERNEL32.dll", EntryPoint = "EncodePointer")]
     [SuppressUnmanagedCodeSecurity]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [SecurityCritical]
     public unsafe static extern void* EncodePointer(void* Ptr);
 
@@ -3389,8 +3387,6 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
-    [PrePrepareMethod]
     internal static void OnDomainUnload(object source, EventArgs arguments)
     {
         // Runs the exit work at most once per domain. The exchange lets only the first caller past
@@ -3410,7 +3406,6 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     [DebuggerStepThrough]
     internal unsafe static void HandleUnloadFailure(ModuleSupport.LanguageSupport* a, Exception innerException)
     {
@@ -3446,7 +3441,6 @@ internal partial class Module1
 
     [SecurityCritical]
     [DebuggerStepThrough]
-    [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     internal unsafe static void LoadNativeModule(ModuleSupport.LanguageSupport* a)
     {
         bool flag = false;

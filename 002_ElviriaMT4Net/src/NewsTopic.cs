@@ -22,7 +22,6 @@ namespace Elviria.MT4Net
             return m_news_topic;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -41,7 +41,6 @@ namespace Elviria.MT4Net
             m_plugin_info = null;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -97,7 +96,6 @@ namespace Elviria.MT4Net
             m_con_plugin = null;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -153,7 +151,6 @@ namespace Elviria.MT4Net
             m_plugin = null;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -243,7 +240,6 @@ namespace Elviria.MT4Net
             return m_config_array;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -364,7 +360,6 @@ namespace Elviria.MT4Net
             m_group_command_info = null;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -414,7 +409,6 @@ namespace Elviria.MT4Net
             m_trade_record_array = s_array;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -540,7 +534,6 @@ namespace Elviria.MT4Net
         /// Both branches delete the same record. The flag only marks whether Dispose was called
         /// directly.
         /// </summary>
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)

@@ -26,7 +26,6 @@ namespace Elviria.MT4Net
             return m_rate_info;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -61,7 +61,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_con_plugin_params);
 			this.m_con_plugin_params = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -155,7 +154,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_group_margin);
 			this.m_group_margin = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -204,7 +202,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_group_margin_array);
 			this.m_group_margin_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -285,7 +282,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_daily_report);
 			this.m_daily_report = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -334,7 +330,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_daily_report_array);
 			this.m_daily_report_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -408,7 +403,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_con_group);
 			this.m_con_group = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -457,7 +451,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_con_group_array);
 			this.m_con_group_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -530,7 +523,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_symbol_info);
 			this.m_symbol_info = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -579,7 +571,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_symbol_info_array);
 			this.m_symbol_info_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -652,7 +643,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_con_symbol);
 			this.m_con_symbol = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -701,7 +691,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_con_symbol_array);
 			this.m_con_symbol_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -778,7 +767,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_margin_level);
 			this.m_margin_level = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -827,7 +815,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_margin_level_array);
 			this.m_margin_level_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -900,7 +887,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_symbol_summary);
 			this.m_symbol_summary = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -949,7 +935,6 @@ namespace Elviria.MT4Net {
 			Native.FreeMemory(this.m_symbol_summary_array);
 			this.m_symbol_summary_array = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();
@@ -1026,7 +1011,6 @@ namespace Elviria.MT4Net {
 			Native.delete(this.m_online_record);
 			this.m_online_record = null;
 		}
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing) {
 			if (disposing) {
 				this.ReleaseOnDispose();

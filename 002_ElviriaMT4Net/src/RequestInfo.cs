@@ -18,7 +18,6 @@ namespace Elviria.MT4Net
             set { *((int*)m_request_info) = value; }
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

@@ -120,7 +120,6 @@ namespace Elviria.MT4Net
             m_array_size = 0;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         unsafe protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing)

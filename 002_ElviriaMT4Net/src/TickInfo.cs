@@ -41,7 +41,6 @@ namespace Elviria.MT4Net
 		/// Both branches release the same record. The flag only tells an explicit Dispose (true)
 		/// apart from a call without it (false).
 		/// </summary>
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)
@@ -114,7 +113,6 @@ namespace Elviria.MT4Net
 			m_tick_info_array = null;
 		}
 
-		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 		{
 			if (b)

@@ -71,7 +71,6 @@ namespace Elviria.MT4Net
         /// Both branches delete the same record. The flag only records whether Dispose was called
         /// directly.
         /// </summary>
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)

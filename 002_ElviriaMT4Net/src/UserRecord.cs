@@ -46,7 +46,6 @@ namespace Elviria.MT4Net
             m_user_record = null;
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
         {
             if (b)
@@ -96,7 +95,6 @@ namespace Elviria.MT4Net
 	        m_user_record_array = s_array;
 	    }
 
-	    [HandleProcessCorruptedStateExceptions]
 	    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
 	    {
 	        if (b)
