@@ -40,9 +40,9 @@ namespace Elviria.MT4Net
 		/// Either path frees the same record, so the outcome does not depend on how disposal was
 		/// reached.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -118,9 +118,9 @@ namespace Elviria.MT4Net
 			m_con_symbol_group_array = null;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -181,7 +181,7 @@ namespace Elviria.MT4Net
 			/// <summary>
 			/// Nothing to release, because the records belong to the array.
 			/// </summary>
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 			}
 

@@ -48,9 +48,9 @@ namespace Elviria.MT4Net
 		/// Both branches free the same record. The flag only says whether Dispose was called
 		/// directly.
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -125,9 +125,9 @@ namespace Elviria.MT4Net
 			m_group_security_array = null;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -186,7 +186,7 @@ namespace Elviria.MT4Net
 				m_index = -1;
 			}
 
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 			}
 

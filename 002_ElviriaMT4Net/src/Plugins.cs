@@ -41,9 +41,9 @@ namespace Elviria.MT4Net
             m_plugin_info = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -96,9 +96,9 @@ namespace Elviria.MT4Net
             m_con_plugin = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -151,9 +151,9 @@ namespace Elviria.MT4Net
             m_plugin = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -240,9 +240,9 @@ namespace Elviria.MT4Net
             return m_config_array;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -308,7 +308,7 @@ namespace Elviria.MT4Net
             /// <summary>
             /// Holds nothing native. The array owns the settings block.
             /// </summary>
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
             }
 
@@ -360,9 +360,9 @@ namespace Elviria.MT4Net
             m_group_command_info = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -409,9 +409,9 @@ namespace Elviria.MT4Net
             m_trade_record_array = s_array;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -475,9 +475,9 @@ namespace Elviria.MT4Net
             /// Only the explicit Dispose path releases the iterator. A call with false frees
             /// nothing.
             /// </summary>
-            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+            protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
             {
-                if (b)
+                if (disposing)
                 {
                     ReleaseIterator();
                 }
@@ -534,9 +534,9 @@ namespace Elviria.MT4Net
         /// Both branches delete the same record. The flag only marks whether Dispose was called
         /// directly.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }

@@ -41,9 +41,9 @@ namespace Elviria.MT4Net
 		/// Both branches release the same record. The flag only tells an explicit Dispose (true)
 		/// apart from a call without it (false).
 		/// </summary>
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -113,9 +113,9 @@ namespace Elviria.MT4Net
 			m_tick_info_array = null;
 		}
 
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
-			if (b)
+			if (disposing)
 			{
 				DestroyNative();
 			}
@@ -178,7 +178,7 @@ namespace Elviria.MT4Net
 			/// <summary>
 			/// Holds no native memory of its own. The owning array frees the records.
 			/// </summary>
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 			}
 

@@ -71,9 +71,9 @@ namespace Elviria.MT4Net
         /// Both branches delete the same record. The flag only records whether Dispose was called
         /// directly.
         /// </summary>
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }

@@ -46,9 +46,9 @@ namespace Elviria.MT4Net
             m_user_record = null;
         }
 
-        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (b)
+            if (disposing)
             {
                 DestroyNative();
             }
@@ -95,9 +95,9 @@ namespace Elviria.MT4Net
 	        m_user_record_array = s_array;
 	    }
 
-	    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+	    protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	    {
-	        if (b)
+	        if (disposing)
 	        {
 	            DestroyNative();
 	        }
@@ -164,9 +164,9 @@ namespace Elviria.MT4Net
 	        /// The iterator is released only on the explicit Dispose path. A call with false frees
 	        /// nothing.
 	        /// </summary>
-	        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool b)
+	        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 	        {
-	            if (b)
+	            if (disposing)
 	            {
 	                ReleaseIterator();
 	            }
