@@ -416,8 +416,7 @@ internal partial class Module1
     {
         nint num = (nint) a;
         // Categories compare by address only, so two distinct objects never compare equal.
-        byte result = (byte) ((num == (nint) _Right) ? 1 : 0);
-        return result != 0;
+        return num == (nint) _Right;
     }
 
     internal unsafe static int GetErrorCodeValue(std.error_code* a)
@@ -3647,10 +3646,9 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static int _initatexit_m()
     {
-        bool flag = true;
         int result = 0;
         // The exit list is set up only when the lock object is available after entering.
-        if (EnterAndCheckLock() == flag)
+        if (EnterAndCheckLock())
         {
             // 256 bytes hold 32 pointer-sized entries (256 / 8 = 32), which matches the size
             // recorded below.
@@ -3670,13 +3668,11 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal unsafe static int _initatexit_app_domain()
     {
-        bool flag = true;
         // Same layout as _initatexit_m, but for the per-domain list. This version reports success
         // even when the lock check fails.
-        if (EnterAndCheckLock() == flag)
+        if (EnterAndCheckLock())
         {
-            IntPtr intPtr = Marshal.AllocHGlobal(256);
-            __onexitbegin_app_domain = (delegate*<void>*) EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (delegate*<void>*) EncodePointer(Marshal.AllocHGlobal(256).ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32uL;
         }
@@ -3694,11 +3690,8 @@ internal partial class Module1
     [SecurityCritical]
     internal unsafe static delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
     {
-        delegate*<void*> result = default(delegate*<void*>);
         // The token is read as a metadata method token of this module and resolved to a callable
         // native entry point.
-        IntPtr functionPointer = GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer();
-        result = (delegate*<void*>) functionPointer.ToPointer();
-        return result;
+        return (delegate*<void*>) GetThisModuleHandle().ResolveMethodHandle((int)(nint)methodToken).GetFunctionPointer().ToPointer();
     }
 }
