@@ -1,14 +1,10 @@
-using System.Runtime.ExceptionServices;
-
 namespace QuasaVo.MT5CommonAPI
 {
 	public partial class CIMTAccountArray : AccountArrayHandle
 	{
 		/// <summary>
-		/// Corrupted-state exceptions are still handled here, and the base dispose sits in a
-		/// finally so it runs even if the try block throws.
+		/// The base dispose sits in a finally so it runs even if the try block throws.
 		/// </summary>
-		[HandleProcessCorruptedStateExceptions]
 		protected override void Dispose(bool fDisposing)
 		{
 			if (fDisposing)
